@@ -1,0 +1,12 @@
+// Stand-in for the maker's configuration item: the ids of its fields in the census.
+namespace MqCenCore
+{
+    public partial class ConfigurationItem
+    {
+        public enum DtsFields
+        {
+            ListenPort = 501, AuthEndPoint = 502, MailClientID = 503, MailSecret = 504, CodeChallenge = 505,
+            Scope = 506, RefreshToken = 507, AccessToken = 508, TokenEnd = 509,
+        }
+    }
+}

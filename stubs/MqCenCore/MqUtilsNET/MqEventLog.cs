@@ -1,0 +1,20 @@
+// Stand-in for the maker's event log: one line per entry, with its level, on standard error.
+using System;
+
+namespace MqUtilsNET
+{
+    public enum EventLogLevel { Information, Warning, Error, Debug }
+
+    public static class MqEventLog
+    {
+        public static void LogInformation(string message) { LogInformation(message, EventLogLevel.Information); }
+
+        public static void LogInformation(string message, EventLogLevel level) { Write(level.ToString(), message); }
+
+        public static void LogError(string message) { Write("Error", message); }
+
+        public static void LogError(Exception ex) { Write("Error", ex.ToString()); }
+
+        static void Write(string level, string message) { Console.Error.WriteLine("[" + level + "] " + message); }
+    }
+}
