@@ -132,9 +132,6 @@ namespace Access {
         }
         
         public void Dispose() {
-            // Runs the class's Finalize cleanup now, then tells the GC not to run it a second time
-            // during finalization.
-            this.Finalize();
             System.GC.SuppressFinalize(this);
         }
     }
@@ -559,7 +556,6 @@ namespace Access {
         }
         
         public void Dispose() {
-            this.Finalize();
             System.GC.SuppressFinalize(this);
         }
     }
@@ -607,11 +603,7 @@ namespace Access {
             m_ConnectionPointContainer = ((IConnectionPointContainer)(container));
         }
         
-        /// <summary>
-        /// Same cleanup as the other providers: Finalize runs once here and is then suppressed.
-        /// </summary>
         public void Dispose() {
-            this.Finalize();
             System.GC.SuppressFinalize(this);
         }
     }

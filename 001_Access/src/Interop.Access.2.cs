@@ -772,7 +772,6 @@ namespace Access
         }
         public void Dispose()
         {
-            Finalize();
             // Keeps the runtime from finalizing this object again once Dispose has run.
             System.GC.SuppressFinalize (this);
         }

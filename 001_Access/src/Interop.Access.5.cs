@@ -763,8 +763,6 @@ namespace Access
         /// </summary>
         public void Dispose()
         {
-            Finalize();
-            // The finalizer is suppressed after the explicit call so the GC does not run it again.
             System.GC.SuppressFinalize(this);
         }
 
@@ -832,7 +830,6 @@ namespace Access
         /// </summary>
         public void Dispose()
         {
-            Finalize();
             System.GC.SuppressFinalize(this);
         }
 

@@ -191,7 +191,6 @@ namespace Access
         }
         public void Dispose()
         {
-            this.Finalize();
             System.GC.SuppressFinalize(this);
         }
     }
@@ -629,7 +628,6 @@ namespace Access
         }
         public void Dispose()
         {
-            this.Finalize();
             System.GC.SuppressFinalize(this);
         }
     }

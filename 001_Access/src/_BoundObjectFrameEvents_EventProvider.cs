@@ -914,7 +914,6 @@ namespace Access {
 			m_ConnectionPointContainer = (System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)ContainerObject;
 		}
 		public void Dispose() {
-			Finalize();
 			GC.SuppressFinalize(this);
 		}
 

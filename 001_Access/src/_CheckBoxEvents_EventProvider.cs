@@ -1111,13 +1111,8 @@ namespace Access
             this.m_ConnectionPointContainer = (IConnectionPointContainer)RCWObject;
         }
 
-        /// <summary>
-        /// Runs the cleanup in Finalize, then tells the garbage collector not to run the finalizer
-        /// again for this object.
-        /// </summary>
         public void Dispose()
         {
-            Finalize();
             GC.SuppressFinalize(this);
         }
     }

@@ -973,7 +973,6 @@ namespace Access
         }
 
         public void Dispose() {
-            Finalize();
             System.GC.SuppressFinalize(this);
         }
     }

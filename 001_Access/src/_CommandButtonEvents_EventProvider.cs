@@ -858,9 +858,6 @@ namespace Access {
         }
 
         public void Dispose() {
-            this.Finalize();
-            // Keeps the garbage collector from calling the finalizer again after the explicit call
-            // above.
             System.GC.SuppressFinalize(this);
         }
     }

@@ -37,13 +37,8 @@ namespace Access
             m_ConnectionPointContainer = (IConnectionPointContainer)pContainer;
         }
 
-        /// <summary>
-        /// Runs the finalization cleanup at once. It then suppresses the finalizer so the garbage
-        /// collector does not run that cleanup a second time.
-        /// </summary>
         public void Dispose()
         {
-            this.Finalize();
             GC.SuppressFinalize(this);
         }
 

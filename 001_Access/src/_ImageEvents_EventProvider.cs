@@ -357,13 +357,8 @@ namespace Access
                 (IConnectionPointContainer)connectionPoint;
         }//_ImageEvents_EventProvider()
 
-        /// <summary>
-        /// Finalize runs directly here, and SuppressFinalize then keeps the garbage collector from
-        /// running it a second time.
-        /// </summary>
         public void Dispose()
         {
-            Finalize();
             GC.SuppressFinalize(this);
         }
     }//_ImageEvents_EventProvider

@@ -939,12 +939,7 @@ namespace Access {
             this.m_ConnectionPointContainer = ((System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)(container));
         }
         
-        /// <summary>
-        /// Runs the finalization cleanup now, then suppresses the finalizer so that cleanup does
-        /// not run a second time.
-        /// </summary>
         public void Dispose() {
-            this.Finalize();
             System.GC.SuppressFinalize(this);
         }
     }

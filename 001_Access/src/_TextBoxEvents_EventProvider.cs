@@ -807,9 +807,6 @@ namespace Access
 
         public void Dispose()
         {
-            this.Finalize();
-            // Finalization is suppressed once the cleanup above has run, so the finalizer thread
-            // does not repeat it.
             GC.SuppressFinalize(this);
         }
     }

@@ -476,13 +476,8 @@ namespace Access
             this.m_ConnectionPointContainer = (System.Runtime.InteropServices.ComTypes.IConnectionPointContainer) pContainer;
         }
 
-        /// <summary>
-        /// Finalize is called directly to do the teardown. SuppressFinalize then keeps the garbage
-        /// collector from running it a second time.
-        /// </summary>
         public void Dispose()
         {
-            this.Finalize();
             GC.SuppressFinalize(this);
         }
 
