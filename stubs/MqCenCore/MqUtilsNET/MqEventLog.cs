@@ -3,10 +3,10 @@ using System;
 
 namespace MqUtilsNET
 {
-    public enum EventLogLevel { Information, Warning, Error, Debug }
-
     public static class MqEventLog
     {
+        public enum EventLogLevel { Information, Warning, Error, Debug }
+
         public static void LogInformation(string message) { LogInformation(message, EventLogLevel.Information); }
 
         public static void LogInformation(string message, EventLogLevel level) { Write(level.ToString(), message); }
