@@ -7,6 +7,7 @@ namespace MqCenCore
         {
             ListenPort = 501, AuthEndPoint = 502, MailClientID = 503, MailSecret = 504, CodeChallenge = 505,
             Scope = 506, RefreshToken = 507, AccessToken = 508, TokenEnd = 509,
+            PopHost = 540, PopPort = 541, PopUser = 542, PopInterval = 543,
         }
     }
 }

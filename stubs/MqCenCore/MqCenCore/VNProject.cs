@@ -6,6 +6,7 @@ namespace MqCenCore
         public enum ProjTemplate
         {
             CONFIGURATION = 5, CONFIGITEMS = CONFIGURATION,
+            MAIL = 14,
         }
 
         public MqCensusSessionCore Session { get; }
@@ -40,6 +41,15 @@ namespace MqCenCore
         {
             object found = Project.Session.Scalar("SELECT nID FROM tblRecords WHERE nID = @p0 AND nProjectID = @p1", id, Project.ID);
             return found == null ? null : new DtsRecord(Project, id);
+        }
+
+        /// <summary>Adds a record to the project with these values.</summary>
+        public DtsRecord AddRecord(FieldValueCollection values)
+        {
+            DtsRecord record = new DtsRecord(Project, (int)(long)Project.Session.Scalar(
+                "INSERT INTO tblRecords (nProjectID) VALUES (@p0); SELECT last_insert_rowid()", Project.ID));
+            record.Update(values);
+            return record;
         }
     }
 }
