@@ -96,7 +96,7 @@ namespace GetToken
                 getInfo = SaveToken(data, debugs);
                 if (!getInfo)
                 {
-                    Console.WriteLine("Done.I Created excel365.json.It Contains the Access Token and the Refresh.");
+                    Console.WriteLine("Done.I Created office365.json.It Contains the Access Token and the Refresh.");
                 }
                 else
                     Console.WriteLine("Successfully wrote AccessToken on database");
@@ -217,7 +217,9 @@ namespace GetToken
                 Succeeded = false;
             }
             // Opens the sign-in page in the default browser. Chilkat waits on ListenPort for the
-            // redirect that carries the code.
+            // redirect that carries the code. Mono cannot shell-execute a URL (it looks up xdg-open but
+            // never runs it), so on Unix the URL is handed to xdg-open by name.
+            if (Environment.OSVersion.Platform == PlatformID.Unix) System.Diagnostics.Process.Start("xdg-open", url); else
             System.Diagnostics.Process.Start(url);
 
             // Wait for the OAuth2 authorization to complete...
