@@ -216,7 +216,7 @@ namespace MqIISUtil
         //Create Application
         public  void CreateApplication(string SiteName, string ApplicationName, string PhysicalPath)
         {
-            srvMgr.Sites[SiteName].Applications.Add(ApplicationName, ParsePhysicalLocation(PhysicalPath));
+            srvMgr.Sites[SiteName].Applications.Add("/" + ApplicationName, ParsePhysicalLocation(PhysicalPath));
         }
         public void DeleteApplication(string SiteName, string ApplicationName)
         {
@@ -370,14 +370,14 @@ namespace MqIISUtil
             }
 
             // An empty ApplicationName puts the directory under the first application of the site;
-            // otherwise the name is used as given, with no slash added.
+            // otherwise the application is looked up by its path, "/" plus the name.
             if (mqVirtualDirectory.ApplicationName == string.Empty)
             {
                 TheApp = TheSite.Applications[0];
             }
             else
             {
-                TheApp = TheSite.Applications[mqVirtualDirectory.ApplicationName];
+                TheApp = TheSite.Applications["/" + mqVirtualDirectory.ApplicationName];
             }
 
             TheVd = TheApp.VirtualDirectories.CreateElement();
