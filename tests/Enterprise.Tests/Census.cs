@@ -3,6 +3,9 @@ using System.IO;
 using System.Linq;
 using Mono.Data.Sqlite;
 
+// MQ_LOGON_INFO, PATH and the working folder belong to the whole process: tests run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Enterprise.Tests
 {
     /// <summary>A census made from the shipped schema and seed in a temporary folder, with the
