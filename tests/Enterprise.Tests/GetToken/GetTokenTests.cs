@@ -7,17 +7,18 @@ using Xunit;
 
 namespace Enterprise.Tests.GetToken
 {
-    /// <summary>GetToken as its user runs it: a census from the seed, the stand-in OAuth2 server on
-    /// the seed's port 8401, the stand-in browser first on PATH, a fresh working folder.</summary>
+    /// <summary>GetToken as its user runs it: a census from the seed, the stand-in OAuth2 server (on
+    /// 8491, so that one a user started on the seed's 8401 does not clash), the stand-in browser first
+    /// on PATH, a fresh working folder.</summary>
     public sealed class GetTokenTests : IDisposable
     {
         static readonly Type Program = Type.GetType("GetToken.Program, GetToken");
-        readonly Census census = new Census();
+        readonly Census census = new Census("UPDATE tblFieldValues SET sValue = replace(sValue, ':8401/', ':8491/')");
         readonly string cwd = Environment.CurrentDirectory;
 
         static GetTokenTests()
         {
-            OAuthServer.Server.Start(8401);
+            OAuthServer.Server.Start(8491);
             string browser = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../stubs/browser"));
             Environment.SetEnvironmentVariable("PATH", browser + ":" + Environment.GetEnvironmentVariable("PATH"));
         }
@@ -46,7 +47,7 @@ namespace Enterprise.Tests.GetToken
             public override string ReadLine()
             {
                 string template = File.ReadAllText("Oauth.json");
-                File.WriteAllText("Oauth.json", template.Replace("https://login.microsoftonline.com/TENANT_ID_PLACEHOLDER/oauth2/v2.0", "http://127.0.0.1:8401"));
+                File.WriteAllText("Oauth.json", template.Replace("https://login.microsoftonline.com/TENANT_ID_PLACEHOLDER/oauth2/v2.0", "http://127.0.0.1:8491"));
                 return "";
             }
         }
@@ -123,8 +124,8 @@ namespace Enterprise.Tests.GetToken
         {
             string[] data = { "", "AuthorizationEndpoint", "", "", "", "", "", "", "", "5" };
             Assert.True((bool)Call("GetInfo", data, false));
-            Assert.Equal(new[] { "3017", "http://127.0.0.1:8401/authorize", "census-client", "census-secret", "true" }, data.Take(5));
-            Assert.Equal("http://127.0.0.1:8401/token", data[8]);
+            Assert.Equal(new[] { "3017", "http://127.0.0.1:8491/authorize", "census-client", "census-secret", "true" }, data.Take(5));
+            Assert.Equal("http://127.0.0.1:8491/token", data[8]);
         }
 
         [Fact]
