@@ -20,38 +20,40 @@ namespace MqPop
 
         public MqRulesNET.IMqServiceThread ParentThread { get; set; }
 
+        /// <summary>Seconds between rounds: the record's, once read; it holds after a failed round too.</summary>
+        int _interval = 60;
+
         public void StartMailIntegration()
         {
             MqEventLog.LogInformation("MqPop: mail check started");
             while (ParentThread.Running)
             {
-                int interval = 60;
-                try { interval = CheckMail(); }
+                try { CheckMail(); }
                 catch (Exception ex) { MqEventLog.LogError("MqPop: mail check failed: " + ex.Message); }
                 // Short slices, so that OnStop's Join returns soon after the flag is cleared.
-                for (int waited = 0; waited < interval * 1000 && ParentThread.Running; waited += 200) Thread.Sleep(200);
+                for (int waited = 0; waited < _interval * 1000 && ParentThread.Running; waited += 200) Thread.Sleep(200);
             }
             MqEventLog.LogInformation("MqPop: mail check stopped");
         }
 
-        /// <summary>One round: returns the interval in seconds until the next one.</summary>
-        int CheckMail()
+        /// <summary>One round.</summary>
+        void CheckMail()
         {
             MqCensusSessionCore census = new MqCensusSessionCore();
             VNLogonInfoFile lin = new VNLogonInfoFile(VNLogonInfoFile.GetServiceLogonInfoFile());
             if (!census.OpenTrustedSession(lin.User, lin.CenSessionFile, "TRUSTED_SESSION_KEY_PLACEHOLDER"))
             {
                 MqEventLog.LogError("MqPop: the census session could not be opened");
-                return 60;
+                return;
             }
             DtsRecord config = census.Projects.Get(VNProject.ProjTemplate.CONFIGURATION).Records.GetRecord(ConfigID);
             if (config == null)
             {
                 MqEventLog.LogError("MqPop: configuration record " + ConfigID + " not found");
-                return 60;
+                return;
             }
-            int interval = config.GetFieldValueL(ConfigurationItem.DtsFields.PopInterval);
-            if (interval <= 0) interval = 60;
+            _interval = config.GetFieldValueL(ConfigurationItem.DtsFields.PopInterval);
+            if (_interval <= 0) _interval = 60;
 
             ChilkatMailMan mailman = new ChilkatMailMan();
             mailman.MailHost = config.GetFieldValueS(ConfigurationItem.DtsFields.PopHost);
@@ -61,7 +63,7 @@ namespace MqPop
             if (mailman.Pop3BeginSession() != 1)
             {
                 MqEventLog.LogError("MqPop: sign-in to " + mailman.MailHost + ":" + mailman.MailPort + " as " + mailman.PopUsername + " failed: " + mailman.LastErrorText);
-                return interval;
+                return;
             }
             try
             {
@@ -89,7 +91,6 @@ namespace MqPop
                 // QUIT commits the deletions of the messages stored so far.
                 mailman.Pop3EndSession();
             }
-            return interval;
         }
     }
 }

@@ -1,0 +1,118 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using Xunit;
+
+namespace Enterprise.Tests
+{
+    /// <summary>The mail-check plug-in as its host runs it, against an in-process POP3 stand-in whose
+    /// token is "good"; the census's record 5 points at it with a 1 s interval.</summary>
+    [Collection("Census")]
+    public class MqPopTests
+    {
+        readonly string _mailbox = Path.Combine(Path.GetTempPath(), "mailbox-" + Guid.NewGuid().ToString("N"));
+
+        Census MakeCensus(string token, params string[] extraSql)
+        {
+            Directory.CreateDirectory(_mailbox);
+            int port = new global::Pop3Server.Pop3Server(_mailbox, "service@census.example", "good").Start(0);
+            return new Census(new[] { "UPDATE tblFieldValues SET sValue = CASE nFieldID WHEN 541 THEN '" + port + "' WHEN 543 THEN '1' ELSE '" + token
+                + "' END WHERE nRecordID = 5 AND nFieldID IN (541, 543, 508)" }.Concat(extraSql).ToArray());
+        }
+
+        void Drop(string name) =>
+            File.WriteAllText(Path.Combine(_mailbox, name + ".eml"), "From: ann@example.org\r\nTo: service@census.example\r\nSubject: " + name
+                + "\r\nDate: Sun, 13 Dec 2026 21:10:00 +0100\r\n\r\nBody of " + name + "\r\n");
+
+        static long Stored(Census census) => (long)census.Scalar("SELECT COUNT(*) FROM tblRecords WHERE nProjectID = 14");
+
+        static bool Until(Func<bool> done)
+        {
+            for (var watch = Stopwatch.StartNew(); watch.ElapsedMilliseconds < 15000; Thread.Sleep(100)) if (done()) return true;
+            return false;
+        }
+
+        /// <summary>Runs the engine as the host does while <paramref name="body"/> runs; returns what was logged.</summary>
+        static string Run(Action<global::MqPop.MqPopEngine, Func<string>> body)
+        {
+            var log = new StringWriter();
+            TextWriter sync = TextWriter.Synchronized(log), stderr = Console.Error;
+            Console.SetError(sync);
+            var engine = new global::MqPop.MqPopEngine();
+            try
+            {
+                engine.OnStart(null);
+                body(engine, () => { lock (sync) return log.ToString(); });
+            }
+            finally
+            {
+                if (engine.Running) engine.OnStop();
+                Console.SetError(stderr);
+            }
+            return log.ToString();
+        }
+
+        [Fact]
+        public void Engine_brings_waiting_mail_into_the_census_and_empties_the_mailbox()
+        {
+            using (var census = MakeCensus("good"))
+            {
+                Drop("one"); Drop("two");
+                Run((engine, log) =>
+                {
+                    Assert.True(Until(() => Stored(census) == 2 && Directory.GetFiles(_mailbox).Length == 0));
+                    Assert.True(engine.Running);
+                });
+                Assert.Equal("2026-12-13 20:10:00", census.Scalar("SELECT v.sValue FROM tblFieldValues v JOIN tblFieldValues s ON s.nRecordID = v.nRecordID "
+                    + "WHERE v.nFieldID = 1404 AND s.nFieldID = 1403 AND s.sValue = 'two'"));
+            }
+        }
+
+        [Fact]
+        public void Stop_while_idle_returns_promptly()
+        {
+            using (MakeCensus("good", "UPDATE tblFieldValues SET sValue = '600' WHERE nRecordID = 5 AND nFieldID = 543"))
+                Run((engine, log) =>
+                {
+                    Assert.True(Until(() => log().Contains("mail check started")));
+                    Thread.Sleep(1000);
+                    var watch = Stopwatch.StartNew();
+                    engine.OnStop();
+                    Assert.InRange(watch.ElapsedMilliseconds, 0, 1000);
+                    Assert.False(engine.Running);
+                });
+        }
+
+        [Fact]
+        public void Failed_sign_in_is_logged_and_retried_until_the_token_is_renewed()
+        {
+            using (var census = MakeCensus("stale"))
+            {
+                Drop("one");
+                string logged = Run((engine, log) =>
+                {
+                    Assert.True(Until(() => log().Split('\n').Count(l => l.StartsWith("[Error] MqPop: sign-in to 127.0.0.1")) >= 2));
+                    Assert.Equal(0L, Stored(census));
+                    census.Scalar("UPDATE tblFieldValues SET sValue = 'good' WHERE nRecordID = 5 AND nFieldID = 508");
+                    Assert.True(Until(() => Stored(census) == 1 && Directory.GetFiles(_mailbox).Length == 0));
+                });
+                Assert.Contains("-ERR Authentication failed", logged);
+            }
+        }
+
+        [Fact]
+        public void Message_that_cannot_be_stored_stays_on_the_server()
+        {
+            using (var census = MakeCensus("good", "CREATE TRIGGER full BEFORE INSERT ON tblRecords WHEN NEW.nProjectID = 14 BEGIN SELECT RAISE(ABORT, 'census full'); END"))
+            {
+                Drop("one");
+                Run((engine, log) => Assert.True(Until(() => log().Split('\n').Count(l => l.Contains("mail check failed")) >= 2 && log().Contains("census full"))));
+                Assert.Equal(0L, Stored(census));
+                Assert.True(File.Exists(Path.Combine(_mailbox, "one.eml")));
+            }
+        }
+    }
+}
