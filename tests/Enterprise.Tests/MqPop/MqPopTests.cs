@@ -10,7 +10,6 @@ namespace Enterprise.Tests
 {
     /// <summary>The mail-check plug-in as its host runs it, against an in-process POP3 stand-in whose
     /// token is "good"; the census's record 5 points at it with a 1 s interval.</summary>
-    [Collection("Census")]
     public class MqPopTests
     {
         readonly string _mailbox = Path.Combine(Path.GetTempPath(), "mailbox-" + Guid.NewGuid().ToString("N"));
