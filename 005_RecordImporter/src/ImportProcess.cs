@@ -378,7 +378,7 @@ namespace RecordImporter
                     {
                         IList<S> list = null;
                         bool shouldContinueImporting = true;
-                        while (Converter.GetPageToImport(param1, ref param2, out list) && shouldContinueImporting)
+                        while (Converter.GetPageToImport(param1, ref param2, ref list) && shouldContinueImporting)
                         {
                             // The converter fills the list. Last() throws if a page comes back
                             // empty, which ends the import through the catch below.

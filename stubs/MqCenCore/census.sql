@@ -5,3 +5,13 @@ CREATE TABLE tblFields (nID INTEGER PRIMARY KEY, nProjectID INTEGER NOT NULL, sN
 CREATE TABLE tblRecords (nID INTEGER PRIMARY KEY AUTOINCREMENT, nProjectID INTEGER NOT NULL);
 CREATE TABLE tblFieldValues (nRecordID INTEGER NOT NULL, nFieldID INTEGER NOT NULL, sValue TEXT,
   PRIMARY KEY (nRecordID, nFieldID));
+-- Import of records (RecordImporter): settings, field history, saved queries, the field and
+-- group maps of import rules (nID is the rule's record id).
+CREATE TABLE tblSettings (sName TEXT PRIMARY KEY, sValue TEXT);
+CREATE TABLE tblHistory (nID INTEGER PRIMARY KEY AUTOINCREMENT, nRecordID INTEGER NOT NULL, nFieldID INTEGER NOT NULL,
+  tPreviousValue TEXT, tCurrentValue TEXT, dtTimeStamp TEXT NOT NULL);
+CREATE TABLE tblQueries (nID INTEGER NOT NULL, nProjectID INTEGER NOT NULL, sName TEXT, PRIMARY KEY (nID, nProjectID));
+CREATE TABLE tblQueryConditions (nQueryID INTEGER NOT NULL, nFieldID INTEGER NOT NULL, sValue TEXT);
+CREATE TABLE tblFieldMap_ImpRule (nID INTEGER NOT NULL, nFieldID INTEGER, tExternalFieldName TEXT, tInternalFieldName TEXT,
+  tInternalTableName TEXT, nInternalDSID INTEGER DEFAULT 0, bDisabled INTEGER DEFAULT 0);
+CREATE TABLE tblGroupMap_ImpRule (nID INTEGER NOT NULL, tExternalGroup TEXT, tInternalGroup TEXT);

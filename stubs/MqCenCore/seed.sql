@@ -16,3 +16,35 @@ INSERT INTO tblFields (nID, nProjectID, sName) VALUES (540, 5, 'PopHost'), (541,
 INSERT INTO tblFieldValues VALUES (5, 540, '127.0.0.1'), (5, 541, '8110'), (5, 542, 'service@census.example'), (5, 543, '5');
 INSERT INTO tblProjects VALUES (14, 'MAIL');
 INSERT INTO tblFields (nID, nProjectID, sName) VALUES (1401, 14, 'From'), (1402, 14, 'To'), (1403, 14, 'Subject'), (1404, 14, 'Date'), (1405, 14, 'Body');
+-- Import of records (RecordImporter). Project 2 holds assets, project 3 user accounts; the
+-- configuration fields 560-582 are those of import rules. Record 60 is the rule that imports
+-- Chrome OS devices from the Google tenant C0sample (field set 2); rule 46's field map is the
+-- one of ADO-XML files.
+INSERT INTO tblProjects VALUES (2, 'ASSETS');
+INSERT INTO tblProjects VALUES (3, 'USERS');
+INSERT INTO tblFields (nID, nProjectID, sName, sCaption) VALUES
+ (201, 2, 'Name', 'Name'), (202, 2, 'AssetType', 'Asset Type'), (203, 2, 'SerialNumber', 'Serial Number'), (204, 2, 'AssetTag', 'Asset Tag'),
+ (205, 2, 'ExternalID', 'External ID'), (206, 2, 'Source_Type', 'Source Type'), (207, 2, 'Source_Name', 'Source Name'),
+ (208, 2, 'Last_Imported_Date', 'Last Imported Date'), (209, 2, 'Last_Imported_Time', 'Last Imported Time'),
+ (210, 2, 'IntegrationSource', 'Integration Source'), (211, 2, 'Organization', 'Organization'),
+ (212, 2, 'Organizational_Unit', 'Organizational Unit'), (213, 2, 'Model', 'Model'), (214, 2, 'Status', 'Status'),
+ (215, 2, 'Location', 'Location'), (216, 2, 'Notes', 'Notes'), (217, 2, 'Assigned_User', 'Assigned User'),
+ (218, 2, 'OS_Version', 'OS Version'), (219, 2, 'MAC_Address', 'MAC Address'), (220, 2, 'Last_Sync', 'Last Sync'),
+ (221, 2, 'Allocated_To_Person', 'Allocated To Person'), (222, 2, 'ExternalID_Excel', 'External ID (Excel)'),
+ (223, 2, 'LastActiveTime', 'Last Active Time'), (224, 2, 'Manufacturer', 'Manufacturer'),
+ (314, 3, 'Country', 'Country');
+INSERT INTO tblFields (nID, nProjectID, sName) VALUES
+ (560, 5, 'Name'), (561, 5, 'TenantID'), (562, 5, 'Source_Filter_1'), (563, 5, 'Source_Filter_2'), (564, 5, 'MaxToProcess'),
+ (565, 5, 'ImportNewItems'), (566, 5, 'ImportSource'), (567, 5, 'AllowUpdateFromImportSource'), (568, 5, 'UniqueFields'),
+ (569, 5, 'Organization'), (570, 5, 'LastRun'), (571, 5, 'LastImportedItem'), (572, 5, 'Log'), (573, 5, 'Log2'), (574, 5, 'LogLevel'),
+ (575, 5, 'Total_Processed'), (576, 5, 'Total_Synchronized'), (577, 5, 'Total_Added'), (578, 5, 'Total_Errors'),
+ (579, 5, 'Total_Processed2'), (580, 5, 'Total_Synchronized2'), (581, 5, 'Total_Added2'), (582, 5, 'Total_Errors2');
+INSERT INTO tblRecords (nID, nProjectID) VALUES (60, 5), (300, 3);
+INSERT INTO tblFieldValues VALUES
+ (60, 560, 'Chromebooks from Google'), (60, 561, 'C0sample'), (60, 562, '/Students;/Staff'), (60, 563, ''), (60, 564, '0'),
+ (60, 565, '1'), (60, 566, '42'), (60, 567, '0'), (60, 569, '300'), (60, 574, '0'),
+ (300, 314, 'US');
+INSERT INTO tblFieldMap_ImpRule (nID, nFieldID, tExternalFieldName, tInternalFieldName, tInternalTableName) VALUES
+ (60, 213, 'Model', 'Model', 'tblAssets'), (60, 218, 'OsVersion', 'OS_Version', 'tblAssets'), (60, 220, 'LastSync', 'Last_Sync', 'tblAssets'),
+ (46, 216, 'Notes', 'Notes', 'tblAssets'), (46, 217, 'AnnotatedUser', 'Assigned_User', 'tblAssets'), (46, 215, 'AnnotatedLocation', 'Location', 'tblAssets');
+INSERT INTO tblQueries VALUES (95, 2, 'Sync to Google'), (100, 2, 'Sync From Google');

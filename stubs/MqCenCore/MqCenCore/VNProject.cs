@@ -7,6 +7,8 @@ namespace MqCenCore
         {
             CONFIGURATION = 5, CONFIGITEMS = CONFIGURATION,
             MAIL = 14,
+            ASSETS = 2, Asset = ASSETS, Assets = ASSETS, AssetManagement = ASSETS,
+            USERS = 3,
         }
 
         public MqCensusSessionCore Session { get; }

@@ -5,7 +5,7 @@ namespace MqUtilsNET
 {
     public static class MqEventLog
     {
-        public enum EventLogLevel { Information, Warning, Error, Debug }
+        public enum EventLogLevel { Information, Warning, Error, Debug, INFORMATION_MSG, ERROR_MSG, LowError, BKGrWhite, Always }
 
         public static void LogInformation(string message) { LogInformation(message, EventLogLevel.Information); }
 
@@ -14,6 +14,8 @@ namespace MqUtilsNET
         public static void LogError(string message) { Write("Error", message); }
 
         public static void LogError(Exception ex) { Write("Error", ex.ToString()); }
+
+        public static void LogError(Exception ex, LogEvent evt) { Write("Error", evt + ": " + ex); }
 
         static void Write(string level, string message) { Console.Error.WriteLine("[" + level + "] " + message); }
     }
