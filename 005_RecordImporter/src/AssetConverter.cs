@@ -115,11 +115,10 @@ namespace RecordImporter
                             while (!xmlRS.EOF)
                             {
                                 // The counter starts at 0 and is checked before it is incremented,
-                                // so up to maxCompPerFile + 1 records can be updated. For example,
-                                // a limit of 2 allows 3 updates. Only records that match an
-                                // existing asset count toward the limit, and a limit of 0 means no
-                                // limit.
-                                if (iCompCounter <= maxCompPerFile || maxCompPerFile == 0)
+                                // so up to maxCompPerFile records are updated. Only records that
+                                // match an existing asset count toward the limit, and a limit of 0
+                                // means no limit.
+                                if (iCompCounter < maxCompPerFile || maxCompPerFile == 0)
                                 {
                                     FieldValueCollection fvcToSave = projAssets.FieldValuesToSave();
                                     foreach (VNDataRow rw in rows)

@@ -99,9 +99,9 @@ namespace RecordImporter
         {
             //should call this to know if we should continue importing or not... how we determine this is also part of the strategy..
             bool importingAfterBeforeImportOneEntity = false;
-            // A MaxToProcess of 0 means no limit. Items are still accepted while the count equals
-            // the limit.
-            if (Progress.TotalProcessed <= RuleDefinition.MaxToProcess || RuleDefinition.MaxToProcess == 0)
+            // A MaxToProcess of 0 means no limit. Items are accepted while the count is below the
+            // limit.
+            if (Progress.TotalProcessed < RuleDefinition.MaxToProcess || RuleDefinition.MaxToProcess == 0)
             {
                 importingAfterBeforeImportOneEntity = true;
             }
@@ -125,9 +125,9 @@ namespace RecordImporter
             {
                 Progress.LastItemProcessed = idOfItem;
             }
-            // With a limit of 10, the eleventh item takes the count to 11, and processing stops
+            // With a limit of 10, the tenth item takes the count to 10, and processing stops
             // after it.
-            if (Progress.TotalProcessed <= RuleDefinition.MaxToProcess || RuleDefinition.MaxToProcess == 0)
+            if (Progress.TotalProcessed < RuleDefinition.MaxToProcess || RuleDefinition.MaxToProcess == 0)
             {
                 importingAfterImportOneEntity = true;
             }
