@@ -15,3 +15,6 @@ CREATE TABLE tblQueryConditions (nQueryID INTEGER NOT NULL, nFieldID INTEGER NOT
 CREATE TABLE tblFieldMap_ImpRule (nID INTEGER NOT NULL, nFieldID INTEGER, tExternalFieldName TEXT, tInternalFieldName TEXT,
   tInternalTableName TEXT, nInternalDSID INTEGER DEFAULT 0, bDisabled INTEGER DEFAULT 0);
 CREATE TABLE tblGroupMap_ImpRule (nID INTEGER NOT NULL, tExternalGroup TEXT, tInternalGroup TEXT);
+-- Google Workspace integration (GSuiteAPI): the choice values of a field, each with when it was
+-- last imported (the org units of Google are the choices of the assets' Organizational_Unit).
+CREATE TABLE tblChoiceValues (nFieldID INTEGER NOT NULL, sValue TEXT NOT NULL, dtImported TEXT, PRIMARY KEY (nFieldID, sValue));

@@ -48,3 +48,22 @@ INSERT INTO tblFieldMap_ImpRule (nID, nFieldID, tExternalFieldName, tInternalFie
  (60, 213, 'Model', 'Model', 'tblAssets'), (60, 218, 'OsVersion', 'OS_Version', 'tblAssets'), (60, 220, 'LastSync', 'Last_Sync', 'tblAssets'),
  (46, 216, 'Notes', 'Notes', 'tblAssets'), (46, 217, 'AnnotatedUser', 'Assigned_User', 'tblAssets'), (46, 215, 'AnnotatedLocation', 'Location', 'tblAssets');
 INSERT INTO tblQueries VALUES (95, 2, 'Sync to Google'), (100, 2, 'Sync From Google');
+-- Google Workspace integration (GSuiteAPI): rule 60 is also the Google Workspace integration of
+-- the tenant C0sample (Type 3 users and assets, SourceType 7 Google Workspace) with users synced;
+-- user accounts and organizations (project USERS; record 300 is an organization, Category 5),
+-- locations (project 4), and query 96 of the assets that came from Google (Source_Type 42).
+INSERT INTO tblProjects VALUES (4, 'LOCATIONS');
+INSERT INTO tblFields (nID, nProjectID, sName) VALUES
+ (620, 5, 'Type'), (621, 5, 'SourceType'), (622, 5, 'ClientID'), (623, 5, 'ClientSecret'), (624, 5, 'SyncUsers'),
+ (625, 5, 'MaximumItems'), (626, 5, 'LostOU'),
+ (301, 3, 'UserName'), (302, 3, 'Email'), (303, 3, 'FirstName'), (304, 3, 'LastName'), (305, 3, 'Name'), (306, 3, 'ExternalID'),
+ (307, 3, 'Organization'), (308, 3, 'Category'), (309, 3, 'Groups'), (310, 3, 'Location'), (311, 3, 'Authentication'),
+ (312, 3, 'Organizational_Unit'), (313, 3, 'Suspended'),
+ (401, 4, 'ShortName'), (402, 4, 'Country'), (403, 4, 'City'), (404, 4, 'Building_School'), (405, 4, 'Floor'), (406, 4, 'Room'),
+ (407, 4, 'RoomSubLocation');
+INSERT INTO tblFieldValues VALUES
+ (60, 620, '3'), (60, 621, '7'), (60, 622, 'sample-client.apps.googleusercontent.com'), (60, 623, 'sample-secret'), (60, 624, '1'),
+ (60, 625, '0'), (60, 626, '/Lost'),
+ (300, 305, 'Sample School District'), (300, 301, 'Sample School District'), (300, 302, 'info@sample.example'), (300, 308, '5');
+INSERT INTO tblQueries VALUES (96, 2, 'Assets with an external source');
+INSERT INTO tblQueryConditions VALUES (96, 206, '42');

@@ -20,7 +20,7 @@ namespace MqCenCore
 
     public partial class ConfigurationItemManager
     {
-        public enum Setting { AssetImportUniqueFields }
+        public enum Setting { AssetImportUniqueFields, EnableSingleSignOnViaGoogle }
     }
 
     /// <summary>The census settings (tblSettings, by name).</summary>

@@ -14,6 +14,8 @@ namespace MqCenCore
             Organization = 569, LastRun = 570, LastImportedItem = 571, Log = 572, Log2 = 573, LogLevel = 574,
             Total_Processed = 575, Total_Synchronized = 576, Total_Added = 577, Total_Errors = 578,
             Total_Processed2 = 579, Total_Synchronized2 = 580, Total_Added2 = 581, Total_Errors2 = 582,
+            // Google Workspace integrations (GSuiteAPI): an import rule of Type IMPORT_USERS_AND_ASSETS, SourceType GOOGLE_WORKSPACE.
+            Type = 620, SourceType = 621, ClientID = 622, ClientSecret = 623, SyncUsers = 624, MaximumItems = 625, LostOU = 626,
         }
     }
 }

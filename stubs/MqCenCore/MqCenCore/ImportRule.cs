@@ -31,7 +31,7 @@ namespace MqCenCore
         public int ID { get; }
         public DtsRecord DtsRecord { get; }
         public ImportRuleLogger Logger { get; }
-        public OrganizationAccount Organization { get; }
+        public OrganizationAccount Organization { get; set; }
 
         string S(ConfigurationItem.DtsFields f) => DtsRecord?.GetFieldValueS(f) ?? "";
         int L(ConfigurationItem.DtsFields f) => DtsRecord?.GetFieldValueL(f) ?? 0;
@@ -39,7 +39,8 @@ namespace MqCenCore
         public string Name => S(ConfigurationItem.DtsFields.Name);
         public string TenantID => S(ConfigurationItem.DtsFields.TenantID);
         public string Source_Filter_1 => S(ConfigurationItem.DtsFields.Source_Filter_1);
-        public string Source_Filter_2 => S(ConfigurationItem.DtsFields.Source_Filter_2);
+        /// <summary>The record's filter, unless the run sets another (kept in memory only).</summary>
+        public string Source_Filter_2 { get => _sourceFilter2 ?? S(ConfigurationItem.DtsFields.Source_Filter_2); set => _sourceFilter2 = value; }
         public int MaxToProcess => L(ConfigurationItem.DtsFields.MaxToProcess);
         /// <summary>1 creates and updates, 2 only updates, 3 only creates.</summary>
         public int ImportNewItems => L(ConfigurationItem.DtsFields.ImportNewItems);

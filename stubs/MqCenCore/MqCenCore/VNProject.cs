@@ -9,6 +9,7 @@ namespace MqCenCore
             MAIL = 14,
             ASSETS = 2, Asset = ASSETS, Assets = ASSETS, AssetManagement = ASSETS,
             USERS = 3,
+            LOCATIONS = 4,
         }
 
         public MqCensusSessionCore Session { get; }

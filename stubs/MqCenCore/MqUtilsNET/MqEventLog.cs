@@ -13,6 +13,8 @@ namespace MqUtilsNET
 
         public static void LogError(string message) { Write("Error", message); }
 
+        public static void LogWarning(string message) { Write("Warning", message); }
+
         public static void LogError(Exception ex) { Write("Error", ex.ToString()); }
 
         public static void LogError(Exception ex, LogEvent evt) { Write("Error", evt + ": " + ex); }

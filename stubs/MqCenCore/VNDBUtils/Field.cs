@@ -34,7 +34,7 @@ namespace VNDBUtils
             DataTable t = _project.Session.Query("SELECT nID, sName, sCaption FROM tblFields WHERE nProjectID = @p0 AND " + where + " ORDER BY nID LIMIT 1", _project.ID, value);
             if (t.Rows.Count == 0) return null;
             DataRow r = t.Rows[0];
-            return new Field(Convert.ToInt32(r["nID"]), (string)r["sName"], r["sCaption"] as string);
+            return new Field(Convert.ToInt32(r["nID"]), (string)r["sName"], r["sCaption"] as string) { Project = _project };
         }
     }
 
