@@ -14,7 +14,8 @@ static class Program
         {
             Console.Error.WriteLine("usage: RecordImport <census.db> <tenant.json> import <rule id>\n" +
                 "       RecordImport <census.db> <tenant.json> count <rule id>\n" +
-                "       RecordImport <census.db> <tenant.json> fromfile <imports folder> [max files] [max per file]");
+                "       RecordImport <census.db> <tenant.json> fromfile <imports folder> [max files] [max per file]\n" +
+                "       RecordImport <census.db> <entra-tenant.json> intune|entra <rule id>");
             return 2;
         }
         var session = new MqCensusSessionCore();
@@ -42,6 +43,18 @@ static class Program
                 Environment.SetEnvironmentVariable("MQ_EXTERNAL_IMPORTS", args[3]);
                 AssetConverter<ChromeOsDevice, ChromeOsDevices>.ImportFromFile(session, args.Length > 4 ? int.Parse(args[4]) : 0, args.Length > 5 ? int.Parse(args[5]) : 0);
                 break;
+            case "intune":
+            case "entra":
+            {
+                Environment.SetEnvironmentVariable("ENTRA_TENANT_FILE", args[1]);
+                var rule = new ImportRule(session, int.Parse(args[3]));
+                var importer = new AzureAssetImporter(assets, rule);
+                if (args[2] == "intune") importer.ImportDevices(new AzureConnector(rule));
+                else importer.ImportEntraDevices(new AzureConnector(rule));
+                PrintRule(rule.DtsRecord, ConfigurationItem.DtsFields.Total_Processed2, ConfigurationItem.DtsFields.Total_Added2,
+                    ConfigurationItem.DtsFields.Total_Synchronized2, ConfigurationItem.DtsFields.Total_Errors2);
+                break;
+            }
             default:
                 Console.Error.WriteLine("Unknown job " + args[2]);
                 return 2;

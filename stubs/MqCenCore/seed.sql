@@ -67,3 +67,13 @@ INSERT INTO tblFieldValues VALUES
  (300, 305, 'Sample School District'), (300, 301, 'Sample School District'), (300, 302, 'info@sample.example'), (300, 308, '5');
 INSERT INTO tblQueries VALUES (96, 2, 'Assets with an external source');
 INSERT INTO tblQueryConditions VALUES (96, 206, '42');
+-- Entra/Intune import (RecordImporter): rule 62 imports the Intune managed devices and the Entra
+-- devices of the tenant 5a1e0000-sample as the app 0a9b0000-sample (its secret in ClientSecret),
+-- every 60 minutes, counting in field set 2; its field map copies Model and OperatingSystem.
+INSERT INTO tblFields (nID, nProjectID, sName) VALUES (640, 5, 'IntervalInMinutes');
+INSERT INTO tblRecords (nID, nProjectID) VALUES (62, 5);
+INSERT INTO tblFieldValues VALUES
+ (62, 560, 'Devices from Entra and Intune'), (62, 561, '5a1e0000-sample'), (62, 564, '0'), (62, 565, '1'), (62, 566, '50'),
+ (62, 567, '0'), (62, 569, '300'), (62, 574, '0'), (62, 622, '0a9b0000-sample'), (62, 623, 'sample-app-secret'), (62, 640, '60');
+INSERT INTO tblFieldMap_ImpRule (nID, nFieldID, tExternalFieldName, tInternalFieldName, tInternalTableName) VALUES
+ (62, 213, 'Model', 'Model', 'tblAssets'), (62, 218, 'OperatingSystem', 'OS_Version', 'tblAssets');

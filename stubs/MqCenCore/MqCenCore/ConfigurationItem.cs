@@ -16,6 +16,8 @@ namespace MqCenCore
             Total_Processed2 = 579, Total_Synchronized2 = 580, Total_Added2 = 581, Total_Errors2 = 582,
             // Google Workspace integrations (GSuiteAPI): an import rule of Type IMPORT_USERS_AND_ASSETS, SourceType GOOGLE_WORKSPACE.
             Type = 620, SourceType = 621, ClientID = 622, ClientSecret = 623, SyncUsers = 624, MaximumItems = 625, LostOU = 626,
+            // Entra/Intune import rules (RecordImporter): the schedule's interval.
+            IntervalInMinutes = 640,
         }
     }
 }

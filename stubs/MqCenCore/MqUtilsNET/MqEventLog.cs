@@ -19,6 +19,10 @@ namespace MqUtilsNET
 
         public static void LogError(Exception ex, LogEvent evt) { Write("Error", evt + ": " + ex); }
 
+        public static void LogError(string message, EventLogLevel level) { Write("Error " + level, message); }
+
+        public static void LogError(Exception ex, EventLogLevel level) { Write("Error " + level, ex.ToString()); }
+
         static void Write(string level, string message) { Console.Error.WriteLine("[" + level + "] " + message); }
     }
 }
