@@ -1076,7 +1076,8 @@ namespace GSuiteAPI
 
         /// <summary>
         /// Only the method named in the expression is used, and its own arguments are ignored. The
-        /// method is invoked once per integration on a new client, always with the same parameters.
+        /// method is invoked once per integration on a new client, with that integration (its rule,
+        /// or its record id for an int) as first argument, followed by the parameters.
         /// </summary>
         public static void ExecuteForIntegrations(MqCensusSessionCore session, System.Linq.Expressions.Expression<Action<GSuiteClient>> expression, params object[] parameters)
         {
@@ -1094,7 +1095,9 @@ namespace GSuiteAPI
                         {
                             GSuiteClient appServices = new GSuiteClient(session);
 
-                            method.Invoke(appServices, parameters);
+                            Type first = method.GetParameters().FirstOrDefault()?.ParameterType;
+                            object integration = first == typeof(int) ? (object)i : first == typeof(ImportRule) ? ImportRuleCollection.Get(i, session) : null;
+                            method.Invoke(appServices, integration == null ? parameters : new[] { integration }.Concat(parameters).ToArray());
 
                             syncedIntegrations++;                            
                         }

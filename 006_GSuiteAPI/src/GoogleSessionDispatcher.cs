@@ -94,6 +94,13 @@ namespace GSuiteAPI
             });
             _services[rule.ID] = service;
             client.LoadOrganization(service, rule);
+            // The link is kept on the integration's record, from which its rule reads the organization.
+            if (rule.Organization != null && rule.DtsRecord.GetFieldValueL(ConfigurationItem.DtsFields.Organization) != rule.Organization.ID)
+            {
+                FieldValueCollection values = rule.DtsRecord.FieldValuesToSave();
+                values.Add(ConfigurationItem.DtsFields.Organization, rule.Organization.ID);
+                rule.DtsRecord.Update(values, true);
+            }
             return service;
         }
 
