@@ -19,10 +19,11 @@ namespace RecordImporter
             // Replaces whatever project the base class set with the session's Assets template
             // project.
             _project = session.Projects.Get(VNProject.ProjTemplate.Assets);
-            //Disable Type, Name and Allocated To Person
+            //Disable Type, Name, Allocated To Person and Location (set from the row by their setters)
             DisableMappedFields(Asset.DtsFields.AssetType);
             DisableMappedFields(Asset.DtsFields.Name);
             DisableMappedFields(Asset.DtsFields.Allocated_To_Person);
+            DisableMappedFields(Asset.DtsFields.Location);
         }
 
         /// <summary>
@@ -42,11 +43,11 @@ namespace RecordImporter
         public override bool AfterPageImport(object param1, ref DataTable param2)
         {
             // Re-enables type and name after each page, but leaves Allocated To Person disabled.
-            // Both fields must be mapped, otherwise this throws.
+            // A field the rule does not map is skipped.
             var typeField = ImpRuleDefinition.MappedFields.Where(f => f.FieldID == Asset.DtsFields.AssetType.ID).FirstOrDefault();
-            typeField.Disabled = false;
+            typeField?.Disabled = false;
             var nameField = ImpRuleDefinition.MappedFields.Where(f => f.FieldID == Asset.DtsFields.Name.ID).FirstOrDefault();
-            nameField.Disabled = false;
+            nameField?.Disabled = false;
 
             return false;
         }
@@ -166,7 +167,7 @@ namespace RecordImporter
         private void DisableMappedFields(DeclaredDtsField AssetMPField)
         {
             var field = ImpRuleDefinition.MappedFields.Where(f => f.FieldID == AssetMPField.ID).FirstOrDefault();
-            field.Disabled = true;
+            field?.Disabled = true;
         }
 
         private void SetAllocatedPerson(DataRow record, AssetBase targetObject)

@@ -109,7 +109,7 @@ namespace RecordImporter
         /// Returns null for a source other than ImportFolder, an unsupported extension or a read
         /// failure; callers must handle null.
         /// </summary>
-        private DataTable GetSrcData(VNAttachment file, bool trimValues)
+        internal DataTable GetSrcData(VNAttachment file, bool trimValues)
         {
             DataTable dt = null;
             try
@@ -255,7 +255,7 @@ namespace RecordImporter
         /// this method returns a VNAttachmentCollection containing a single VNAttachment that represents each
         /// valid input file from the specified import rule
         /// </summary>
-        private VNAttachmentCollection GetFolderFiles(VNProject project, ImportRule rule)
+        internal VNAttachmentCollection GetFolderFiles(VNProject project, ImportRule rule)
         {
             // Stays null when the folder is missing or holds no matching files, so callers must
             // check for null rather than an empty collection.

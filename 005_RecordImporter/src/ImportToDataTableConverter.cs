@@ -29,6 +29,8 @@ namespace RecordImporter
 
         public MappedDataRow(VNDataRow row, List<MappedField> mappedFields) { VNDataRow = row; _mappedFields = mappedFields; }
 
+        public MappedDataRow(List<MappedField> mappedFields, System.Data.DataRow row) : this(new VNDataRow(row), mappedFields) { }
+
         public VNDataRow VNDataRow { get; }
 
         /// <summary>The value of the column mapped to the field, or "" when none is.</summary>

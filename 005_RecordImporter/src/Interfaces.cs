@@ -33,6 +33,7 @@ namespace RecordImporter
     public partial class AssetConverter<S, U>
     {
         private VNProject _projectAssets;
+        protected VNProject _project;
     }
 
     public partial class ImportProcess<S, T, U>

@@ -15,7 +15,8 @@ static class Program
             Console.Error.WriteLine("usage: RecordImport <census.db> <tenant.json> import <rule id>\n" +
                 "       RecordImport <census.db> <tenant.json> count <rule id>\n" +
                 "       RecordImport <census.db> <tenant.json> fromfile <imports folder> [max files] [max per file]\n" +
-                "       RecordImport <census.db> <entra-tenant.json> intune|entra <rule id>");
+                "       RecordImport <census.db> <entra-tenant.json> intune|entra <rule id>\n" +
+                "       RecordImport <census.db> - importassets|importusers   (the due file import rules, as the scheduled service)");
             return 2;
         }
         var session = new MqCensusSessionCore();
@@ -55,6 +56,13 @@ static class Program
                     ConfigurationItem.DtsFields.Total_Synchronized2, ConfigurationItem.DtsFields.Total_Errors2);
                 break;
             }
+            case "importassets":
+                new ExcelImporter(session).ImportAssets();
+                break;
+            case "importusers":
+                new ExcelImporter(session).ImportUsers();
+                Console.WriteLine("Users in the census: " + session.Projects.Get(VNProject.ProjTemplate.USERS).Records.GetCount(new VNDBUtils.SQLStatementBuilder()));
+                break;
             default:
                 Console.Error.WriteLine("Unknown job " + args[2]);
                 return 2;

@@ -11,10 +11,12 @@ CREATE TABLE tblSettings (sName TEXT PRIMARY KEY, sValue TEXT);
 CREATE TABLE tblHistory (nID INTEGER PRIMARY KEY AUTOINCREMENT, nRecordID INTEGER NOT NULL, nFieldID INTEGER NOT NULL,
   tPreviousValue TEXT, tCurrentValue TEXT, dtTimeStamp TEXT NOT NULL);
 CREATE TABLE tblQueries (nID INTEGER NOT NULL, nProjectID INTEGER NOT NULL, sName TEXT, PRIMARY KEY (nID, nProjectID));
-CREATE TABLE tblQueryConditions (nQueryID INTEGER NOT NULL, nFieldID INTEGER NOT NULL, sValue TEXT);
+CREATE TABLE tblQueryConditions (nQueryID INTEGER NOT NULL, nFieldID INTEGER NOT NULL, sValue TEXT, nProjectID INTEGER); -- project NULL: the query of that id in every project
 CREATE TABLE tblFieldMap_ImpRule (nID INTEGER NOT NULL, nFieldID INTEGER, tExternalFieldName TEXT, tInternalFieldName TEXT,
   tInternalTableName TEXT, nInternalDSID INTEGER DEFAULT 0, bDisabled INTEGER DEFAULT 0);
 CREATE TABLE tblGroupMap_ImpRule (nID INTEGER NOT NULL, tExternalGroup TEXT, tInternalGroup TEXT);
 -- Google Workspace integration (GSuiteAPI): the choice values of a field, each with when it was
 -- last imported (the org units of Google are the choices of the assets' Organizational_Unit).
 CREATE TABLE tblChoiceValues (nFieldID INTEGER NOT NULL, sValue TEXT NOT NULL, dtImported TEXT, PRIMARY KEY (nFieldID, sValue));
+-- Scheduled Excel/CSV import (RecordImporter's ExcelImporter): the asset types.
+CREATE TABLE tblAssetTypes (nID INTEGER PRIMARY KEY, sName TEXT NOT NULL);

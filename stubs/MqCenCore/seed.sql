@@ -66,7 +66,7 @@ INSERT INTO tblFieldValues VALUES
  (60, 625, '0'), (60, 626, '/Lost'),
  (300, 305, 'Sample School District'), (300, 301, 'Sample School District'), (300, 302, 'info@sample.example'), (300, 308, '5');
 INSERT INTO tblQueries VALUES (96, 2, 'Assets with an external source');
-INSERT INTO tblQueryConditions VALUES (96, 206, '42');
+INSERT INTO tblQueryConditions (nQueryID, nFieldID, sValue) VALUES (96, 206, '42');
 -- Entra/Intune import (RecordImporter): rule 62 imports the Intune managed devices and the Entra
 -- devices of the tenant 5a1e0000-sample as the app 0a9b0000-sample (its secret in ClientSecret),
 -- every 60 minutes, counting in field set 2; its field map copies Model and OperatingSystem.
@@ -77,3 +77,19 @@ INSERT INTO tblFieldValues VALUES
  (62, 567, '0'), (62, 569, '300'), (62, 574, '0'), (62, 622, '0a9b0000-sample'), (62, 623, 'sample-app-secret'), (62, 640, '60');
 INSERT INTO tblFieldMap_ImpRule (nID, nFieldID, tExternalFieldName, tInternalFieldName, tInternalTableName) VALUES
  (62, 213, 'Model', 'Model', 'tblAssets'), (62, 218, 'OperatingSystem', 'OS_Version', 'tblAssets');
+-- Scheduled Excel/CSV import (ExcelImporter): asset types; query 95 of project 15 (assets) and of
+-- project 10 (users) lists the file import rules (ImportSource 49 Excel) of Type 2 assets / 1 users;
+-- rule 70 imports assets and rule 71 users every 60 minutes from the files in their import folders
+-- (Attachments/5/650/<rule id> beside the logon info file).
+INSERT INTO tblAssetTypes VALUES (1, 'Chromebook'), (2, 'Computer'), (3, 'Laptop'), (4, 'Printer');
+INSERT INTO tblFields (nID, nProjectID, sName) VALUES (650, 5, 'ImportFiles');
+INSERT INTO tblQueries VALUES (95, 15, 'File import rules of assets'), (95, 10, 'File import rules of users');
+INSERT INTO tblQueryConditions VALUES (95, 620, '2', 15), (95, 566, '49', 15), (95, 620, '1', 10), (95, 566, '49', 10);
+INSERT INTO tblRecords (nID, nProjectID) VALUES (70, 5), (71, 5);
+INSERT INTO tblFieldValues VALUES
+ (70, 560, 'Assets from files'), (70, 620, '2'), (70, 566, '49'), (70, 565, '1'), (70, 564, '0'), (70, 568, 'Serial'), (70, 640, '60'), (70, 574, '0'),
+ (71, 560, 'Users from files'), (71, 620, '1'), (71, 566, '49'), (71, 565, '1'), (71, 564, '0'), (71, 568, 'Login'), (71, 640, '60'), (71, 574, '0');
+INSERT INTO tblFieldMap_ImpRule (nID, nFieldID, tExternalFieldName, tInternalFieldName, tInternalTableName) VALUES
+ (70, 203, 'Serial', 'SerialNumber', 'tblAssets'), (70, 202, 'Type', 'AssetType', 'tblAssets'), (70, 201, 'Name', 'Name', 'tblAssets'),
+ (70, 215, 'Place', 'Location', 'tblAssets'), (70, 221, 'Person', 'Allocated_To_Person', 'tblAssets'),
+ (71, 301, 'Login', 'UserName', 'tblUser'), (71, 302, 'Mail', 'Email', 'tblUser'), (71, 305, 'Full name', 'Name', 'tblUser');

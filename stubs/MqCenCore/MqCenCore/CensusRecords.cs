@@ -162,7 +162,7 @@ namespace MqCenCore
         {
             if (_project.Session.Scalar("SELECT nID FROM tblQueries WHERE nID = @p0 AND nProjectID = @p1", id, _project.ID) == null) return null;
             var query = new VNQuery { ID = id };
-            foreach (DataRow r in _project.Session.Query("SELECT q.nFieldID, f.sName, q.sValue FROM tblQueryConditions q LEFT JOIN tblFields f ON f.nID = q.nFieldID WHERE q.nQueryID = @p0", id).Rows)
+            foreach (DataRow r in _project.Session.Query("SELECT q.nFieldID, f.sName, q.sValue FROM tblQueryConditions q LEFT JOIN tblFields f ON f.nID = q.nFieldID WHERE q.nQueryID = @p0 AND IFNULL(q.nProjectID, @p1) = @p1", id, _project.ID).Rows)
                 query.ConditionExpressions.Add(new ConditionExpression { FieldID = Convert.ToInt32(r[0]), FieldName = r[1] as string, Value = r[2] as string });
             return query;
         }

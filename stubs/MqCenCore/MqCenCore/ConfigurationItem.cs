@@ -18,6 +18,8 @@ namespace MqCenCore
             Type = 620, SourceType = 621, ClientID = 622, ClientSecret = 623, SyncUsers = 624, MaximumItems = 625, LostOU = 626,
             // Entra/Intune import rules (RecordImporter): the schedule's interval.
             IntervalInMinutes = 640,
+            // Excel/CSV import rules (RecordImporter's ExcelImporter): the field whose attachments folder holds the files.
+            ImportFiles = 650,
         }
     }
 }

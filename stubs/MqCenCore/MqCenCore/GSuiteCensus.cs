@@ -42,7 +42,7 @@ namespace MqCenCore
 
     public partial class ImportRule
     {
-        public enum ImportEntityType { IMPORT_USERS_AND_ASSETS = 3 }
+        public enum ImportEntityType { IMPORT_USERS = 1, IMPORT_ASSETS = 2, IMPORT_USERS_AND_ASSETS = 3 }
         public enum SourceSystemType { GOOGLE_WORKSPACE = 7 }
 
         readonly Dictionary<int, object> _defaultValues = new Dictionary<int, object>();

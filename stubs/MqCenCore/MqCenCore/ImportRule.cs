@@ -52,12 +52,15 @@ namespace MqCenCore
         public int TotalAdded { get; set; }
         public int TotalErrors { get; set; }
 
-        /// <summary>The rule's enabled and disabled field mappings.</summary>
+        List<MappedField> _mappedFields;
+
+        /// <summary>The rule's enabled and disabled field mappings, read once; changes stay in memory.</summary>
         public List<MappedField> MappedFields
         {
             get
             {
-                var list = new List<MappedField>();
+                if (_mappedFields != null) return _mappedFields;
+                var list = _mappedFields = new List<MappedField>();
                 foreach (VNDataRow r in Rows("tblFieldMap_ImpRule"))
                     list.Add(new MappedField { FieldID = r.GetL("nFieldID"), ExternalFieldName = r.Get("tExternalFieldName"), InternalFieldName = r.Get("tInternalFieldName"),
                         InternalTableName = r.Get("tInternalTableName"), Disabled = r.GetL("bDisabled") != 0 });
