@@ -18,8 +18,9 @@ namespace Enterprise.Tests
         {
             Directory.CreateDirectory(_mailbox);
             int port = new global::Pop3Server.Pop3Server(_mailbox, "service@census.example", "good").Start(0);
-            return new Census(new[] { "UPDATE tblFieldValues SET sValue = CASE nFieldID WHEN 541 THEN '" + port + "' WHEN 543 THEN '1' ELSE '" + token
-                + "' END WHERE nRecordID = 5 AND nFieldID IN (541, 543, 508)" }.Concat(extraSql).ToArray());
+            var census = new Census(new[] { "UPDATE tblFieldValues SET sValue = '1' WHERE nRecordID = 5 AND nFieldID = 543" }.Concat(extraSql).ToArray());
+            census.Scalar("UPDATE tblFieldValues SET sValue = CASE nFieldID WHEN 541 THEN @p0 ELSE @p1 END WHERE nRecordID = 5 AND nFieldID IN (541, 508)", port.ToString(), token);
+            return census;
         }
 
         void Drop(string name) =>

@@ -85,10 +85,10 @@ namespace Enterprise.Tests.RecordImporter
         [InlineData("3", 2, "OLD")]  // no updates: dev1 added, dev0 kept
         public void ImportNewItemsBlocksCreateOrUpdate(string importNewItems, long assets, string model)
         {
-            var (c, s, d) = Setup(2, "UPDATE tblFieldValues SET sValue = '" + importNewItems + "' WHERE nRecordID = 60 AND nFieldID = 565;",
-                "INSERT INTO tblRecords VALUES (900, 2); INSERT INTO tblFieldValues VALUES (900, 205, 'dev0'), (900, 202, '1'), (900, 213, 'OLD');");
+            var (c, s, d) = Setup(2, "INSERT INTO tblRecords VALUES (900, 2); INSERT INTO tblFieldValues VALUES (900, 205, 'dev0'), (900, 202, '1'), (900, 213, 'OLD');");
             using (c)
             {
+                c.Scalar("UPDATE tblFieldValues SET sValue = @p0 WHERE nRecordID = 60 AND nFieldID = 565", importNewItems);
                 Import(s, d);
                 Assert.Equal(assets, Assets(c));
                 Assert.Equal(model, AssetValue(c, "dev0", 213));
