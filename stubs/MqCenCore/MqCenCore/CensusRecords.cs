@@ -60,18 +60,7 @@ namespace MqCenCore
         }
 
         /// <summary>The number of the project's records whose fields meet the builder's conditions.</summary>
-        public int GetCount(SQLStatementBuilder statement)
-        {
-            var args = new List<object> { Project.ID };
-            string sql = "SELECT COUNT(*) FROM tblRecords r WHERE r.nProjectID = @p0";
-            foreach (var c in statement.Conditions.Where(c => c.Key is int))
-            {
-                sql += " AND EXISTS (SELECT 1 FROM tblFieldValues v WHERE v.nRecordID = r.nID AND v.nFieldID = @p" + args.Count + " AND v.sValue = @p" + (args.Count + 1) + ")";
-                args.Add(c.Key);
-                args.Add(FieldValueCollection.ToText(c.Value));
-            }
-            return Convert.ToInt32(Project.Session.Scalar(sql, args.ToArray()));
-        }
+        public int GetCount(SQLStatementBuilder statement) { return GetIDs(statement).Length; }
 
         /// <summary>The first record (lowest id) whose field holds the value and that meets the conditions; null for an empty value.</summary>
         DtsRecord Find(int fieldId, string value, ConditionExpressionCollection conditions)
