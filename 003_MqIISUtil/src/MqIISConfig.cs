@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Runtime.InteropServices;
+using System.Text;
 using System.Xml.Serialization;
 
 namespace MqIISUtil
@@ -83,10 +84,19 @@ namespace MqIISUtil
 
         public static string SerializeObject<T>(T value)
         {
-            using (var writer = new StringWriter())
+            using (var writer = new Utf8StringWriter())
             {
                 new XmlSerializer(typeof(T)).Serialize(writer, value);
                 return writer.ToString();
+            }
+        }
+
+        // The XML declaration names the writer's encoding; the text is written out as UTF-8.
+        class Utf8StringWriter : StringWriter
+        {
+            public override Encoding Encoding
+            {
+                get { return Encoding.UTF8; }
             }
         }
     }

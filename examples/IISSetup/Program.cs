@@ -46,6 +46,7 @@ static class Program
         Console.WriteLine("Commit: " + iis.Commit());
         Console.WriteLine("ApplicationExists Direct: " + iis.ApplicationExists("MqSite", "Direct") + ", Gone: " + iis.ApplicationExists("MqSite", "Gone"));
         Console.WriteLine("GetURL MqSite/Direct: " + iis.GetURL(iis.GetSiteID("MqSite"), "Direct", false));
+        Console.WriteLine("GetAnonymousPassword MqSite/Direct: \"" + iis.GetAnonymousPassword(iis.GetSiteID("MqSite"), "Direct") + "\"");
 
         if (args.Length > 1) Console.WriteLine("ExecuteConfigIISBat: " + iis.ExecuteConfigIISBat(args[1]));
     }

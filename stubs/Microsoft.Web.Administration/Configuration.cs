@@ -156,9 +156,14 @@ namespace Microsoft.Web.Administration
             set { SetAttributeValue(attributeName, value); }
         }
 
+        // An attribute that no layer sets reads as its schema's default, as IIS gives it; only the
+        // attributes that the parts read are known here (anonymousAuthentication's and processModel's).
+        static readonly Dictionary<string, object> Defaults = new Dictionary<string, object> { { "userName", "" }, { "password", "" } };
+
         public object GetAttributeValue(string attributeName)
         {
-            return layers.Select(l => (string)l.Attribute(attributeName)).LastOrDefault(v => v != null);
+            object value = layers.Select(l => (string)l.Attribute(attributeName)).LastOrDefault(v => v != null);
+            return value ?? (Defaults.TryGetValue(attributeName, out object schemaDefault) ? schemaDefault : null);
         }
 
         public void SetAttributeValue(string attributeName, object value)
@@ -171,7 +176,7 @@ namespace Microsoft.Web.Administration
         public ConfigurationElementCollection GetCollection(string collectionName)
         {
             return new ConfigurationElementCollection(layers.Select(l => l.Element(collectionName)).Where(e => e != null).ToList(),
-                () => Child(Element, collectionName), collectionName == "bindings" ? "binding" : "add");
+                () => Child(Element, collectionName), collectionName == "bindings" ? "binding" : "add", collectionName == "files");
         }
     }
 
@@ -213,30 +218,39 @@ namespace Microsoft.Web.Administration
     }
 
     // A collection's items are the child elements of one tag; in an application's view the
-    // layers add up, <clear/> and <remove …/> taking away what the layers above added.
+    // layers add up, <clear/> and <remove …/> taking away what the layers above added. A layer's
+    // own entries follow the inherited ones, or, where the schema merges nearer entries first
+    // (defaultDocument's files), come before them.
     public class ConfigurationElementCollectionBase<T> : ConfigurationElement, IEnumerable<T> where T : ConfigurationElement
     {
         static readonly string[] Keys = { "name", "path", "value", "bindingInformation" };
         readonly List<XElement> parents;
         readonly string itemName;
         readonly Func<XElement, T> wrap;
+        readonly bool nearerFirst;
 
-        internal ConfigurationElementCollectionBase(List<XElement> parents, Func<XElement> target, string itemName, Func<XElement, T> wrap)
+        internal ConfigurationElementCollectionBase(List<XElement> parents, Func<XElement> target, string itemName, Func<XElement, T> wrap, bool nearerFirst = false)
             : base(parents, target)
         {
             this.parents = parents;
             this.itemName = itemName;
             this.wrap = wrap;
+            this.nearerFirst = nearerFirst;
         }
 
         List<XElement> Items()
         {
             var items = new List<XElement>();
-            foreach (XElement e in parents.SelectMany(p => p.Elements()))
+            foreach (XElement parent in parents)
             {
-                if (e.Name == "clear") items.Clear();
-                else if (e.Name == "remove") items.RemoveAll(i => Matches(i, e));
-                else if (e.Name == itemName) items.Add(e);
+                var own = new List<XElement>();
+                foreach (XElement e in parent.Elements())
+                {
+                    if (e.Name == "clear") { items.Clear(); own.Clear(); }
+                    else if (e.Name == "remove") { items.RemoveAll(i => Matches(i, e)); own.RemoveAll(i => Matches(i, e)); }
+                    else if (e.Name == itemName) own.Add(e);
+                }
+                items.InsertRange(nearerFirst ? 0 : items.Count, own);
             }
             return items;
         }
@@ -269,7 +283,7 @@ namespace Microsoft.Web.Administration
 
     public sealed class ConfigurationElementCollection : ConfigurationElementCollectionBase<ConfigurationElement>
     {
-        internal ConfigurationElementCollection(List<XElement> parents, Func<XElement> target, string itemName)
-            : base(parents, target, itemName, e => new ConfigurationElement(e)) { }
+        internal ConfigurationElementCollection(List<XElement> parents, Func<XElement> target, string itemName, bool nearerFirst)
+            : base(parents, target, itemName, e => new ConfigurationElement(e), nearerFirst) { }
     }
 }

@@ -45,6 +45,7 @@ namespace Enterprise.Tests.IIS
             cfg.MqApplicationsRemove.Add(new MqApplication { Name = "Tmp" });
             iis.ReadConfig(cfg);
             iis.WriteConfig(root + "/set-up.xml");
+            Assert.Equal("utf-8", XDocument.Load(root + "/set-up.xml").Declaration.Encoding);
             iis.ClearMqIISConfig();
             iis.ReadConfigAndCommit(root + "/set-up.xml");
             var apps = Host().Descendants("site").First().Elements("application").ToDictionary(a => (string)a.Attribute("path"), a => (string)a.Attribute("applicationPool"));
@@ -135,6 +136,8 @@ namespace Enterprise.Tests.IIS
         {
             iis.CreateApplication(new MqApplication { Name = "App", PhysicalLocation = root + "/app", WindowsAuthentication = true, AnonymousUsername = "anon", AnonymousPassword = "pw" });
             Assert.Equal(("anon", "pw"), (iis.GetAnonymousUsername(1, "App"), iis.GetAnonymousPassword(1, "App")));
+            iis.CreateApplication(Dws, "NoPw", root + "/nopw");
+            Assert.Equal(("", ""), (iis.GetAnonymousPassword(1, "NoPw"), iis.GetDefaultWAMUserName()));
             iis.DisableAnonymousUser(Dws + "/App");
             iis.Commit();
             var auth = Host().Root.Elements("location").Single().Descendants("authentication").Single();
@@ -158,7 +161,7 @@ namespace Enterprise.Tests.IIS
             cfg.MqApplications.Add(new MqApplication { Name = "B", PhysicalLocation = root + "/b", DefaultDoc = "default.aspx" });
             iis.ReadConfig(cfg);
             Assert.True(iis.Commit());
-            Assert.Equal(new object[] { "Default.htm", "index.html", "default.aspx", "a.aspx" }, iis.GetDefaultDocs(1, "A"));
+            Assert.Equal(new object[] { "a.aspx", "Default.htm", "index.html", "default.aspx" }, iis.GetDefaultDocs(1, "A"));
             Assert.Equal(3, iis.GetDefaultDocs(1, "B").Length);
             cfg.MqApplications.ForEach(a => { a.Name += "2"; a.PhysicalLocation += "2"; });
             iis.IgnoreDefaultDocsOnCommit = true;
@@ -167,11 +170,12 @@ namespace Enterprise.Tests.IIS
         }
 
         [Fact]
-        public void GetURLTakesTheHttpPortOfTheSiteAndTheFirstDefaultDocument()
+        public void GetURLTakesTheHttpPortOfTheSiteAndTheApplicationsOwnFirstDocument()
         {
             iis.CreateSite("S2", root + "/s2", 8080);
             iis.CreateApplication("S2", "App", root + "/app");
-            Assert.Equal("http://" + Environment.MachineName + ":8080/App/Default.htm", iis.GetURL(2, "App", true));
+            iis.AddDefaultDocumentToApplication("S2", "App", "shop.aspx");
+            Assert.Equal("http://" + Environment.MachineName + ":8080/App/shop.aspx", iis.GetURL(2, "App", true));
             Assert.Equal("http://" + Environment.MachineName + "/", iis.GetURL(1, "", false));
         }
 
