@@ -36,10 +36,16 @@ namespace MqPop
             MqEventLog.LogInformation("MqPop: mail check stopped");
         }
 
-        /// <summary>One round.</summary>
+        /// <summary>One round; its census session is closed however the round ends.</summary>
         void CheckMail()
         {
             MqCensusSessionCore census = new MqCensusSessionCore();
+            try { CheckMail(census); }
+            finally { census.CloseSession(); }
+        }
+
+        void CheckMail(MqCensusSessionCore census)
+        {
             VNLogonInfoFile lin = new VNLogonInfoFile(VNLogonInfoFile.GetServiceLogonInfoFile());
             if (!census.OpenTrustedSession(lin.User, lin.CenSessionFile, "TRUSTED_SESSION_KEY_PLACEHOLDER"))
             {

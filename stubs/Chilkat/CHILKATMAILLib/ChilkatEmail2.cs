@@ -1,46 +1,29 @@
 // Stand-in for the Chilkat mail component's e-mail object (CHILKATMAILLib): a message read from its
-// MIME text (headers, then the body after the first blank line).
+// MIME text by the MimeKit package (headers and subject decoded, the text part of a multipart message).
 using System;
-using System.Collections.Generic;
-using System.Globalization;
-using System.Text.RegularExpressions;
+using System.IO;
+using System.Text;
+using MimeKit;
 
 namespace CHILKATMAILLib
 {
     public class ChilkatEmail2
     {
-        readonly Dictionary<string, string> _headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-
-        public string Body { get; }
+        readonly MimeMessage _message;
 
         public ChilkatEmail2(string mime)
         {
-            int end = mime.IndexOf("\r\n\r\n", StringComparison.Ordinal);
-            string header = end < 0 ? mime : mime.Substring(0, end);
-            Body = end < 0 ? "" : mime.Substring(end + 4);
-            foreach (string line in Regex.Replace(header, "\r\n[ \t]+", " ").Split(new[] { "\r\n" }, StringSplitOptions.None))
-            {
-                int colon = line.IndexOf(':');
-                if (colon > 0 && !_headers.ContainsKey(line.Substring(0, colon).Trim()))
-                    _headers[line.Substring(0, colon).Trim()] = line.Substring(colon + 1).Trim();
-            }
+            using (var stream = new MemoryStream(Encoding.UTF8.GetBytes(mime))) _message = MimeMessage.Load(stream);
         }
 
+        /// <summary>The text body (the HTML one when the message has no text part).</summary>
+        public string Body => _message.TextBody ?? _message.HtmlBody ?? "";
         public string From => GetHeaderField("From");
-        public string Subject => GetHeaderField("Subject");
+        public string Subject => _message.Subject ?? "";
 
-        /// <summary>The Date header (RFC 5322) in UTC; DateTime.MinValue when absent or unreadable.</summary>
-        public DateTime EmailDate
-        {
-            get
-            {
-                string date = Regex.Replace(GetHeaderField("Date"), @"^\w+,\s*|\s*\(.*\)$", "");
-                date = Regex.Replace(date, @"([+-]\d\d)(\d\d)$", "$1:$2");
-                return DateTimeOffset.TryParseExact(date, new[] { "d MMM yyyy HH:mm:ss zzz", "d MMM yyyy HH:mm zzz" },
-                    CultureInfo.InvariantCulture, DateTimeStyles.AllowWhiteSpaces, out DateTimeOffset d) ? d.UtcDateTime : DateTime.MinValue;
-            }
-        }
+        /// <summary>The Date header in UTC; DateTime.MinValue when absent or unreadable.</summary>
+        public DateTime EmailDate => _message.Date.UtcDateTime;
 
-        public string GetHeaderField(string name) { return _headers.TryGetValue(name, out string value) ? value : ""; }
+        public string GetHeaderField(string name) { return _message.Headers[name] ?? ""; }
     }
 }

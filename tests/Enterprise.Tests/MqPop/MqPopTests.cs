@@ -23,9 +23,21 @@ namespace Enterprise.Tests
             return census;
         }
 
-        void Drop(string name) =>
+        void Drop(string name, string date = "Sun, 13 Dec 2026 21:10:00 +0100", string rest = null) =>
             File.WriteAllText(Path.Combine(_mailbox, name + ".eml"), "From: ann@example.org\r\nTo: service@census.example\r\nSubject: " + name
-                + "\r\nDate: Sun, 13 Dec 2026 21:10:00 +0100\r\n\r\nBody of " + name + "\r\n");
+                + "\r\nDate: " + date + "\r\n" + (rest ?? "\r\nBody of " + name + "\r\n"));
+
+        /// <summary>A field of the stored message with this subject, as [subject, date, body].</summary>
+        static object[] Message(Census census, string subject) =>
+            new[] { 1403, 1404, 1405 }.Select(field => census.Scalar("SELECT v.sValue FROM tblFieldValues v JOIN tblFieldValues s ON s.nRecordID = v.nRecordID "
+                + "WHERE v.nFieldID = @p0 AND s.nFieldID = 1403 AND s.sValue = @p1", field, subject)).ToArray();
+
+        /// <summary>Open handles of this process on the file.</summary>
+        static int Handles(string file)
+        {
+            var ls = Process.Start(new ProcessStartInfo("ls", "-l /proc/" + Process.GetCurrentProcess().Id + "/fd") { RedirectStandardOutput = true, UseShellExecute = false });
+            return ls.StandardOutput.ReadToEnd().Split('\n').Count(line => line.EndsWith(file));
+        }
 
         static long Stored(Census census) => (long)census.Scalar("SELECT COUNT(*) FROM tblRecords WHERE nProjectID = 14");
 
@@ -60,15 +72,31 @@ namespace Enterprise.Tests
         {
             using (var census = MakeCensus("good"))
             {
-                Drop("one"); Drop("two");
+                Drop("plain");
+                Drop("=?UTF-8?B?TcO4dGUgcMOlIGZyZWRhZw==?=", "Mon, 14 Dec 2026 08:30:00 -0500", "Content-Type: multipart/alternative; boundary=b1\r\n\r\n--b1\r\n"
+                    + "Content-Type: text/plain; charset=utf-8\r\nContent-Transfer-Encoding: quoted-printable\r\n\r\nVi ses p=C3=A5 fredag.\r\n--b1\r\n"
+                    + "Content-Type: text/html; charset=utf-8\r\n\r\n<p>Vi ses</p>\r\n--b1--\r\n");
+                Drop("gmt", "Fri, 11 Dec 2026 16:45:30 GMT");
                 Run((engine, log) =>
                 {
-                    Assert.True(Until(() => Stored(census) == 2 && Directory.GetFiles(_mailbox).Length == 0));
+                    Assert.True(Until(() => Stored(census) == 3 && Directory.GetFiles(_mailbox).Length == 0));
                     Assert.True(engine.Running);
                 });
-                Assert.Equal("2026-12-13 20:10:00", census.Scalar("SELECT v.sValue FROM tblFieldValues v JOIN tblFieldValues s ON s.nRecordID = v.nRecordID "
-                    + "WHERE v.nFieldID = 1404 AND s.nFieldID = 1403 AND s.sValue = 'two'"));
+                Assert.Equal(new object[] { "plain", "2026-12-13 20:10:00", "Body of plain" }, Message(census, "plain"));
+                Assert.Equal(new object[] { "Møte på fredag", "2026-12-14 13:30:00", "Vi ses på fredag." }, Message(census, "Møte på fredag"));
+                Assert.Equal(new object[] { "gmt", "2026-12-11 16:45:30", "Body of gmt" }, Message(census, "gmt"));
             }
+        }
+
+        [Fact]
+        public void Each_round_closes_its_census_session()
+        {
+            using (var census = MakeCensus("good"))
+                Run((engine, log) =>
+                {
+                    Thread.Sleep(4500);
+                    Assert.InRange(Handles(census.DbFile), 0, 1);
+                });
         }
 
         [Fact]
