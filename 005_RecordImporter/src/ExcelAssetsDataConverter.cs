@@ -45,9 +45,15 @@ namespace RecordImporter
             // Re-enables type and name after each page, but leaves Allocated To Person disabled.
             // A field the rule does not map is skipped.
             var typeField = ImpRuleDefinition.MappedFields.Where(f => f.FieldID == Asset.DtsFields.AssetType.ID).FirstOrDefault();
-            typeField?.Disabled = false;
+            if (typeField != null)
+            {
+                typeField.Disabled = false;
+            }
             var nameField = ImpRuleDefinition.MappedFields.Where(f => f.FieldID == Asset.DtsFields.Name.ID).FirstOrDefault();
-            nameField?.Disabled = false;
+            if (nameField != null)
+            {
+                nameField.Disabled = false;
+            }
 
             return false;
         }
@@ -167,7 +173,10 @@ namespace RecordImporter
         private void DisableMappedFields(DeclaredDtsField AssetMPField)
         {
             var field = ImpRuleDefinition.MappedFields.Where(f => f.FieldID == AssetMPField.ID).FirstOrDefault();
-            field?.Disabled = true;
+            if (field != null)
+            {
+                field.Disabled = true;
+            }
         }
 
         private void SetAllocatedPerson(DataRow record, AssetBase targetObject)

@@ -64,6 +64,26 @@ namespace Enterprise.Tests.Excel
         }
 
         [Fact]
+        public void ARowWritesOnlyTheColumnsOfItsFileAndAnUnreadFileIsLogged()
+        {
+            using (var c = new Census(Before))
+            {
+                Put(c, 70, "a.xlsx", "Serial,Type,Asset Tag", "SN-1,Laptop,TAG-KEEP");
+                Put(c, 70, "b.csv", "Serial,Type,Notes", "SN-1,Laptop,dented");
+                string broken = Path.Combine(c.Folder, "Attachments", "5", "650", "70", "c.xlsx");
+                File.WriteAllText(broken, "not a workbook");
+                Put(c, 71, "u.xlsx", "Login,Country", "kari,NO");
+                Put(c, 71, "u.csv", "Login,Full name", "kari,Kari N");
+                new ExcelImporter(Open(c)).ImportAssets();
+                new ExcelImporter(Open(c)).ImportUsers();
+                Assert.Equal(new[] { "TAG-KEEP", "dented" }, new[] { 204, 216 }.Select(f => Value(c, 82, f)));
+                Assert.Equal(new[] { null, "Kari N", "NO" }, new[] { 302, 305, 314 }.Select(f => Value(c, 80, f)));
+                Assert.Contains("\nCould not read " + broken, Value(c, 70, 572));
+                Assert.DoesNotContain("file: " + broken, Value(c, 70, 572));
+            }
+        }
+
+        [Fact]
         public void OnlyDueRulesRunAndARuleMappingNoNameStillImports()
         {
             const string rules = "INSERT INTO tblRecords (nID, nProjectID) VALUES (72, 5), (73, 5);" +
