@@ -1,6 +1,8 @@
 using Google.Apis.Admin.Directory.directory_v1.Data;
 using MqCenCore;
+using MqUtilsNET;
 using ServiceCensusCore.RequestResponseEntities;
+using System;
 
 namespace RecordImporter
 {
@@ -11,15 +13,34 @@ namespace RecordImporter
         /// left as Google has it).</summary>
         public static ChromeOsDevice ConvertToDeviceToUpdateInGoogle(AssetRequest asset, ImportRule importRule, MqCensusSessionCore session)
         {
-            string Given(string value) => string.IsNullOrWhiteSpace(value) ? null : value;
-            return new ChromeOsDevice
+            ChromeOsDevice device = null;
+            try
             {
-                DeviceId = asset.ExternalID,
-                AnnotatedAssetId = Given(asset.AssetTag),
-                AnnotatedUser = Given(asset.AllocatedTo),
-                AnnotatedLocation = Given(asset.Location),
-                Notes = Given(asset.Notes),
-            };
+                device = new ChromeOsDevice
+                {
+                    DeviceId = asset.ExternalID,
+                    AnnotatedAssetId = GivenValue(asset.AssetTag),
+                    AnnotatedUser = GivenValue(asset.AllocatedTo),
+                    AnnotatedLocation = GivenValue(asset.Location),
+                    Notes = GivenValue(asset.Notes),
+                };
+            }
+            catch (Exception e)
+            {
+                MqEventLog.LogError(e);
+            }
+            return device;
+        }
+
+        /// <summary>Null for a blank value, which Google then leaves as it is.</summary>
+        private static string GivenValue(string value)
+        {
+            string given = null;
+            if (!string.IsNullOrWhiteSpace(value))
+            {
+                given = value;
+            }
+            return given;
         }
     }
 }

@@ -251,6 +251,9 @@ namespace GSuiteAPI
                 if (importRule != null && Equals(importRule.DtsRecord.GetFieldValueYN(ConfigurationItem.DtsFields.SyncUsers), YesNo.Values._YES) )
                 {
                     UserImportRule userImportRule = new UserImportRule(_session, importRule);
+                    // The first request opens the integration's directory service, which links the
+                    // tenant's organization on the rule before its default is read.
+                    var users = GetUsersRequest("", importRule);
 
                     if (importRule.Organization != null)
                     {
@@ -262,7 +265,6 @@ namespace GSuiteAPI
                     // another.
                     userImportRule.ImpRuleDefinition.AddDefaultValue(UserAccount.DtsFields.Category, BasicUser.UserCategories.EMPLOYEE_OR_STALL_ACCOUNT.ToString());
 
-                    var users = GetUsersRequest("", importRule);
                     int pageCount = 0;
 
                     // A limit of zero or less means no limit, as the check below also requires
@@ -275,7 +277,7 @@ namespace GSuiteAPI
 
                         // The converter is rebuilt for every page from the session the dispatcher
                         // holds for this rule.
-                        userImportRule.CustomConverter = new GoogleUserDataConverter(_session, importRule, this.SessionDispatcher.Get(importRule.ID));
+                        userImportRule.CustomConverter = new GoogleUserDataConverter(_session, importRule, this.SessionDispatcher.Get(importRule));
                         
                         userImportRule.SyncPage(foundUsers);
 
@@ -327,7 +329,7 @@ namespace GSuiteAPI
                     // OUs are synced first so the asset import can find the OU choice values it
                     // needs.
                     SyncOUs(importRule);
-                    GoogleAssetImporter assetSyncer = new GoogleAssetImporter(this.SessionDispatcher.Get(importRule.ID), _session, importRule);                    
+                    GoogleAssetImporter assetSyncer = new GoogleAssetImporter(this.SessionDispatcher.Get(importRule), _session, importRule);                    
                     VNProject prjAssets = _session.OpenProject(VNProject.ProjTemplate.ASSETS);
                     assetSyncer.Import();
                 }
@@ -437,7 +439,7 @@ namespace GSuiteAPI
                     deviceIDs[0] = deviceID;
                     moveRequest.DeviceIds = deviceIDs;
 
-                    ChromeosdevicesResource.MoveDevicesToOuRequest moveDevicesRequest = this.SessionDispatcher.Get(importRule.ID).Chromeosdevices.MoveDevicesToOu(moveRequest,importRule.TenantID, newOU);
+                    ChromeosdevicesResource.MoveDevicesToOuRequest moveDevicesRequest = this.SessionDispatcher.Get(importRule).Chromeosdevices.MoveDevicesToOu(moveRequest,importRule.TenantID, newOU);
                     // The move call answers with an empty body on success, so any returned text is
                     // treated as an error message.
                     var moveResult = moveDevicesRequest.Execute();
@@ -479,7 +481,7 @@ namespace GSuiteAPI
                     if (difference.Days >=24)
                     {
                         importRule.Logger.LogInformation("Starting to synchronize OUs for tenant ID:" + importRule.TenantID + " at " + DateTime.Now);                                        
-                        var request = this.SessionDispatcher.Get(importRule.ID).Orgunits.List(importRule.TenantID);
+                        var request = this.SessionDispatcher.Get(importRule).Orgunits.List(importRule.TenantID);
                         // All requests every unit in the tenant, not only the direct children of
                         // the root.
                         request.Type = OrgunitsResource.ListRequest.TypeEnum.All;
@@ -733,7 +735,7 @@ namespace GSuiteAPI
             Users foundUsers = null;
             try
             {
-                var usersList = this.SessionDispatcher.Get(importRule.ID).Users.List();
+                var usersList = this.SessionDispatcher.Get(importRule).Users.List();
                 MqEventLog.LogInformation("Tenant:" + importRule.TenantID + ", Int ID:" + importRule.ID);
                 usersList.Customer = importRule.TenantID;                
                 // 100 users per page, ordered by given name. The full projection returns custom
@@ -793,7 +795,7 @@ namespace GSuiteAPI
                             // converted object, not from the asset record.
                             var deviceToUpdate = GoogleDevice.ConvertToDeviceToUpdateInGoogle(asset, importRule, _session);
 
-                            ChromeosdevicesResource.UpdateRequest request = this.SessionDispatcher.Get(integrationID).Chromeosdevices.Update(deviceToUpdate, importRule.TenantID, deviceToUpdate.DeviceId);
+                            ChromeosdevicesResource.UpdateRequest request = this.SessionDispatcher.Get(importRule).Chromeosdevices.Update(deviceToUpdate, importRule.TenantID, deviceToUpdate.DeviceId);
                             deviceToUpdate = request.Execute();
                             if (deviceToUpdate != null)
                             {
@@ -872,7 +874,7 @@ namespace GSuiteAPI
 
                 if (System.IO.File.Exists(sourceFilePath))
                 {
-                    var baseService = this.SessionDispatcher.Get(importRule.ID);
+                    var baseService = this.SessionDispatcher.Get(importRule);
 
                     // The Drive service reuses the credential and application name of the
                     // directory service for this rule, so the granted scopes must cover Drive.
@@ -918,7 +920,7 @@ namespace GSuiteAPI
 
         public void DownloadFiles(ImportRule importRule)
         {
-            var baseService = this.SessionDispatcher.Get(importRule.ID);
+            var baseService = this.SessionDispatcher.Get(importRule);
 
             var service = new Google.Apis.Drive.v3.DriveService(new Google.Apis.Services.BaseClientService.Initializer()
             {
@@ -956,7 +958,7 @@ namespace GSuiteAPI
             {
                 if (importRule != null)
                 {   
-                    GoogleAssetImporter assetSyncer = new GoogleAssetImporter(this.SessionDispatcher.Get(importRule.ID), _session, importRule);
+                    GoogleAssetImporter assetSyncer = new GoogleAssetImporter(this.SessionDispatcher.Get(importRule), _session, importRule);
                     assetSyncer.UpdateDevicesInGoogle(this);
                 }                
             }

@@ -5,6 +5,8 @@ using System.Threading.Tasks;
 using Google.Apis.Admin.Directory.directory_v1;
 using Google.Apis.Auth.OAuth2;
 using Google.Apis.Auth.OAuth2.Flows;
+using Google.Apis.Auth.OAuth2.Requests;
+using Google.Apis.Auth.OAuth2.Responses;
 using Google.Apis.Services;
 using MqCenCore;
 using MqCenCore.APIResponses;
@@ -37,82 +39,115 @@ namespace GSuiteAPI
             "https://www.googleapis.com/auth/drive.file",
         };
 
-        readonly MqCensusSessionCore _session;
-        readonly Dictionary<int, DirectoryService> _services = new Dictionary<int, DirectoryService>();
+        private MqCensusSessionCore _session;
+        private Dictionary<int, DirectoryService> _services = new Dictionary<int, DirectoryService>();
 
         public GoogleSessionDispatcher(MqCensusSessionCore session)
         {
             _session = session;
         }
 
-        /// <summary>The integration's directory service, or null when the integration is unknown
-        /// or holds no credentials yet.</summary>
-        public DirectoryService Get(int integrationId)
+        /// <summary>The integration's directory service, or null when the integration holds no
+        /// credentials yet. The tenant's organization is linked on the rule given, which the job
+        /// goes on with.</summary>
+        public DirectoryService Get(ImportRule importRule)
         {
-            // A Reset drops the integration's flow: the service kept from before it is not used.
-            if (_services.TryGetValue(integrationId, out DirectoryService service) && AuthResources.GetFlowData(integrationId) != null) return service;
-            ImportRule rule = ImportRuleCollection.Get(integrationId, _session);
-            return rule == null ? null : Build(rule, new GSuiteClient(_session));
+            DirectoryService service = null;
+            try
+            {
+                // A Reset drops the integration's flow: the service kept from before it is not used.
+                if (_services.ContainsKey(importRule.ID) && AuthResources.GetFlowData(importRule.ID) != null)
+                {
+                    service = _services[importRule.ID];
+                }
+                else
+                {
+                    service = Build(importRule, new GSuiteClient(_session));
+                }
+            }
+            catch (Exception ex)
+            {
+                MqEventLog.LogError(ex);
+            }
+            return service;
         }
 
         /// <summary>Result true when the integration holds credentials; else Redirect is Google's
         /// sign-in page for the rule's client, which comes back to this web app's callback.</summary>
         public async Task<StandardResponse> OpenSession(ImportRule importRule, System.Web.Mvc.Controller controller, GSuiteClient client)
         {
-            var response = new StandardResponse();
-            IAuthorizationCodeFlow flow = GetFlow(importRule);
-            if (await flow.LoadTokenAsync(USER_KEY, CancellationToken.None) != null)
+            StandardResponse response = new StandardResponse();
+            try
             {
-                response.Result = (_services.ContainsKey(importRule.ID) ? _services[importRule.ID] : Build(importRule, client)) != null;
+                IAuthorizationCodeFlow flow = GetFlow(importRule);
+                if (await flow.LoadTokenAsync(USER_KEY, CancellationToken.None) != null)
+                {
+                    if (_services.ContainsKey(importRule.ID))
+                    {
+                        response.Result = true;
+                    }
+                    else
+                    {
+                        response.Result = Build(importRule, client) != null;
+                    }
+                }
+                else
+                {
+                    string redirectUri = controller.Request.Url.GetLeftPart(UriPartial.Authority) + CALLBACK_PATH;
+                    AuthorizationCodeRequestUrl request = flow.CreateAuthorizationCodeRequest(redirectUri);
+                    request.State = importRule.ID.ToString();
+                    response.Redirect = request.Build().AbsoluteUri;
+                    MqEventLog.LogInformation("No Google credentials for integration " + importRule.ID + ": sign-in at " + response.Redirect);
+                }
             }
-            else
+            catch (Exception ex)
             {
-                string redirectUri = controller.Request.Url.GetLeftPart(UriPartial.Authority) + CALLBACK_PATH;
-                var request = flow.CreateAuthorizationCodeRequest(redirectUri);
-                request.State = importRule.ID.ToString();
-                response.Redirect = request.Build().AbsoluteUri;
-                MqEventLog.LogInformation("No Google credentials for integration " + importRule.ID + ": sign-in at " + response.Redirect);
+                MqEventLog.LogError(ex);
             }
             return response;
         }
 
         /// <summary>Builds the directory service on the stored token and links the tenant to its
         /// organization (GSuiteClient.LoadOrganization).</summary>
-        DirectoryService Build(ImportRule rule, GSuiteClient client)
+        private DirectoryService Build(ImportRule importRule, GSuiteClient client)
         {
-            IAuthorizationCodeFlow flow = GetFlow(rule);
-            var token = flow.LoadTokenAsync(USER_KEY, CancellationToken.None).Result;
+            DirectoryService service = null;
+            IAuthorizationCodeFlow flow = GetFlow(importRule);
+            TokenResponse token = flow.LoadTokenAsync(USER_KEY, CancellationToken.None).Result;
             if (token == null)
             {
-                MqEventLog.LogError("The Google Workspace integration " + rule.ID + " holds no credentials: sign in to Google first.");
-                return null;
+                MqEventLog.LogError("The Google Workspace integration " + importRule.ID + " holds no credentials: sign in to Google first.");
             }
-            var service = new DirectoryService(new BaseClientService.Initializer
+            else
             {
-                HttpClientInitializer = new UserCredential(flow, USER_KEY, token),
-                ApplicationName = APPLICATION_NAME,
-            });
-            _services[rule.ID] = service;
-            client.LoadOrganization(service, rule);
-            // The link is kept on the integration's record, from which its rule reads the organization.
-            if (rule.Organization != null && rule.DtsRecord.GetFieldValueL(ConfigurationItem.DtsFields.Organization) != rule.Organization.ID)
-            {
-                FieldValueCollection values = rule.DtsRecord.FieldValuesToSave();
-                values.Add(ConfigurationItem.DtsFields.Organization, rule.Organization.ID);
-                rule.DtsRecord.Update(values, true);
+                service = new DirectoryService(new BaseClientService.Initializer
+                {
+                    HttpClientInitializer = new UserCredential(flow, USER_KEY, token),
+                    ApplicationName = APPLICATION_NAME,
+                });
+                _services[importRule.ID] = service;
+                client.LoadOrganization(service, importRule);
+                // The link is also kept on the integration's record, from which later rules read
+                // the organization.
+                if (importRule.Organization != null && importRule.DtsRecord.GetFieldValueL(ConfigurationItem.DtsFields.Organization) != importRule.Organization.ID)
+                {
+                    FieldValueCollection values = importRule.DtsRecord.FieldValuesToSave();
+                    values.Add(ConfigurationItem.DtsFields.Organization, importRule.Organization.ID);
+                    importRule.DtsRecord.Update(values, true);
+                }
             }
             return service;
         }
 
         /// <summary>The integration's sign-in flow, made once per process (AuthResources).</summary>
-        static IAuthorizationCodeFlow GetFlow(ImportRule rule)
+        private static IAuthorizationCodeFlow GetFlow(ImportRule rule)
         {
             lock (AuthResources.GoogleAppFlowMetadataList)
             {
-                var flowData = AuthResources.GetFlowData(rule.ID);
+                GoogleAppFlowMetadata flowData = AuthResources.GetFlowData(rule.ID);
                 if (flowData == null)
                 {
-                    var flow = new GoogleAuthorizationCodeFlow(new GoogleAuthorizationCodeFlow.Initializer
+                    GoogleAuthorizationCodeFlow flow = new GoogleAuthorizationCodeFlow(new GoogleAuthorizationCodeFlow.Initializer
                     {
                         ClientSecrets = new ClientSecrets { ClientId = rule.ClientID, ClientSecret = rule.ClientSecret },
                         Scopes = SCOPES,

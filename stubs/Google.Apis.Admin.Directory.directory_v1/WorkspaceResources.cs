@@ -55,12 +55,16 @@ namespace Google.Apis.Admin.Directory.directory_v1
                 _service = service; _body = body; _customerId = customerId; _orgUnitPath = orgUnitPath;
             }
 
-            /// <summary>Moves the devices to the org unit, which must exist; the answer has an empty body.</summary>
+            /// <summary>Moves the devices to the org unit, which must exist; the answer has an empty body.
+            /// orgUnitPath is required: the client library refuses an empty one before calling Google.</summary>
             public virtual string Execute()
             {
+                var orgUnitPath = new Google.Apis.Discovery.Parameter { Name = "orgUnitPath", IsRequired = true, ParameterType = "query" };
+                if (!Google.Apis.Requests.Parameters.ParameterValidator.ValidateParameter(orgUnitPath, _orgUnitPath, out string error))
+                    throw new GoogleApiException(_service.Name, "Parameter validation failed for \"" + orgUnitPath.Name + "\" : " + error);
                 Tenant tenant = _service.LoadTenant();
                 tenant.CheckCustomer(_customerId);
-                string path = "/" + (_orgUnitPath ?? "").Trim('/');
+                string path = "/" + _orgUnitPath.Trim('/');
                 if (path != "/" && !tenant.Orgunits.Any(o => string.Equals(o.OrgUnitPath, path, StringComparison.OrdinalIgnoreCase)))
                     throw DirectoryService.Error(HttpStatusCode.BadRequest, "Invalid Input: Invalid Org Unit " + _orgUnitPath);
                 foreach (string id in _body?.DeviceIds ?? new string[0])

@@ -69,7 +69,7 @@ namespace Enterprise.Tests.GSuite
         public void Dispose()
         {
             Session.CloseSession();
-            AuthResources.ClearFlowData(60);
+            AuthResources.GoogleAppFlowMetadataList.Clear();
             Census.Dispose();
         }
     }
@@ -77,13 +77,13 @@ namespace Enterprise.Tests.GSuite
     public class GSuiteClientTests
     {
         [Fact]
-        public void SyncDevicesImportsTheRuleOUsChromebooks()
+        public void SyncDevicesImportsTheRuleOUsChromebooksWithTheOrganizationItLinksFirst()
         {
-            using (var w = new Workspace())
+            using (var w = new Workspace(3, "DELETE FROM tblFieldValues WHERE nRecordID = 60 AND nFieldID = 569"))
             {
                 w.Client.SyncDevices(w.Rule);
                 Assert.Equal(2, w.Assets); // dev2 is in /Library, not one of the rule's OUs
-                Assert.Equal("/Students", w.Value(w.AssetOf("dev1"), 212));
+                Assert.Equal(new[] { "/Students", "300" }, new[] { w.Value(w.AssetOf("dev1"), 212), w.Value(w.AssetOf("dev1"), 211) });
             }
         }
 
@@ -230,15 +230,20 @@ namespace Enterprise.Tests.GSuite
             }
         }
 
+        /// <summary>Integration 60's tenant refuses it; integration 80 (all OUs) moves the devices of
+        /// query 95 whose census OU changed, but not to a blank OU, which Google's client refuses.</summary>
         [Fact]
-        public void ExecutePendingActionsMovesDevicesWhoseCensusOUChanged()
+        public void ExecutePendingActionsMovesEachIntegrationsDevicesOfQuery95()
         {
-            using (var w = new Workspace())
+            using (var w = new Workspace(0, "INSERT INTO tblRecords (nID, nProjectID) VALUES (80, 5)", "UPDATE tblFieldValues SET sValue = 'C0gone' WHERE nRecordID = 60 AND nFieldID = 561",
+                "INSERT INTO tblFieldValues VALUES (80, 561, 'C0sample'), (80, 566, '42'), (80, 620, '3'), (80, 621, '7')", "INSERT INTO tblQueryConditions VALUES (95, 206, '42', 2)"))
             {
-                w.Client.SyncDevices(w.Rule);
-                w.Census.Scalar("UPDATE tblFieldValues SET sValue = '/Staff' WHERE nFieldID = 212 AND nRecordID = @p0", w.AssetOf("dev1"));
+                new GSuiteDataStore(80).StoreAsync(GoogleSessionDispatcher.USER_KEY, new TokenResponse { AccessToken = "b", RefreshToken = "s", ExpiresInSeconds = 3600, IssuedUtc = DateTime.UtcNow }).Wait();
+                w.Client.SyncDevices(ImportRuleCollection.Get(80, w.Session));
+                w.Census.Scalar("UPDATE tblFieldValues SET sValue = CASE nRecordID WHEN @p0 THEN '/Students/Grade 5' WHEN @p1 THEN '' ELSE '/Staff' END WHERE nFieldID = 212", w.AssetOf("dev0"), w.AssetOf("dev1"));
+                w.Census.Scalar("UPDATE tblFieldValues SET sValue = 'manual' WHERE nFieldID = 206 AND nRecordID = @p0", w.AssetOf("dev2"));
                 Assert.False(w.Client.ExecutePendingActions(Workspace.Controller("https://census.example/assets")));
-                Assert.Equal(new[] { "/Staff", "/Staff" }, new[] { w.Device("dev0").OrgUnitPath, w.Device("dev1").OrgUnitPath });
+                Assert.Equal(new[] { "/Students/Grade 5", "/Students", "/Library" }, new[] { w.Device("dev0").OrgUnitPath, w.Device("dev1").OrgUnitPath, w.Device("dev2").OrgUnitPath });
             }
         }
 
@@ -252,7 +257,7 @@ namespace Enterprise.Tests.GSuite
         {
             using (var w = new Workspace(0, sql, "INSERT INTO tblRecords (nID, nProjectID) VALUES (320, 4); INSERT INTO tblFieldValues VALUES (320, 401, 'United States')"))
             {
-                Assert.NotNull(w.Client.SessionDispatcher.Get(60));
+                Assert.NotNull(w.Client.SessionDispatcher.Get(w.Rule));
                 int org = w.Rule.Organization.ID;
                 if (expected > 0) Assert.Equal(expected, org);
                 else Assert.Equal(new[] { "Sample Schools", "info@sample.example", "320" }, new[] { w.Value(org, 305), w.Value(org, 302), w.Value(org, 310) });
