@@ -3,10 +3,10 @@ using System.Runtime.InteropServices;
 namespace Access
 {
     // Types the providers and sink helpers name but no file of the first commit declares:
-    // for each event source its sink interface (_XxxEvents, the methods the source calls),
-    // its _XxxEvents_Event interface (in the form its provider implements: events or
-    // add_/remove_ methods) and one delegate per event, with the ref/out parameters its sink
-    // helper passes on.
+    // for each event source its sink interface (_XxxEvents, the methods the source calls, with
+    // Access's IID and DISPIDs), its _XxxEvents_Event interface (in the form its provider
+    // implements: events or add_/remove_ methods; its ComEventInterface names the provider) and
+    // one delegate per event, with the ref/out parameters its sink helper passes on.
     public interface Reference { }
     public interface AllForms : AllObjects { }
     public interface AllReports : AllObjects { }
@@ -19,11 +19,13 @@ namespace Access
     public interface AllDatabaseDiagrams : AllObjects { }
     public interface AllDataAccessPages : AllObjects { }
 
+    [ComImport, Guid("7AD9E905-BAF8-11CE-A68A-00AA003F0F07"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface _PageHdrFtrInReportEvents
     {
-        void Format(ref short Cancel, ref short FormatCount);
-        void Print(ref short Cancel, ref short PrintCount);
+        [DispId(2079)] void Format(ref short Cancel, ref short FormatCount);
+        [DispId(2080)] void Print(ref short Cancel, ref short PrintCount);
     }
+    [ComEventInterface(typeof(_PageHdrFtrInReportEvents), typeof(_PageHdrFtrInReportEvents_EventProvider)), ComVisible(false)]
     public interface _PageHdrFtrInReportEvents_Event
     {
         void add_Format(_PageHdrFtrInReportEvents_FormatEventHandler Handler);
@@ -34,14 +36,16 @@ namespace Access
     public delegate void _PageHdrFtrInReportEvents_FormatEventHandler(out short Cancel, ref short FormatCount);
     public delegate void _PageHdrFtrInReportEvents_PrintEventHandler(out short Cancel, ref short PrintCount);
 
+    [ComImport, Guid("BC9E4353-F037-11CD-8701-00AA003F0F07"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface _SectionEvents
     {
-        void Click();
-        void DblClick(ref short Cancel);
-        void MouseDown(ref short Button, ref short Shift, ref float X, ref float Y);
-        void MouseMove(ref short Button, ref short Shift, ref float X, ref float Y);
-        void MouseUp(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-600)] void Click();
+        [DispId(-601)] void DblClick(ref short Cancel);
+        [DispId(-605)] void MouseDown(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-606)] void MouseMove(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-607)] void MouseUp(ref short Button, ref short Shift, ref float X, ref float Y);
     }
+    [ComEventInterface(typeof(_SectionEvents), typeof(_SectionEvents_EventProvider)), ComVisible(false)]
     public interface _SectionEvents_Event
     {
         void add_Click(_SectionEvents_ClickEventHandler Handler);
@@ -61,11 +65,13 @@ namespace Access
     public delegate void _SectionEvents_MouseMoveEventHandler(ref short Button, ref short Shift, ref float X, ref float Y);
     public delegate void _SectionEvents_MouseUpEventHandler(ref short Button, ref short Shift, ref float X, ref float Y);
 
+    [ComImport, Guid("F163F201-ADA2-11CF-89A9-00A0C9054129"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface _References_Events
     {
-        void ItemAdded(Reference argReference);
-        void ItemRemoved(Reference argReference);
+        [DispId(0)] void ItemAdded(Reference argReference);
+        [DispId(1)] void ItemRemoved(Reference argReference);
     }
+    [ComEventInterface(typeof(_References_Events), typeof(_References_Events_EventProvider)), ComVisible(false)]
     public interface _References_Events_Event
     {
         void add_ItemAdded(_References_Events_ItemAddedEventHandler Handler);
@@ -76,17 +82,19 @@ namespace Access
     public delegate void _References_Events_ItemAddedEventHandler(Reference argReference);
     public delegate void _References_Events_ItemRemovedEventHandler(Reference argReference);
 
+    [ComImport, Guid("BC9E435B-F037-11CD-8701-00AA003F0F07"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface _OptionButtonInOptionEvents
     {
-        void GotFocus();
-        void LostFocus();
-        void MouseDown(ref short Button, ref short Shift, ref float X, ref float Y);
-        void MouseMove(ref short Button, ref short Shift, ref float X, ref float Y);
-        void MouseUp(ref short Button, ref short Shift, ref float X, ref float Y);
-        void KeyDown(ref short KeyCode, ref short Shift);
-        void KeyPress(ref short KeyAscii);
-        void KeyUp(ref short KeyCode, ref short Shift);
+        [DispId(2073)] void GotFocus();
+        [DispId(2074)] void LostFocus();
+        [DispId(-605)] void MouseDown(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-606)] void MouseMove(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-607)] void MouseUp(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-602)] void KeyDown(ref short KeyCode, ref short Shift);
+        [DispId(-603)] void KeyPress(ref short KeyAscii);
+        [DispId(-604)] void KeyUp(ref short KeyCode, ref short Shift);
     }
+    [ComEventInterface(typeof(_OptionButtonInOptionEvents), typeof(_OptionButtonInOptionEvents_EventProvider)), ComVisible(false)]
     public interface _OptionButtonInOptionEvents_Event
     {
         void add_GotFocus(_OptionButtonInOptionEvents_GotFocusEventHandler Handler);
@@ -115,26 +123,30 @@ namespace Access
     public delegate void _OptionButtonInOptionEvents_KeyPressEventHandler(ref short KeyAscii);
     public delegate void _OptionButtonInOptionEvents_KeyUpEventHandler(ref short KeyCode, ref short Shift);
 
+    [ComImport, Guid("300471E2-7426-11CE-AB64-00AA0042B7CE"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface _CustomControlInReportEvents { }
+    [ComEventInterface(typeof(_CustomControlInReportEvents), typeof(_CustomControlInReportEvents_EventProvider)), ComVisible(false)]
     public interface _CustomControlInReportEvents_Event { }
 
+    [ComImport, Guid("A843CCD0-6E2C-11CF-A219-00A0C90542FF"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface _PaletteButtonEvents
     {
-        void Click();
-        void BeforeUpdate(ref short Cancel);
-        void AfterUpdate();
-        void Enter();
-        void Exit(ref short Cancel);
-        void GotFocus();
-        void LostFocus();
-        void DblClick(ref short Cancel);
-        void MouseDown(ref short Button, ref short Shift, ref float X, ref float Y);
-        void MouseMove(ref short Button, ref short Shift, ref float X, ref float Y);
-        void MouseUp(ref short Button, ref short Shift, ref float X, ref float Y);
-        void KeyDown(ref short KeyCode, ref short Shift);
-        void KeyPress(ref short KeyAscii);
-        void KeyUp(ref short KeyCode, ref short Shift);
+        [DispId(-600)] void Click();
+        [DispId(2061)] void BeforeUpdate(ref short Cancel);
+        [DispId(2062)] void AfterUpdate();
+        [DispId(2019)] void Enter();
+        [DispId(2075)] void Exit(ref short Cancel);
+        [DispId(2073)] void GotFocus();
+        [DispId(2074)] void LostFocus();
+        [DispId(-601)] void DblClick(ref short Cancel);
+        [DispId(-605)] void MouseDown(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-606)] void MouseMove(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-607)] void MouseUp(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-602)] void KeyDown(ref short KeyCode, ref short Shift);
+        [DispId(-603)] void KeyPress(ref short KeyAscii);
+        [DispId(-604)] void KeyUp(ref short KeyCode, ref short Shift);
     }
+    [ComEventInterface(typeof(_PaletteButtonEvents), typeof(_PaletteButtonEvents_EventProvider)), ComVisible(false)]
     public interface _PaletteButtonEvents_Event
     {
         void add_Click(_PaletteButtonEvents_ClickEventHandler Handler);
@@ -181,14 +193,16 @@ namespace Access
     public delegate void _PaletteButtonEvents_KeyPressEventHandler(ref short KeyAscii);
     public delegate void _PaletteButtonEvents_KeyUpEventHandler(ref short KeyCode, ref short Shift);
 
+    [ComImport, Guid("BC9E4352-F037-11CD-8701-00AA003F0F07"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface _CustomControlEvents
     {
-        void Updated(ref short Code);
-        void Enter();
-        void Exit(ref short Cancel);
-        void GotFocus();
-        void LostFocus();
+        [DispId(2076)] void Updated(ref short Code);
+        [DispId(2019)] void Enter();
+        [DispId(2075)] void Exit(ref short Cancel);
+        [DispId(2073)] void GotFocus();
+        [DispId(2074)] void LostFocus();
     }
+    [ComEventInterface(typeof(_CustomControlEvents), typeof(_CustomControlEvents_EventProvider)), ComVisible(false)]
     public interface _CustomControlEvents_Event
     {
         event _CustomControlEvents_UpdatedEventHandler Updated;
@@ -203,18 +217,20 @@ namespace Access
     public delegate void _CustomControlEvents_GotFocusEventHandler();
     public delegate void _CustomControlEvents_LostFocusEventHandler();
 
+    [ComImport, Guid("3B06E972-E47C-11CD-8701-00AA003F0F07"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface _TabControlEvents
     {
-        void Click();
-        void DblClick(ref short Cancel);
-        void MouseDown(ref short Button, ref short Shift, ref float X, ref float Y);
-        void MouseMove(ref short Button, ref short Shift, ref float X, ref float Y);
-        void MouseUp(ref short Button, ref short Shift, ref float X, ref float Y);
-        void KeyDown(ref short KeyCode, ref short Shift);
-        void KeyPress(ref short KeyAscii);
-        void KeyUp(ref short KeyCode, ref short Shift);
-        void Change();
+        [DispId(-600)] void Click();
+        [DispId(-601)] void DblClick(ref short Cancel);
+        [DispId(-605)] void MouseDown(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-606)] void MouseMove(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-607)] void MouseUp(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-602)] void KeyDown(ref short KeyCode, ref short Shift);
+        [DispId(-603)] void KeyPress(ref short KeyAscii);
+        [DispId(-604)] void KeyUp(ref short KeyCode, ref short Shift);
+        [DispId(2077)] void Change();
     }
+    [ComEventInterface(typeof(_TabControlEvents), typeof(_TabControlEvents_EventProvider)), ComVisible(false)]
     public interface _TabControlEvents_Event
     {
         void add_Click(_TabControlEvents_ClickEventHandler Handler);
@@ -246,19 +262,21 @@ namespace Access
     public delegate void _TabControlEvents_KeyUpEventHandler(ref short KeyCode, ref short Shift);
     public delegate void _TabControlEvents_ChangeEventHandler();
 
+    [ComImport, Guid("BC9E434D-F037-11CD-8701-00AA003F0F07"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface _ObjectFrameEvents
     {
-        void Updated(ref short Code);
-        void Enter();
-        void Exit(ref short Cancel);
-        void GotFocus();
-        void LostFocus();
-        void Click();
-        void DblClick(ref short Cancel);
-        void MouseDown(ref short Button, ref short Shift, ref float X, ref float Y);
-        void MouseMove(ref short Button, ref short Shift, ref float X, ref float Y);
-        void MouseUp(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(2076)] void Updated(ref short Code);
+        [DispId(2019)] void Enter();
+        [DispId(2075)] void Exit(ref short Cancel);
+        [DispId(2073)] void GotFocus();
+        [DispId(2074)] void LostFocus();
+        [DispId(-600)] void Click();
+        [DispId(-601)] void DblClick(ref short Cancel);
+        [DispId(-605)] void MouseDown(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-606)] void MouseMove(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-607)] void MouseUp(ref short Button, ref short Shift, ref float X, ref float Y);
     }
+    [ComEventInterface(typeof(_ObjectFrameEvents), typeof(_ObjectFrameEvents_EventProvider)), ComVisible(false)]
     public interface _ObjectFrameEvents_Event
     {
         event _ObjectFrameEvents_UpdatedEventHandler Updated;
@@ -283,14 +301,18 @@ namespace Access
     public delegate void _ObjectFrameEvents_MouseMoveEventHandler(ref short Button, ref short Shift, ref float X, ref float Y);
     public delegate void _ObjectFrameEvents_MouseUpEventHandler(ref short Button, ref short Shift, ref float X, ref float Y);
 
+    [ComImport, Guid("BC9E434E-F037-11CD-8701-00AA003F0F07"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface _PageBreakEvents { }
+    [ComEventInterface(typeof(_PageBreakEvents), typeof(_PageBreakEvents_EventProvider)), ComVisible(false)]
     public interface _PageBreakEvents_Event { }
 
+    [ComImport, Guid("58BF3100-B580-11CF-89A8-00A0C9054129"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface _DummyEvents
     {
-        void Initialize();
-        void Terminate();
+        [DispId(-6)] void Initialize();
+        [DispId(-7)] void Terminate();
     }
+    [ComEventInterface(typeof(_DummyEvents), typeof(_DummyEvents_EventProvider)), ComVisible(false)]
     public interface _DummyEvents_Event
     {
         event _DummyEvents_InitializeEventHandler Initialize;
@@ -299,14 +321,16 @@ namespace Access
     public delegate void _DummyEvents_InitializeEventHandler();
     public delegate void _DummyEvents_TerminateEventHandler();
 
+    [ComImport, Guid("BC9E4342-F037-11CD-8701-00AA003F0F07"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface _RectangleEvents
     {
-        void Click();
-        void DblClick(ref short Cancel);
-        void MouseDown(ref short Button, ref short Shift, ref float X, ref float Y);
-        void MouseMove(ref short Button, ref short Shift, ref float X, ref float Y);
-        void MouseUp(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-600)] void Click();
+        [DispId(-601)] void DblClick(ref short Cancel);
+        [DispId(-605)] void MouseDown(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-606)] void MouseMove(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-607)] void MouseUp(ref short Button, ref short Shift, ref float X, ref float Y);
     }
+    [ComEventInterface(typeof(_RectangleEvents), typeof(_RectangleEvents_EventProvider)), ComVisible(false)]
     public interface _RectangleEvents_Event
     {
         event _RectangleEvents_ClickEventHandler Click;
@@ -321,24 +345,26 @@ namespace Access
     public delegate void _RectangleEvents_MouseMoveEventHandler(ref short Button, ref short Shift, ref float X, ref float Y);
     public delegate void _RectangleEvents_MouseUpEventHandler(ref short Button, ref short Shift, ref float X, ref float Y);
 
+    [ComImport, Guid("BC9E4349-F037-11CD-8701-00AA003F0F07"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface _BoundObjectFrameEvents
     {
-        void Updated(ref short Code);
-        void BeforeUpdate(ref short Cancel);
-        void AfterUpdate();
-        void Enter();
-        void Exit(ref short Cancel);
-        void GotFocus();
-        void LostFocus();
-        void Click();
-        void DblClick(ref short Cancel);
-        void MouseDown(ref short Button, ref short Shift, ref float X, ref float Y);
-        void MouseMove(ref short Button, ref short Shift, ref float X, ref float Y);
-        void MouseUp(ref short Button, ref short Shift, ref float X, ref float Y);
-        void KeyDown(ref short KeyCode, ref short Shift);
-        void KeyPress(ref short KeyAscii);
-        void KeyUp(ref short KeyCode, ref short Shift);
+        [DispId(2076)] void Updated(ref short Code);
+        [DispId(2061)] void BeforeUpdate(ref short Cancel);
+        [DispId(2062)] void AfterUpdate();
+        [DispId(2019)] void Enter();
+        [DispId(2075)] void Exit(ref short Cancel);
+        [DispId(2073)] void GotFocus();
+        [DispId(2074)] void LostFocus();
+        [DispId(-600)] void Click();
+        [DispId(-601)] void DblClick(ref short Cancel);
+        [DispId(-605)] void MouseDown(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-606)] void MouseMove(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-607)] void MouseUp(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-602)] void KeyDown(ref short KeyCode, ref short Shift);
+        [DispId(-603)] void KeyPress(ref short KeyAscii);
+        [DispId(-604)] void KeyUp(ref short KeyCode, ref short Shift);
     }
+    [ComEventInterface(typeof(_BoundObjectFrameEvents), typeof(_BoundObjectFrameEvents_EventProvider)), ComVisible(false)]
     public interface _BoundObjectFrameEvents_Event
     {
         event _BoundObjectFrameEvents_UpdatedEventHandler Updated;
@@ -373,23 +399,25 @@ namespace Access
     public delegate void _BoundObjectFrameEvents_KeyPressEventHandler(ref short KeyAscii);
     public delegate void _BoundObjectFrameEvents_KeyUpEventHandler(ref short KeyCode, ref short Shift);
 
+    [ComImport, Guid("BC9E4347-F037-11CD-8701-00AA003F0F07"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface _CheckBoxEvents
     {
-        void Click();
-        void BeforeUpdate(ref short Cancel);
-        void AfterUpdate();
-        void Enter();
-        void Exit(ref short Cancel);
-        void GotFocus();
-        void LostFocus();
-        void DblClick(ref short Cancel);
-        void MouseDown(ref short Button, ref short Shift, ref float X, ref float Y);
-        void MouseMove(ref short Button, ref short Shift, ref float X, ref float Y);
-        void MouseUp(ref short Button, ref short Shift, ref float X, ref float Y);
-        void KeyDown(ref short KeyCode, ref short Shift);
-        void KeyPress(ref short KeyAscii);
-        void KeyUp(ref short KeyCode, ref short Shift);
+        [DispId(-600)] void Click();
+        [DispId(2061)] void BeforeUpdate(ref short Cancel);
+        [DispId(2062)] void AfterUpdate();
+        [DispId(2019)] void Enter();
+        [DispId(2075)] void Exit(ref short Cancel);
+        [DispId(2073)] void GotFocus();
+        [DispId(2074)] void LostFocus();
+        [DispId(-601)] void DblClick(ref short Cancel);
+        [DispId(-605)] void MouseDown(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-606)] void MouseMove(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-607)] void MouseUp(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-602)] void KeyDown(ref short KeyCode, ref short Shift);
+        [DispId(-603)] void KeyPress(ref short KeyAscii);
+        [DispId(-604)] void KeyUp(ref short KeyCode, ref short Shift);
     }
+    [ComEventInterface(typeof(_CheckBoxEvents), typeof(_CheckBoxEvents_EventProvider)), ComVisible(false)]
     public interface _CheckBoxEvents_Event
     {
         void add_Click(_CheckBoxEvents_ClickEventHandler Handler);
@@ -436,17 +464,19 @@ namespace Access
     public delegate void _CheckBoxEvents_KeyPressEventHandler(ref short KeyAscii);
     public delegate void _CheckBoxEvents_KeyUpEventHandler(ref short KeyCode, ref short Shift);
 
+    [ComImport, Guid("BC9E435D-F037-11CD-8701-00AA003F0F07"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface _CheckBoxInOptionEvents
     {
-        void GotFocus();
-        void LostFocus();
-        void MouseDown(ref short Button, ref short Shift, ref float X, ref float Y);
-        void MouseMove(ref short Button, ref short Shift, ref float X, ref float Y);
-        void MouseUp(ref short Button, ref short Shift, ref float X, ref float Y);
-        void KeyDown(ref short KeyCode, ref short Shift);
-        void KeyPress(ref short KeyAscii);
-        void KeyUp(ref short KeyCode, ref short Shift);
+        [DispId(2073)] void GotFocus();
+        [DispId(2074)] void LostFocus();
+        [DispId(-605)] void MouseDown(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-606)] void MouseMove(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-607)] void MouseUp(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-602)] void KeyDown(ref short KeyCode, ref short Shift);
+        [DispId(-603)] void KeyPress(ref short KeyAscii);
+        [DispId(-604)] void KeyUp(ref short KeyCode, ref short Shift);
     }
+    [ComEventInterface(typeof(_CheckBoxInOptionEvents), typeof(_CheckBoxInOptionEvents_EventProvider)), ComVisible(false)]
     public interface _CheckBoxInOptionEvents_Event
     {
         void add_GotFocus(_CheckBoxInOptionEvents_GotFocusEventHandler Handler);
@@ -475,25 +505,27 @@ namespace Access
     public delegate void _CheckBoxInOptionEvents_KeyPressEventHandler(ref short KeyAscii);
     public delegate void _CheckBoxInOptionEvents_KeyUpEventHandler(ref short KeyCode, ref short Shift);
 
+    [ComImport, Guid("BC9E434C-F037-11CD-8701-00AA003F0F07"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface _ComboBoxEvents
     {
-        void BeforeUpdate(ref short Cancel);
-        void AfterUpdate();
-        void Change();
-        void NotInList(ref string NewData, ref short Response);
-        void Enter();
-        void Exit(ref short Cancel);
-        void GotFocus();
-        void LostFocus();
-        void Click();
-        void DblClick(ref short Cancel);
-        void MouseDown(ref short Button, ref short Shift, ref float X, ref float Y);
-        void MouseMove(ref short Button, ref short Shift, ref float X, ref float Y);
-        void MouseUp(ref short Button, ref short Shift, ref float X, ref float Y);
-        void KeyDown(ref short KeyCode, ref short Shift);
-        void KeyPress(ref short KeyAscii);
-        void KeyUp(ref short KeyCode, ref short Shift);
+        [DispId(2061)] void BeforeUpdate(ref short Cancel);
+        [DispId(2062)] void AfterUpdate();
+        [DispId(2077)] void Change();
+        [DispId(2078)] void NotInList(ref string NewData, ref short Response);
+        [DispId(2019)] void Enter();
+        [DispId(2075)] void Exit(ref short Cancel);
+        [DispId(2073)] void GotFocus();
+        [DispId(2074)] void LostFocus();
+        [DispId(-600)] void Click();
+        [DispId(-601)] void DblClick(ref short Cancel);
+        [DispId(-605)] void MouseDown(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-606)] void MouseMove(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-607)] void MouseUp(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-602)] void KeyDown(ref short KeyCode, ref short Shift);
+        [DispId(-603)] void KeyPress(ref short KeyAscii);
+        [DispId(-604)] void KeyUp(ref short KeyCode, ref short Shift);
     }
+    [ComEventInterface(typeof(_ComboBoxEvents), typeof(_ComboBoxEvents_EventProvider)), ComVisible(false)]
     public interface _ComboBoxEvents_Event
     {
         void add_BeforeUpdate(_ComboBoxEvents_BeforeUpdateEventHandler Handler);
@@ -546,21 +578,23 @@ namespace Access
     public delegate void _ComboBoxEvents_KeyPressEventHandler(ref short KeyAscii);
     public delegate void _ComboBoxEvents_KeyUpEventHandler(ref short KeyCode, ref short Shift);
 
+    [ComImport, Guid("BC9E4345-F037-11CD-8701-00AA003F0F07"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface _CommandButtonEvents
     {
-        void Click();
-        void Enter();
-        void Exit(ref short Cancel);
-        void GotFocus();
-        void LostFocus();
-        void DblClick(ref short Cancel);
-        void MouseDown(ref short Button, ref short Shift, ref float X, ref float Y);
-        void MouseMove(ref short Button, ref short Shift, ref float X, ref float Y);
-        void MouseUp(ref short Button, ref short Shift, ref float X, ref float Y);
-        void KeyDown(ref short KeyCode, ref short Shift);
-        void KeyPress(ref short KeyAscii);
-        void KeyUp(ref short KeyCode, ref short Shift);
+        [DispId(-600)] void Click();
+        [DispId(2019)] void Enter();
+        [DispId(2075)] void Exit(ref short Cancel);
+        [DispId(2073)] void GotFocus();
+        [DispId(2074)] void LostFocus();
+        [DispId(-601)] void DblClick(ref short Cancel);
+        [DispId(-605)] void MouseDown(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-606)] void MouseMove(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-607)] void MouseUp(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-602)] void KeyDown(ref short KeyCode, ref short Shift);
+        [DispId(-603)] void KeyPress(ref short KeyAscii);
+        [DispId(-604)] void KeyUp(ref short KeyCode, ref short Shift);
     }
+    [ComEventInterface(typeof(_CommandButtonEvents), typeof(_CommandButtonEvents_EventProvider)), ComVisible(false)]
     public interface _CommandButtonEvents_Event
     {
         void add_Click(_CommandButtonEvents_ClickEventHandler Handler);
@@ -601,39 +635,41 @@ namespace Access
     public delegate void _CommandButtonEvents_KeyPressEventHandler(ref short KeyAscii);
     public delegate void _CommandButtonEvents_KeyUpEventHandler(ref short KeyCode, ref short Shift);
 
+    [ComImport, Guid("331FDCFB-CF31-11CD-8701-00AA003F0F07"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface _FormEvents
     {
-        void ApplyFilter(ref short Cancel, ref short ApplyType);
-        void Dirty(ref short Cancel);
-        void Load();
-        void Current();
-        void BeforeInsert(ref short Cancel);
-        void AfterInsert();
-        void BeforeUpdate(ref short Cancel);
-        void AfterUpdate();
-        void Delete(ref short Cancel);
-        void BeforeDelConfirm(ref short Cancel, ref short Response);
-        void AfterDelConfirm(ref short Status);
-        void Open(ref short Cancel);
-        void Resize();
-        void Unload(ref short Cancel);
-        void Close();
-        void Activate();
-        void Deactivate();
-        void GotFocus();
-        void LostFocus();
-        void Click();
-        void DblClick(ref short Cancel);
-        void MouseDown(ref short Button, ref short Shift, ref float X, ref float Y);
-        void MouseMove(ref short Button, ref short Shift, ref float X, ref float Y);
-        void MouseUp(ref short Button, ref short Shift, ref float X, ref float Y);
-        void KeyDown(ref short KeyCode, ref short Shift);
-        void KeyPress(ref short KeyAscii);
-        void KeyUp(ref short KeyCode, ref short Shift);
-        void Error(ref short DataErr, ref short Response);
-        void Timer();
-        void Filter(ref short Cancel, ref short FilterType);
+        [DispId(2156)] void ApplyFilter(ref short Cancel, ref short ApplyType);
+        [DispId(2205)] void Dirty(ref short Cancel);
+        [DispId(2067)] void Load();
+        [DispId(2058)] void Current();
+        [DispId(2059)] void BeforeInsert(ref short Cancel);
+        [DispId(2060)] void AfterInsert();
+        [DispId(2061)] void BeforeUpdate(ref short Cancel);
+        [DispId(2062)] void AfterUpdate();
+        [DispId(2063)] void Delete(ref short Cancel);
+        [DispId(2064)] void BeforeDelConfirm(ref short Cancel, ref short Response);
+        [DispId(2065)] void AfterDelConfirm(ref short Status);
+        [DispId(2066)] void Open(ref short Cancel);
+        [DispId(2068)] void Resize();
+        [DispId(2069)] void Unload(ref short Cancel);
+        [DispId(2070)] void Close();
+        [DispId(2071)] void Activate();
+        [DispId(2072)] void Deactivate();
+        [DispId(2073)] void GotFocus();
+        [DispId(2074)] void LostFocus();
+        [DispId(-600)] void Click();
+        [DispId(-601)] void DblClick(ref short Cancel);
+        [DispId(-605)] void MouseDown(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-606)] void MouseMove(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-607)] void MouseUp(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-602)] void KeyDown(ref short KeyCode, ref short Shift);
+        [DispId(-603)] void KeyPress(ref short KeyAscii);
+        [DispId(-604)] void KeyUp(ref short KeyCode, ref short Shift);
+        [DispId(2083)] void Error(ref short DataErr, ref short Response);
+        [DispId(2084)] void Timer();
+        [DispId(2155)] void Filter(ref short Cancel, ref short FilterType);
     }
+    [ComEventInterface(typeof(_FormEvents), typeof(_FormEvents_EventProvider)), ComVisible(false)]
     public interface _FormEvents_Event
     {
         event _FormEvents_ApplyFilterEventHandler ApplyFilter;
@@ -698,14 +734,16 @@ namespace Access
     public delegate void _FormEvents_TimerEventHandler();
     public delegate void _FormEvents_FilterEventHandler(out short Cancel, ref short FilterType);
 
+    [ComImport, Guid("BC9E4344-F037-11CD-8701-00AA003F0F07"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface _ImageEvents
     {
-        void Click();
-        void DblClick(ref short Cancel);
-        void MouseDown(ref short Button, ref short Shift, ref float X, ref float Y);
-        void MouseMove(ref short Button, ref short Shift, ref float X, ref float Y);
-        void MouseUp(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-600)] void Click();
+        [DispId(-601)] void DblClick(ref short Cancel);
+        [DispId(-605)] void MouseDown(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-606)] void MouseMove(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-607)] void MouseUp(ref short Button, ref short Shift, ref float X, ref float Y);
     }
+    [ComEventInterface(typeof(_ImageEvents), typeof(_ImageEvents_EventProvider)), ComVisible(false)]
     public interface _ImageEvents_Event
     {
         void add_Click(_ImageEvents_ClickEventHandler Handler);
@@ -725,23 +763,25 @@ namespace Access
     public delegate void _ImageEvents_MouseMoveEventHandler(ref short Button, ref short Shift, ref float X, ref float Y);
     public delegate void _ImageEvents_MouseUpEventHandler(ref short Button, ref short Shift, ref float X, ref float Y);
 
+    [ComImport, Guid("BC9E434B-F037-11CD-8701-00AA003F0F07"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface _ListBoxEvents
     {
-        void BeforeUpdate(ref short Cancel);
-        void AfterUpdate();
-        void Enter();
-        void Exit(ref short Cancel);
-        void GotFocus();
-        void LostFocus();
-        void Click();
-        void DblClick(ref short Cancel);
-        void MouseDown(ref short Button, ref short Shift, ref float X, ref float Y);
-        void MouseMove(ref short Button, ref short Shift, ref float X, ref float Y);
-        void MouseUp(ref short Button, ref short Shift, ref float X, ref float Y);
-        void KeyDown(ref short KeyCode, ref short Shift);
-        void KeyPress(ref short KeyAscii);
-        void KeyUp(ref short KeyCode, ref short Shift);
+        [DispId(2061)] void BeforeUpdate(ref short Cancel);
+        [DispId(2062)] void AfterUpdate();
+        [DispId(2019)] void Enter();
+        [DispId(2075)] void Exit(ref short Cancel);
+        [DispId(2073)] void GotFocus();
+        [DispId(2074)] void LostFocus();
+        [DispId(-600)] void Click();
+        [DispId(-601)] void DblClick(ref short Cancel);
+        [DispId(-605)] void MouseDown(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-606)] void MouseMove(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-607)] void MouseUp(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-602)] void KeyDown(ref short KeyCode, ref short Shift);
+        [DispId(-603)] void KeyPress(ref short KeyAscii);
+        [DispId(-604)] void KeyUp(ref short KeyCode, ref short Shift);
     }
+    [ComEventInterface(typeof(_ListBoxEvents), typeof(_ListBoxEvents_EventProvider)), ComVisible(false)]
     public interface _ListBoxEvents_Event
     {
         event _ListBoxEvents_BeforeUpdateEventHandler BeforeUpdate;
@@ -774,23 +814,25 @@ namespace Access
     public delegate void _ListBoxEvents_KeyPressEventHandler(ref short KeyAscii);
     public delegate void _ListBoxEvents_KeyUpEventHandler(ref short KeyCode, ref short Shift);
 
+    [ComImport, Guid("BC9E4346-F037-11CD-8701-00AA003F0F07"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface _OptionButtonEvents
     {
-        void Click();
-        void BeforeUpdate(ref short Cancel);
-        void AfterUpdate();
-        void Enter();
-        void Exit(ref short Cancel);
-        void GotFocus();
-        void LostFocus();
-        void DblClick(ref short Cancel);
-        void MouseDown(ref short Button, ref short Shift, ref float X, ref float Y);
-        void MouseMove(ref short Button, ref short Shift, ref float X, ref float Y);
-        void MouseUp(ref short Button, ref short Shift, ref float X, ref float Y);
-        void KeyDown(ref short KeyCode, ref short Shift);
-        void KeyPress(ref short KeyAscii);
-        void KeyUp(ref short KeyCode, ref short Shift);
+        [DispId(-600)] void Click();
+        [DispId(2061)] void BeforeUpdate(ref short Cancel);
+        [DispId(2062)] void AfterUpdate();
+        [DispId(2019)] void Enter();
+        [DispId(2075)] void Exit(ref short Cancel);
+        [DispId(2073)] void GotFocus();
+        [DispId(2074)] void LostFocus();
+        [DispId(-601)] void DblClick(ref short Cancel);
+        [DispId(-605)] void MouseDown(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-606)] void MouseMove(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-607)] void MouseUp(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-602)] void KeyDown(ref short KeyCode, ref short Shift);
+        [DispId(-603)] void KeyPress(ref short KeyAscii);
+        [DispId(-604)] void KeyUp(ref short KeyCode, ref short Shift);
     }
+    [ComEventInterface(typeof(_OptionButtonEvents), typeof(_OptionButtonEvents_EventProvider)), ComVisible(false)]
     public interface _OptionButtonEvents_Event
     {
         void add_Click(_OptionButtonEvents_ClickEventHandler Handler);
@@ -837,18 +879,20 @@ namespace Access
     public delegate void _OptionButtonEvents_KeyPressEventHandler(ref short KeyAscii);
     public delegate void _OptionButtonEvents_KeyUpEventHandler(ref short KeyCode, ref short Shift);
 
+    [ComImport, Guid("BC9E4348-F037-11CD-8701-00AA003F0F07"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface _OptionGroupEvents
     {
-        void BeforeUpdate(ref short Cancel);
-        void AfterUpdate();
-        void Enter();
-        void Exit(ref short Cancel);
-        void Click();
-        void DblClick(ref short Cancel);
-        void MouseDown(ref short Button, ref short Shift, ref float X, ref float Y);
-        void MouseMove(ref short Button, ref short Shift, ref float X, ref float Y);
-        void MouseUp(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(2061)] void BeforeUpdate(ref short Cancel);
+        [DispId(2062)] void AfterUpdate();
+        [DispId(2019)] void Enter();
+        [DispId(2075)] void Exit(ref short Cancel);
+        [DispId(-600)] void Click();
+        [DispId(-601)] void DblClick(ref short Cancel);
+        [DispId(-605)] void MouseDown(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-606)] void MouseMove(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-607)] void MouseUp(ref short Button, ref short Shift, ref float X, ref float Y);
     }
+    [ComEventInterface(typeof(_OptionGroupEvents), typeof(_OptionGroupEvents_EventProvider)), ComVisible(false)]
     public interface _OptionGroupEvents_Event
     {
         void add_BeforeUpdate(_OptionGroupEvents_BeforeUpdateEventHandler Handler);
@@ -880,14 +924,16 @@ namespace Access
     public delegate void _OptionGroupEvents_MouseMoveEventHandler(ref short Button, ref short Shift, ref float X, ref float Y);
     public delegate void _OptionGroupEvents_MouseUpEventHandler(ref short Button, ref short Shift, ref float X, ref float Y);
 
+    [ComImport, Guid("3B06E975-E47C-11CD-8701-00AA003F0F07"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface _PageEvents
     {
-        void Click();
-        void DblClick(ref short Cancel);
-        void MouseDown(ref short Button, ref short Shift, ref float X, ref float Y);
-        void MouseMove(ref short Button, ref short Shift, ref float X, ref float Y);
-        void MouseUp(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-600)] void Click();
+        [DispId(-601)] void DblClick(ref short Cancel);
+        [DispId(-605)] void MouseDown(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-606)] void MouseMove(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-607)] void MouseUp(ref short Button, ref short Shift, ref float X, ref float Y);
     }
+    [ComEventInterface(typeof(_PageEvents), typeof(_PageEvents_EventProvider)), ComVisible(false)]
     public interface _PageEvents_Event
     {
         void add_Click(_PageEvents_ClickEventHandler Handler);
@@ -907,24 +953,26 @@ namespace Access
     public delegate void _PageEvents_MouseMoveEventHandler(ref short Button, ref short Shift, ref float X, ref float Y);
     public delegate void _PageEvents_MouseUpEventHandler(ref short Button, ref short Shift, ref float X, ref float Y);
 
+    [ComImport, Guid("BC9E4340-F037-11CD-8701-00AA003F0F07"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface _TextBoxEvents
     {
-        void BeforeUpdate(ref short Cancel);
-        void AfterUpdate();
-        void Change();
-        void Enter();
-        void Exit(ref short Cancel);
-        void GotFocus();
-        void LostFocus();
-        void Click();
-        void DblClick(ref short Cancel);
-        void MouseDown(ref short Button, ref short Shift, ref float X, ref float Y);
-        void MouseMove(ref short Button, ref short Shift, ref float X, ref float Y);
-        void MouseUp(ref short Button, ref short Shift, ref float X, ref float Y);
-        void KeyDown(ref short KeyCode, ref short Shift);
-        void KeyPress(ref short KeyAscii);
-        void KeyUp(ref short KeyCode, ref short Shift);
+        [DispId(2061)] void BeforeUpdate(ref short Cancel);
+        [DispId(2062)] void AfterUpdate();
+        [DispId(2077)] void Change();
+        [DispId(2019)] void Enter();
+        [DispId(2075)] void Exit(ref short Cancel);
+        [DispId(2073)] void GotFocus();
+        [DispId(2074)] void LostFocus();
+        [DispId(-600)] void Click();
+        [DispId(-601)] void DblClick(ref short Cancel);
+        [DispId(-605)] void MouseDown(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-606)] void MouseMove(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-607)] void MouseUp(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-602)] void KeyDown(ref short KeyCode, ref short Shift);
+        [DispId(-603)] void KeyPress(ref short KeyAscii);
+        [DispId(-604)] void KeyUp(ref short KeyCode, ref short Shift);
     }
+    [ComEventInterface(typeof(_TextBoxEvents), typeof(_TextBoxEvents_EventProvider)), ComVisible(false)]
     public interface _TextBoxEvents_Event
     {
         void add_BeforeUpdate(_TextBoxEvents_BeforeUpdateEventHandler Handler);
@@ -974,23 +1022,25 @@ namespace Access
     public delegate void _TextBoxEvents_KeyPressEventHandler(ref short KeyAscii);
     public delegate void _TextBoxEvents_KeyUpEventHandler(ref short KeyCode, ref short Shift);
 
+    [ComImport, Guid("BC9E434F-F037-11CD-8701-00AA003F0F07"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface _ToggleButtonEvents
     {
-        void Click();
-        void BeforeUpdate(ref short Cancel);
-        void AfterUpdate();
-        void Enter();
-        void Exit(ref short Cancel);
-        void GotFocus();
-        void LostFocus();
-        void DblClick(ref short Cancel);
-        void MouseDown(ref short Button, ref short Shift, ref float X, ref float Y);
-        void MouseMove(ref short Button, ref short Shift, ref float X, ref float Y);
-        void MouseUp(ref short Button, ref short Shift, ref float X, ref float Y);
-        void KeyDown(ref short KeyCode, ref short Shift);
-        void KeyPress(ref short KeyAscii);
-        void KeyUp(ref short KeyCode, ref short Shift);
+        [DispId(-600)] void Click();
+        [DispId(2061)] void BeforeUpdate(ref short Cancel);
+        [DispId(2062)] void AfterUpdate();
+        [DispId(2019)] void Enter();
+        [DispId(2075)] void Exit(ref short Cancel);
+        [DispId(2073)] void GotFocus();
+        [DispId(2074)] void LostFocus();
+        [DispId(-601)] void DblClick(ref short Cancel);
+        [DispId(-605)] void MouseDown(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-606)] void MouseMove(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-607)] void MouseUp(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-602)] void KeyDown(ref short KeyCode, ref short Shift);
+        [DispId(-603)] void KeyPress(ref short KeyAscii);
+        [DispId(-604)] void KeyUp(ref short KeyCode, ref short Shift);
     }
+    [ComEventInterface(typeof(_ToggleButtonEvents), typeof(_ToggleButtonEvents_EventProvider)), ComVisible(false)]
     public interface _ToggleButtonEvents_Event
     {
         void add_AfterUpdate(_ToggleButtonEvents_AfterUpdateEventHandler Handler);
@@ -1037,17 +1087,19 @@ namespace Access
     public delegate void _ToggleButtonEvents_KeyPressEventHandler(ref short KeyAscii);
     public delegate void _ToggleButtonEvents_KeyUpEventHandler(ref short KeyCode, ref short Shift);
 
+    [ComImport, Guid("BC9E435F-F037-11CD-8701-00AA003F0F07"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface _ToggleButtonInOptionEvents
     {
-        void GotFocus();
-        void LostFocus();
-        void MouseDown(ref short Button, ref short Shift, ref float X, ref float Y);
-        void MouseMove(ref short Button, ref short Shift, ref float X, ref float Y);
-        void MouseUp(ref short Button, ref short Shift, ref float X, ref float Y);
-        void KeyDown(ref short KeyCode, ref short Shift);
-        void KeyPress(ref short KeyAscii);
-        void KeyUp(ref short KeyCode, ref short Shift);
+        [DispId(2073)] void GotFocus();
+        [DispId(2074)] void LostFocus();
+        [DispId(-605)] void MouseDown(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-606)] void MouseMove(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-607)] void MouseUp(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-602)] void KeyDown(ref short KeyCode, ref short Shift);
+        [DispId(-603)] void KeyPress(ref short KeyAscii);
+        [DispId(-604)] void KeyUp(ref short KeyCode, ref short Shift);
     }
+    [ComEventInterface(typeof(_ToggleButtonInOptionEvents), typeof(_ToggleButtonInOptionEvents_EventProvider)), ComVisible(false)]
     public interface _ToggleButtonInOptionEvents_Event
     {
         void add_GotFocus(_ToggleButtonInOptionEvents_GotFocusEventHandler Handler);
@@ -1076,203 +1128,23 @@ namespace Access
     public delegate void _ToggleButtonInOptionEvents_KeyPressEventHandler(ref short KeyAscii);
     public delegate void _ToggleButtonInOptionEvents_KeyUpEventHandler(ref short KeyCode, ref short Shift);
 
+    [ComImport, Guid("90B322A5-F1D9-11CD-8701-00AA003F0F07"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface __ControlInReportEvents { }
+    [ComEventInterface(typeof(__ControlInReportEvents), typeof(__ControlInReportEvents_EventProvider)), ComVisible(false)]
     public interface __ControlInReportEvents_Event { }
 
+    [ComImport, Guid("BC9E4341-F037-11CD-8701-00AA003F0F07"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface _LabelEvents
     {
-        void Click();
-        void DblClick(ref short Cancel);
-        void MouseDown(ref short Button, ref short Shift, ref float X, ref float Y);
-        void MouseMove(ref short Button, ref short Shift, ref float X, ref float Y);
-        void MouseUp(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-600)] void Click();
+        [DispId(-601)] void DblClick(ref short Cancel);
+        [DispId(-605)] void MouseDown(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-606)] void MouseMove(ref short Button, ref short Shift, ref float X, ref float Y);
+        [DispId(-607)] void MouseUp(ref short Button, ref short Shift, ref float X, ref float Y);
     }
     public delegate void _LabelEvents_ClickEventHandler();
     public delegate void _LabelEvents_DblClickEventHandler(out short Cancel);
     public delegate void _LabelEvents_MouseDownEventHandler(ref short Button, ref short Shift, ref float X, ref float Y);
     public delegate void _LabelEvents_MouseMoveEventHandler(ref short Button, ref short Shift, ref float X, ref float Y);
     public delegate void _LabelEvents_MouseUpEventHandler(ref short Button, ref short Shift, ref float X, ref float Y);
-
-    [ClassInterface(ClassInterfaceType.None), TypeLibType(TypeLibTypeFlags.FHidden)]
-    public sealed class _PaletteButtonEvents_SinkHelper : _PaletteButtonEvents
-    {
-        public int m_dwCookie;
-        public _PaletteButtonEvents_ClickEventHandler m_ClickDelegate;
-        public _PaletteButtonEvents_BeforeUpdateEventHandler m_BeforeUpdateDelegate;
-        public _PaletteButtonEvents_AfterUpdateEventHandler m_AfterUpdateDelegate;
-        public _PaletteButtonEvents_EnterEventHandler m_EnterDelegate;
-        public _PaletteButtonEvents_ExitEventHandler m_ExitDelegate;
-        public _PaletteButtonEvents_GotFocusEventHandler m_GotFocusDelegate;
-        public _PaletteButtonEvents_LostFocusEventHandler m_LostFocusDelegate;
-        public _PaletteButtonEvents_DblClickEventHandler m_DblClickDelegate;
-        public _PaletteButtonEvents_MouseDownEventHandler m_MouseDownDelegate;
-        public _PaletteButtonEvents_MouseMoveEventHandler m_MouseMoveDelegate;
-        public _PaletteButtonEvents_MouseUpEventHandler m_MouseUpDelegate;
-        public _PaletteButtonEvents_KeyDownEventHandler m_KeyDownDelegate;
-        public _PaletteButtonEvents_KeyPressEventHandler m_KeyPressDelegate;
-        public _PaletteButtonEvents_KeyUpEventHandler m_KeyUpDelegate;
-
-        public void Click() { if (m_ClickDelegate != null) m_ClickDelegate(); }
-        public void BeforeUpdate(ref short Cancel) { if (m_BeforeUpdateDelegate != null) m_BeforeUpdateDelegate(out Cancel); }
-        public void AfterUpdate() { if (m_AfterUpdateDelegate != null) m_AfterUpdateDelegate(); }
-        public void Enter() { if (m_EnterDelegate != null) m_EnterDelegate(); }
-        public void Exit(ref short Cancel) { if (m_ExitDelegate != null) m_ExitDelegate(out Cancel); }
-        public void GotFocus() { if (m_GotFocusDelegate != null) m_GotFocusDelegate(); }
-        public void LostFocus() { if (m_LostFocusDelegate != null) m_LostFocusDelegate(); }
-        public void DblClick(ref short Cancel) { if (m_DblClickDelegate != null) m_DblClickDelegate(out Cancel); }
-        public void MouseDown(ref short Button, ref short Shift, ref float X, ref float Y) { if (m_MouseDownDelegate != null) m_MouseDownDelegate(ref Button, ref Shift, ref X, ref Y); }
-        public void MouseMove(ref short Button, ref short Shift, ref float X, ref float Y) { if (m_MouseMoveDelegate != null) m_MouseMoveDelegate(ref Button, ref Shift, ref X, ref Y); }
-        public void MouseUp(ref short Button, ref short Shift, ref float X, ref float Y) { if (m_MouseUpDelegate != null) m_MouseUpDelegate(ref Button, ref Shift, ref X, ref Y); }
-        public void KeyDown(ref short KeyCode, ref short Shift) { if (m_KeyDownDelegate != null) m_KeyDownDelegate(ref KeyCode, ref Shift); }
-        public void KeyPress(ref short KeyAscii) { if (m_KeyPressDelegate != null) m_KeyPressDelegate(ref KeyAscii); }
-        public void KeyUp(ref short KeyCode, ref short Shift) { if (m_KeyUpDelegate != null) m_KeyUpDelegate(ref KeyCode, ref Shift); }
-
-        internal _PaletteButtonEvents_SinkHelper() { }
-    }
-
-    [ClassInterface(ClassInterfaceType.None), TypeLibType(TypeLibTypeFlags.FHidden)]
-    public sealed class _CommandButtonEvents_SinkHelper : _CommandButtonEvents
-    {
-        public int m_dwCookie;
-        public _CommandButtonEvents_ClickEventHandler m_ClickDelegate;
-        public _CommandButtonEvents_EnterEventHandler m_EnterDelegate;
-        public _CommandButtonEvents_ExitEventHandler m_ExitDelegate;
-        public _CommandButtonEvents_GotFocusEventHandler m_GotFocusDelegate;
-        public _CommandButtonEvents_LostFocusEventHandler m_LostFocusDelegate;
-        public _CommandButtonEvents_DblClickEventHandler m_DblClickDelegate;
-        public _CommandButtonEvents_MouseDownEventHandler m_MouseDownDelegate;
-        public _CommandButtonEvents_MouseMoveEventHandler m_MouseMoveDelegate;
-        public _CommandButtonEvents_MouseUpEventHandler m_MouseUpDelegate;
-        public _CommandButtonEvents_KeyDownEventHandler m_KeyDownDelegate;
-        public _CommandButtonEvents_KeyPressEventHandler m_KeyPressDelegate;
-        public _CommandButtonEvents_KeyUpEventHandler m_KeyUpDelegate;
-
-        public void Click() { if (m_ClickDelegate != null) m_ClickDelegate(); }
-        public void Enter() { if (m_EnterDelegate != null) m_EnterDelegate(); }
-        public void Exit(ref short Cancel) { if (m_ExitDelegate != null) m_ExitDelegate(out Cancel); }
-        public void GotFocus() { if (m_GotFocusDelegate != null) m_GotFocusDelegate(); }
-        public void LostFocus() { if (m_LostFocusDelegate != null) m_LostFocusDelegate(); }
-        public void DblClick(ref short Cancel) { if (m_DblClickDelegate != null) m_DblClickDelegate(out Cancel); }
-        public void MouseDown(ref short Button, ref short Shift, ref float X, ref float Y) { if (m_MouseDownDelegate != null) m_MouseDownDelegate(ref Button, ref Shift, ref X, ref Y); }
-        public void MouseMove(ref short Button, ref short Shift, ref float X, ref float Y) { if (m_MouseMoveDelegate != null) m_MouseMoveDelegate(ref Button, ref Shift, ref X, ref Y); }
-        public void MouseUp(ref short Button, ref short Shift, ref float X, ref float Y) { if (m_MouseUpDelegate != null) m_MouseUpDelegate(ref Button, ref Shift, ref X, ref Y); }
-        public void KeyDown(ref short KeyCode, ref short Shift) { if (m_KeyDownDelegate != null) m_KeyDownDelegate(ref KeyCode, ref Shift); }
-        public void KeyPress(ref short KeyAscii) { if (m_KeyPressDelegate != null) m_KeyPressDelegate(ref KeyAscii); }
-        public void KeyUp(ref short KeyCode, ref short Shift) { if (m_KeyUpDelegate != null) m_KeyUpDelegate(ref KeyCode, ref Shift); }
-
-        internal _CommandButtonEvents_SinkHelper() { }
-    }
-
-    [ClassInterface(ClassInterfaceType.None), TypeLibType(TypeLibTypeFlags.FHidden)]
-    public sealed class _ListBoxEvents_SinkHelper : _ListBoxEvents
-    {
-        public int m_dwCookie;
-        public _ListBoxEvents_BeforeUpdateEventHandler m_BeforeUpdateDelegate;
-        public _ListBoxEvents_AfterUpdateEventHandler m_AfterUpdateDelegate;
-        public _ListBoxEvents_EnterEventHandler m_EnterDelegate;
-        public _ListBoxEvents_ExitEventHandler m_ExitDelegate;
-        public _ListBoxEvents_GotFocusEventHandler m_GotFocusDelegate;
-        public _ListBoxEvents_LostFocusEventHandler m_LostFocusDelegate;
-        public _ListBoxEvents_ClickEventHandler m_ClickDelegate;
-        public _ListBoxEvents_DblClickEventHandler m_DblClickDelegate;
-        public _ListBoxEvents_MouseDownEventHandler m_MouseDownDelegate;
-        public _ListBoxEvents_MouseMoveEventHandler m_MouseMoveDelegate;
-        public _ListBoxEvents_MouseUpEventHandler m_MouseUpDelegate;
-        public _ListBoxEvents_KeyDownEventHandler m_KeyDownDelegate;
-        public _ListBoxEvents_KeyPressEventHandler m_KeyPressDelegate;
-        public _ListBoxEvents_KeyUpEventHandler m_KeyUpDelegate;
-
-        public void BeforeUpdate(ref short Cancel) { if (m_BeforeUpdateDelegate != null) m_BeforeUpdateDelegate(out Cancel); }
-        public void AfterUpdate() { if (m_AfterUpdateDelegate != null) m_AfterUpdateDelegate(); }
-        public void Enter() { if (m_EnterDelegate != null) m_EnterDelegate(); }
-        public void Exit(ref short Cancel) { if (m_ExitDelegate != null) m_ExitDelegate(out Cancel); }
-        public void GotFocus() { if (m_GotFocusDelegate != null) m_GotFocusDelegate(); }
-        public void LostFocus() { if (m_LostFocusDelegate != null) m_LostFocusDelegate(); }
-        public void Click() { if (m_ClickDelegate != null) m_ClickDelegate(); }
-        public void DblClick(ref short Cancel) { if (m_DblClickDelegate != null) m_DblClickDelegate(out Cancel); }
-        public void MouseDown(ref short Button, ref short Shift, ref float X, ref float Y) { if (m_MouseDownDelegate != null) m_MouseDownDelegate(ref Button, ref Shift, ref X, ref Y); }
-        public void MouseMove(ref short Button, ref short Shift, ref float X, ref float Y) { if (m_MouseMoveDelegate != null) m_MouseMoveDelegate(ref Button, ref Shift, ref X, ref Y); }
-        public void MouseUp(ref short Button, ref short Shift, ref float X, ref float Y) { if (m_MouseUpDelegate != null) m_MouseUpDelegate(ref Button, ref Shift, ref X, ref Y); }
-        public void KeyDown(ref short KeyCode, ref short Shift) { if (m_KeyDownDelegate != null) m_KeyDownDelegate(ref KeyCode, ref Shift); }
-        public void KeyPress(ref short KeyAscii) { if (m_KeyPressDelegate != null) m_KeyPressDelegate(ref KeyAscii); }
-        public void KeyUp(ref short KeyCode, ref short Shift) { if (m_KeyUpDelegate != null) m_KeyUpDelegate(ref KeyCode, ref Shift); }
-
-        internal _ListBoxEvents_SinkHelper() { }
-    }
-
-    [ClassInterface(ClassInterfaceType.None), TypeLibType(TypeLibTypeFlags.FHidden)]
-    public sealed class _OptionButtonEvents_SinkHelper : _OptionButtonEvents
-    {
-        public int m_dwCookie;
-        public _OptionButtonEvents_ClickEventHandler m_ClickDelegate;
-        public _OptionButtonEvents_BeforeUpdateEventHandler m_BeforeUpdateDelegate;
-        public _OptionButtonEvents_AfterUpdateEventHandler m_AfterUpdateDelegate;
-        public _OptionButtonEvents_EnterEventHandler m_EnterDelegate;
-        public _OptionButtonEvents_ExitEventHandler m_ExitDelegate;
-        public _OptionButtonEvents_GotFocusEventHandler m_GotFocusDelegate;
-        public _OptionButtonEvents_LostFocusEventHandler m_LostFocusDelegate;
-        public _OptionButtonEvents_DblClickEventHandler m_DblClickDelegate;
-        public _OptionButtonEvents_MouseDownEventHandler m_MouseDownDelegate;
-        public _OptionButtonEvents_MouseMoveEventHandler m_MouseMoveDelegate;
-        public _OptionButtonEvents_MouseUpEventHandler m_MouseUpDelegate;
-        public _OptionButtonEvents_KeyDownEventHandler m_KeyDownDelegate;
-        public _OptionButtonEvents_KeyPressEventHandler m_KeyPressDelegate;
-        public _OptionButtonEvents_KeyUpEventHandler m_KeyUpDelegate;
-
-        public void Click() { if (m_ClickDelegate != null) m_ClickDelegate(); }
-        public void BeforeUpdate(ref short Cancel) { if (m_BeforeUpdateDelegate != null) m_BeforeUpdateDelegate(out Cancel); }
-        public void AfterUpdate() { if (m_AfterUpdateDelegate != null) m_AfterUpdateDelegate(); }
-        public void Enter() { if (m_EnterDelegate != null) m_EnterDelegate(); }
-        public void Exit(ref short Cancel) { if (m_ExitDelegate != null) m_ExitDelegate(out Cancel); }
-        public void GotFocus() { if (m_GotFocusDelegate != null) m_GotFocusDelegate(); }
-        public void LostFocus() { if (m_LostFocusDelegate != null) m_LostFocusDelegate(); }
-        public void DblClick(ref short Cancel) { if (m_DblClickDelegate != null) m_DblClickDelegate(out Cancel); }
-        public void MouseDown(ref short Button, ref short Shift, ref float X, ref float Y) { if (m_MouseDownDelegate != null) m_MouseDownDelegate(ref Button, ref Shift, ref X, ref Y); }
-        public void MouseMove(ref short Button, ref short Shift, ref float X, ref float Y) { if (m_MouseMoveDelegate != null) m_MouseMoveDelegate(ref Button, ref Shift, ref X, ref Y); }
-        public void MouseUp(ref short Button, ref short Shift, ref float X, ref float Y) { if (m_MouseUpDelegate != null) m_MouseUpDelegate(ref Button, ref Shift, ref X, ref Y); }
-        public void KeyDown(ref short KeyCode, ref short Shift) { if (m_KeyDownDelegate != null) m_KeyDownDelegate(ref KeyCode, ref Shift); }
-        public void KeyPress(ref short KeyAscii) { if (m_KeyPressDelegate != null) m_KeyPressDelegate(ref KeyAscii); }
-        public void KeyUp(ref short KeyCode, ref short Shift) { if (m_KeyUpDelegate != null) m_KeyUpDelegate(ref KeyCode, ref Shift); }
-
-        internal _OptionButtonEvents_SinkHelper() { }
-    }
-
-    [ClassInterface(ClassInterfaceType.None), TypeLibType(TypeLibTypeFlags.FHidden)]
-    public sealed class _TextBoxEvents_SinkHelper : _TextBoxEvents
-    {
-        public int m_dwCookie;
-        public _TextBoxEvents_BeforeUpdateEventHandler m_BeforeUpdateDelegate;
-        public _TextBoxEvents_AfterUpdateEventHandler m_AfterUpdateDelegate;
-        public _TextBoxEvents_ChangeEventHandler m_ChangeDelegate;
-        public _TextBoxEvents_EnterEventHandler m_EnterDelegate;
-        public _TextBoxEvents_ExitEventHandler m_ExitDelegate;
-        public _TextBoxEvents_GotFocusEventHandler m_GotFocusDelegate;
-        public _TextBoxEvents_LostFocusEventHandler m_LostFocusDelegate;
-        public _TextBoxEvents_ClickEventHandler m_ClickDelegate;
-        public _TextBoxEvents_DblClickEventHandler m_DblClickDelegate;
-        public _TextBoxEvents_MouseDownEventHandler m_MouseDownDelegate;
-        public _TextBoxEvents_MouseMoveEventHandler m_MouseMoveDelegate;
-        public _TextBoxEvents_MouseUpEventHandler m_MouseUpDelegate;
-        public _TextBoxEvents_KeyDownEventHandler m_KeyDownDelegate;
-        public _TextBoxEvents_KeyPressEventHandler m_KeyPressDelegate;
-        public _TextBoxEvents_KeyUpEventHandler m_KeyUpDelegate;
-
-        public void BeforeUpdate(ref short Cancel) { if (m_BeforeUpdateDelegate != null) m_BeforeUpdateDelegate(out Cancel); }
-        public void AfterUpdate() { if (m_AfterUpdateDelegate != null) m_AfterUpdateDelegate(); }
-        public void Change() { if (m_ChangeDelegate != null) m_ChangeDelegate(); }
-        public void Enter() { if (m_EnterDelegate != null) m_EnterDelegate(); }
-        public void Exit(ref short Cancel) { if (m_ExitDelegate != null) m_ExitDelegate(out Cancel); }
-        public void GotFocus() { if (m_GotFocusDelegate != null) m_GotFocusDelegate(); }
-        public void LostFocus() { if (m_LostFocusDelegate != null) m_LostFocusDelegate(); }
-        public void Click() { if (m_ClickDelegate != null) m_ClickDelegate(); }
-        public void DblClick(ref short Cancel) { if (m_DblClickDelegate != null) m_DblClickDelegate(out Cancel); }
-        public void MouseDown(ref short Button, ref short Shift, ref float X, ref float Y) { if (m_MouseDownDelegate != null) m_MouseDownDelegate(ref Button, ref Shift, ref X, ref Y); }
-        public void MouseMove(ref short Button, ref short Shift, ref float X, ref float Y) { if (m_MouseMoveDelegate != null) m_MouseMoveDelegate(ref Button, ref Shift, ref X, ref Y); }
-        public void MouseUp(ref short Button, ref short Shift, ref float X, ref float Y) { if (m_MouseUpDelegate != null) m_MouseUpDelegate(ref Button, ref Shift, ref X, ref Y); }
-        public void KeyDown(ref short KeyCode, ref short Shift) { if (m_KeyDownDelegate != null) m_KeyDownDelegate(ref KeyCode, ref Shift); }
-        public void KeyPress(ref short KeyAscii) { if (m_KeyPressDelegate != null) m_KeyPressDelegate(ref KeyAscii); }
-        public void KeyUp(ref short KeyCode, ref short Shift) { if (m_KeyUpDelegate != null) m_KeyUpDelegate(ref KeyCode, ref Shift); }
-
-        internal _TextBoxEvents_SinkHelper() { }
-    }
 }

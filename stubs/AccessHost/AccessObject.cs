@@ -1,8 +1,11 @@
 // Stands in for Microsoft Access, the COM server whose forms, report sections and controls are
 // event sources: an AccessObject is one such object. It offers the IConnectionPointContainer /
-// IConnectionPoint pair through which the Access event providers connect their sinks, and
-// Raise plays Access firing an event: it calls the named method on every advised sink and
-// hands back the arguments as the sinks left them (ref and out values included).
+// IConnectionPoint pair through which the Access event providers connect their sinks (a sink
+// that does not answer the connection point's IID is refused), and Raise plays Access firing an
+// event by its DISPID: Mono's COM-callable wrappers do not implement IDispatch::Invoke, so it
+// calls the member that carries that DispId on the sink's interface of that IID, and hands back
+// the arguments as the sinks left them (ref and out values included). Events plays the runtime,
+// which creates an event interface's provider over a COM object (Mono's COM objects do not).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,6 +18,7 @@ namespace AccessHost
     public sealed class AccessObject : IConnectionPointContainer
     {
         private readonly Dictionary<Guid, ConnectionPoint> points = new Dictionary<Guid, ConnectionPoint>();
+        private readonly Dictionary<Type, object> providers = new Dictionary<Type, object>();
 
         /// <summary>How often a connection point was asked for, and how many of those handed out were released.</summary>
         public int Lookups, Releases;
@@ -36,13 +40,35 @@ namespace AccessHost
 
         public void EnumConnectionPoints(out IEnumConnectionPoints ppEnum) => throw new NotImplementedException();
 
-        /// <summary>Fires event <paramref name="name"/> at every sink advised now, in the order of their cookies.</summary>
-        public object[] Raise(string name, params object[] args)
+        /// <summary>
+        /// The provider that the event interface's ComEventInterface attribute names, created over
+        /// this object on the first call and kept, as the runtime does for a COM object.
+        /// </summary>
+        public T Events<T>()
         {
-            foreach (var sink in points.Values.SelectMany(p => p.Sinks.Values).ToList())
+            if (!providers.TryGetValue(typeof(T), out var provider))
             {
-                try { sink.GetType().GetMethod(name).Invoke(sink, args); }
-                catch (TargetInvocationException e) { throw e.InnerException; }
+                var source = (ComEventInterfaceAttribute)Attribute.GetCustomAttribute(typeof(T), typeof(ComEventInterfaceAttribute));
+                providers[typeof(T)] = provider = Activator.CreateInstance(source.EventProvider, this);
+            }
+            return (T)provider;
+        }
+
+        /// <summary>
+        /// Fires event <paramref name="dispId"/> at every sink advised now, in the order of their
+        /// cookies; a sink whose interface has no such member is skipped (DISP_E_MEMBERNOTFOUND).
+        /// </summary>
+        public object[] Raise(int dispId, params object[] args)
+        {
+            foreach (var point in points.Values)
+            {
+                foreach (var sink in point.Sinks.Values.ToList())
+                {
+                    var member = sink.GetType().GetInterfaces().Where(i => i.GUID == point.Iid).SelectMany(i => i.GetMethods())
+                        .FirstOrDefault(m => m.GetCustomAttribute<DispIdAttribute>()?.Value == dispId);
+                    try { member?.Invoke(sink, args); }
+                    catch (TargetInvocationException e) { throw e.InnerException; }
+                }
             }
             return args;
         }
@@ -50,16 +76,23 @@ namespace AccessHost
 
     internal sealed class ConnectionPoint : IConnectionPoint
     {
-        private const int CONNECT_E_NOCONNECTION = unchecked((int)0x80040200);
+        private const int CONNECT_E_NOCONNECTION = unchecked((int)0x80040200), CONNECT_E_CANNOTCONNECT = unchecked((int)0x80040202);
         private readonly AccessObject container;
-        private readonly Guid iid;
+        internal readonly Guid Iid;
         private int lastCookie;
         internal readonly SortedDictionary<int, object> Sinks = new SortedDictionary<int, object>();
 
-        internal ConnectionPoint(AccessObject container, Guid iid) { this.container = container; this.iid = iid; }
+        internal ConnectionPoint(AccessObject container, Guid iid) { this.container = container; Iid = iid; }
 
+        /// <summary>Asks the sink (its IUnknown) for this point's IID; a sink that does not answer is refused.</summary>
         public void Advise(object pUnkSink, out int pdwCookie)
         {
+            IntPtr unknown = Marshal.GetIUnknownForObject(pUnkSink), events;
+            Guid iid = Iid;
+            int hr = Marshal.QueryInterface(unknown, ref iid, out events);
+            Marshal.Release(unknown);
+            if (hr != 0) throw new COMException("the sink does not implement the connection point's interface", CONNECT_E_CANNOTCONNECT);
+            Marshal.Release(events);
             pdwCookie = ++lastCookie;
             Sinks.Add(pdwCookie, pUnkSink);
         }
@@ -69,7 +102,7 @@ namespace AccessHost
             if (!Sinks.Remove(dwCookie)) throw new COMException("no such connection", CONNECT_E_NOCONNECTION);
         }
 
-        public void GetConnectionInterface(out Guid pIID) => pIID = iid;
+        public void GetConnectionInterface(out Guid pIID) => pIID = Iid;
         public void GetConnectionPointContainer(out IConnectionPointContainer ppCPC) => ppCPC = container;
         public void EnumConnections(out IEnumConnections ppEnum) => throw new NotImplementedException();
     }

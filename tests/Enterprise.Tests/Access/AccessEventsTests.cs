@@ -1,4 +1,9 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Linq.Expressions;
+using System.Reflection;
+using System.Runtime.InteropServices;
 using Access;
 using AccessHost;
 using Xunit;
@@ -7,21 +12,48 @@ namespace Enterprise.Tests.AccessLib
 {
     public class AccessEventsTests
     {
+        // DISPIDs of Access's event interfaces.
+        private const int Click = -600, KeyDown = -602, Load = 2067, Current = 2058, BeforeUpdate = 2061, Change = 2077, NotInList = 2078;
         private readonly AccessObject form = new AccessObject(), combo = new AccessObject();
         private readonly List<string> got = new List<string>();
 
         [Fact]
         public void SubscribedHandlerReceivesTheEventWithItsArguments()
         {
-            new _ComboBoxEvents_EventProvider(combo).add_KeyDown((ref short KeyCode, ref short Shift) => got.Add($"{KeyCode}/{Shift}"));
-            combo.Raise("KeyDown", (short)13, (short)1);
+            combo.Events<_ComboBoxEvents_Event>().add_KeyDown((ref short KeyCode, ref short Shift) => got.Add($"{KeyCode}/{Shift}"));
+            combo.Raise(KeyDown, (short)13, (short)1);
             Assert.Equal(new[] { "13/1" }, got);
+        }
+
+        [Fact]
+        public void EveryEventOfEverySourceReachesItsHandlerByItsDispId()
+        {
+            var expected = new List<string>();
+            Action<string> record = got.Add;
+            foreach (Type events in typeof(_FormEvents_Event).Assembly.GetTypes().Where(t => t.IsDefined(typeof(ComEventInterfaceAttribute), false)))
+            {
+                var source = new AccessObject();
+                object provider = typeof(AccessObject).GetMethod("Events").MakeGenericMethod(events).Invoke(source, null);
+                Type sink = events.GetCustomAttribute<ComEventInterfaceAttribute>().SourceInterface;
+                foreach (MethodInfo add in events.GetMethods().Where(m => m.Name.StartsWith("add_")))
+                {
+                    string name = events.Name + "." + add.Name.Substring(4);
+                    Type type = add.GetParameters()[0].ParameterType;
+                    var parameters = type.GetMethod("Invoke").GetParameters().Select(p => Expression.Parameter(p.ParameterType));
+                    add.Invoke(provider, new object[] { Expression.Lambda(type, Expression.Invoke(Expression.Constant(record), Expression.Constant(name)), parameters).Compile() });
+                    MethodInfo member = sink.GetMethod(add.Name.Substring(4));
+                    source.Raise(member.GetCustomAttribute<DispIdAttribute>().Value, new object[member.GetParameters().Length]);
+                    expected.Add(name);
+                }
+            }
+            Assert.Equal(241, expected.Count);
+            Assert.Equal(expected, got);
         }
 
         [Fact]
         public void RemovingTheLastHandlerUnadvisesAndReleasesTheConnectionPoint()
         {
-            var events = new _FormEvents_EventProvider(form);
+            var events = form.Events<_FormEvents_Event>();
             _FormEvents_LoadEventHandler load = () => got.Add("load");
             _FormEvents_ClickEventHandler click = () => got.Add("click");
             events.Load += load;
@@ -30,19 +62,19 @@ namespace Enterprise.Tests.AccessLib
             Assert.Equal((1, 0), (form.SinkCount, form.Releases));
             events.Click -= click;
             Assert.Equal((0, 1), (form.SinkCount, form.Releases));
-            form.Raise("Click");
+            form.Raise(Click);
             Assert.Empty(got);
         }
 
         [Fact]
         public void SubscribingAfterTheLastRemovalConnectsAgain()
         {
-            var events = new _ComboBoxEvents_EventProvider(combo);
+            var events = combo.Events<_ComboBoxEvents_Event>();
             _ComboBoxEvents_ChangeEventHandler change = () => got.Add("change");
             events.add_Change(change);
             events.remove_Change(change);
             events.add_Change(change);
-            combo.Raise("Change");
+            combo.Raise(Change);
             Assert.Equal((2, 1, 1), (combo.Lookups, combo.Releases, combo.SinkCount));
             Assert.Equal(new[] { "change" }, got);
         }
@@ -50,24 +82,24 @@ namespace Enterprise.Tests.AccessLib
         [Fact]
         public void TwoHandlersForTheSameEventBothRunAndAreRemovedOneByOne()
         {
-            var events = new _FormEvents_EventProvider(form);
+            var events = form.Events<_FormEvents_Event>();
             _FormEvents_CurrentEventHandler a = () => got.Add("a"), b = () => got.Add("b");
             events.Current += a;
             events.Current += b;
-            form.Raise("Current");
+            form.Raise(Current);
             events.Current -= a;
-            form.Raise("Current");
+            form.Raise(Current);
             Assert.Equal(new[] { "a", "b", "b" }, got);
         }
 
         [Fact]
         public void RemovingAHandlerNeverAddedChangesNothing()
         {
-            var events = new _ComboBoxEvents_EventProvider(combo);
+            var events = combo.Events<_ComboBoxEvents_Event>();
             events.remove_Click(() => { });
             events.add_Click(() => got.Add("click"));
             events.remove_Click(() => { });
-            combo.Raise("Click");
+            combo.Raise(Click);
             Assert.Equal((1, 0), (combo.SinkCount, combo.Releases));
             Assert.Equal(new[] { "click" }, got);
         }
@@ -75,10 +107,10 @@ namespace Enterprise.Tests.AccessLib
         [Fact]
         public void OutArgumentsGoBackToTheSource()
         {
-            new _FormEvents_EventProvider(form).BeforeUpdate += (out short Cancel) => Cancel = -1;
-            new _ComboBoxEvents_EventProvider(combo).add_NotInList((ref string NewData, out short Response) => { NewData += "!"; Response = 2; });
-            Assert.Equal(new object[] { (short)-1 }, form.Raise("BeforeUpdate", (short)0));
-            Assert.Equal(new object[] { "Oslo!", (short)2 }, combo.Raise("NotInList", "Oslo", (short)0));
+            form.Events<_FormEvents_Event>().BeforeUpdate += (out short Cancel) => Cancel = -1;
+            combo.Events<_ComboBoxEvents_Event>().add_NotInList((ref string NewData, out short Response) => { NewData += "!"; Response = 2; });
+            Assert.Equal(new object[] { (short)-1 }, form.Raise(BeforeUpdate, (short)0));
+            Assert.Equal(new object[] { "Oslo!", (short)2 }, combo.Raise(NotInList, "Oslo", (short)0));
         }
     }
 }
