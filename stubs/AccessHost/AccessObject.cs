@@ -18,7 +18,6 @@ namespace AccessHost
     public sealed class AccessObject : IConnectionPointContainer
     {
         private readonly Dictionary<Guid, ConnectionPoint> points = new Dictionary<Guid, ConnectionPoint>();
-        private readonly Dictionary<Type, object> providers = new Dictionary<Type, object>();
 
         /// <summary>How often a connection point was asked for, and how many of those handed out were released.</summary>
         public int Lookups, Releases;
@@ -41,17 +40,15 @@ namespace AccessHost
         public void EnumConnectionPoints(out IEnumConnectionPoints ppEnum) => throw new NotImplementedException();
 
         /// <summary>
-        /// The provider that the event interface's ComEventInterface attribute names, created over
-        /// this object on the first call and kept, as the runtime does for a COM object.
+        /// A provider of the type that the event interface's ComEventInterface attribute names,
+        /// created over this object, as the runtime does for a COM object. It is not kept here:
+        /// through the connection point it holds, it would then keep itself alive to the end of the
+        /// process, whose finalizer crashes Mono on its connection point.
         /// </summary>
         public T Events<T>()
         {
-            if (!providers.TryGetValue(typeof(T), out var provider))
-            {
-                var source = (ComEventInterfaceAttribute)Attribute.GetCustomAttribute(typeof(T), typeof(ComEventInterfaceAttribute));
-                providers[typeof(T)] = provider = Activator.CreateInstance(source.EventProvider, this);
-            }
-            return (T)provider;
+            var source = (ComEventInterfaceAttribute)Attribute.GetCustomAttribute(typeof(T), typeof(ComEventInterfaceAttribute));
+            return (T)Activator.CreateInstance(source.EventProvider, this);
         }
 
         /// <summary>
