@@ -14,6 +14,12 @@ namespace Enterprise.Tests.AccessLib
     {
         // DISPIDs of Access's event interfaces.
         private const int Click = -600, KeyDown = -602, Load = 2067, Current = 2058, BeforeUpdate = 2061, Change = 2077, NotInList = 2078;
+        // Access's DISPID of each event name (the same on every event interface that has it).
+        private static readonly string[] table = ("Format 2079 Print 2080 Click -600 DblClick -601 MouseDown -605 MouseMove -606 MouseUp -607 " +
+            "ItemAdded 0 ItemRemoved 1 GotFocus 2073 LostFocus 2074 KeyDown -602 KeyPress -603 KeyUp -604 BeforeUpdate 2061 AfterUpdate 2062 " +
+            "Enter 2019 Exit 2075 Updated 2076 Change 2077 Initialize -6 Terminate -7 NotInList 2078 ApplyFilter 2156 Dirty 2205 Load 2067 " +
+            "Current 2058 BeforeInsert 2059 AfterInsert 2060 Delete 2063 BeforeDelConfirm 2064 AfterDelConfirm 2065 Open 2066 Resize 2068 " +
+            "Unload 2069 Close 2070 Activate 2071 Deactivate 2072 Error 2083 Timer 2084 Filter 2155").Split(' ');
         private readonly AccessObject form = new AccessObject(), combo = new AccessObject();
         private readonly List<string> got = new List<string>();
 
@@ -29,20 +35,19 @@ namespace Enterprise.Tests.AccessLib
         public void EveryEventOfEverySourceReachesItsHandlerByItsDispId()
         {
             var expected = new List<string>();
+            var dispIds = Enumerable.Range(0, table.Length / 2).ToDictionary(i => table[2 * i], i => int.Parse(table[2 * i + 1]));
             Action<string> record = got.Add;
             foreach (Type events in typeof(_FormEvents_Event).Assembly.GetTypes().Where(t => t.IsDefined(typeof(ComEventInterfaceAttribute), false)))
             {
                 var source = new AccessObject();
                 object provider = typeof(AccessObject).GetMethod("Events").MakeGenericMethod(events).Invoke(source, null);
-                Type sink = events.GetCustomAttribute<ComEventInterfaceAttribute>().SourceInterface;
                 foreach (MethodInfo add in events.GetMethods().Where(m => m.Name.StartsWith("add_")))
                 {
                     string name = events.Name + "." + add.Name.Substring(4);
                     Type type = add.GetParameters()[0].ParameterType;
-                    var parameters = type.GetMethod("Invoke").GetParameters().Select(p => Expression.Parameter(p.ParameterType));
+                    var parameters = type.GetMethod("Invoke").GetParameters().Select(p => Expression.Parameter(p.ParameterType)).ToArray();
                     add.Invoke(provider, new object[] { Expression.Lambda(type, Expression.Invoke(Expression.Constant(record), Expression.Constant(name)), parameters).Compile() });
-                    MethodInfo member = sink.GetMethod(add.Name.Substring(4));
-                    source.Raise(member.GetCustomAttribute<DispIdAttribute>().Value, new object[member.GetParameters().Length]);
+                    source.Raise(dispIds[add.Name.Substring(4)], new object[parameters.Length]);
                     expected.Add(name);
                 }
             }
