@@ -42,8 +42,8 @@ namespace AccessHost
         /// <summary>
         /// A provider of the type that the event interface's ComEventInterface attribute names,
         /// created over this object, as the runtime does for a COM object. It is not kept here:
-        /// through the connection point it holds, it would then keep itself alive to the end of the
-        /// process, whose finalizer crashes Mono on its connection point.
+        /// kept, it would hold this object alive through its connection point to the end of the
+        /// process, where Mono's finalizer crashes on that connection point.
         /// </summary>
         public T Events<T>()
         {
