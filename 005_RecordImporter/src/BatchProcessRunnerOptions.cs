@@ -103,10 +103,11 @@ namespace RecordImporter
             rule.InitializeImport();
             rule.Logger.LogInformation(DateTime.Now + ": Starting to import users.", MqEventLog.EventLogLevel.LowError);
             rule.CommitLog(1, null, false);
+            VNProject users = _session.Projects.Get(VNProject.ProjTemplate.USERS);
             foreach (DataTable table in tables)
             {
                 int mapped = rule.MappedFields.Count;
-                new ExcelDataConverter().LoadAdditionalMappings(table, _session.Projects.Get(VNProject.ProjTemplate.USERS), rule);
+                new ExcelDataConverter().LoadAdditionalMappings(table, users, rule);
                 new UserImportRule(_session, rule) { CustomConverter = new RowUserConverter(rule) }.SyncPage(table.Rows);
                 rule.MappedFields.RemoveRange(mapped, rule.MappedFields.Count - mapped);
             }
