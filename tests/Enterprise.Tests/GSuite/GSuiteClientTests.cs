@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Web;
 using System.Web.Mvc;
 using System.Web.Routing;
@@ -262,6 +263,45 @@ namespace Enterprise.Tests.GSuite
                 if (expected > 0) Assert.Equal(expected, org);
                 else Assert.Equal(new[] { "Sample Schools", "info@sample.example", "320" }, new[] { w.Value(org, 305), w.Value(org, 302), w.Value(org, 310) });
                 Assert.Equal("C0sample", w.Value(org, 306));
+            }
+        }
+
+        /// <summary>The Drive is the folder that GOOGLE_DRIVE_FOLDER names: a file uploaded to its top and
+        /// one into its folder "reports" are stored under new ids and listed; one into an unknown folder
+        /// is logged and not stored.</summary>
+        [Fact]
+        public void UploadFileStoresTheBytesUnderANewIdAndDownloadFilesListsThem()
+        {
+            using (var w = new Workspace(0))
+            {
+                string drive = Path.Combine(w.Census.Folder, "drive"), a = Path.Combine(w.Census.Folder, "a.txt"), b = Path.Combine(w.Census.Folder, "b.csv");
+                Environment.SetEnvironmentVariable("GOOGLE_DRIVE_FOLDER", drive);
+                File.WriteAllText(a, "first");
+                File.WriteAllText(b, "second");
+                var log = new StringWriter();
+                TextWriter sync = TextWriter.Synchronized(log), stderr = Console.Error;
+                Console.SetError(sync);
+                try
+                {
+                    w.Client.DownloadFiles(w.Rule);
+                    Directory.CreateDirectory(Path.Combine(drive, "reports"));
+                    w.Client.UploadFile(w.Rule, a, "");
+                    w.Client.UploadFile(w.Rule, b, "reports");
+                    w.Client.UploadFile(w.Rule, b, "nope");
+                    // UploadFile is async void: each call ends with its "Uploaded file.Id" line.
+                    Assert.True(SpinWait.SpinUntil(() => { lock (sync) return log.ToString().Split(new[] { "Uploaded file.Id" }, StringSplitOptions.None).Length == 4; }, 15000));
+                    w.Client.DownloadFiles(w.Rule);
+                }
+                finally { Console.SetError(stderr); }
+                Assert.Equal(2, Directory.GetFiles(drive, "*", SearchOption.AllDirectories).Length);
+                string top = Directory.GetFiles(drive).Single(), inFolder = Directory.GetFiles(Path.Combine(drive, "reports")).Single();
+                string idA = Path.GetFileName(top).Split('-')[0], idB = Path.GetFileName(inFolder).Split('-')[0];
+                Assert.Equal(new[] { "first", "second" }, new[] { File.ReadAllText(top), File.ReadAllText(inFolder) });
+                Assert.Contains("Files:No files found.", log.ToString());
+                Assert.Contains("Uploaded file.Id" + idB, log.ToString());
+                Assert.Contains("[Error] Uploading file " + b + " to Google folder: nope\nFile not found: nope.", log.ToString());
+                Assert.Contains("a.txt " + idA, log.ToString());
+                Assert.Contains("b.csv " + idB, log.ToString());
             }
         }
     }
