@@ -246,7 +246,7 @@ namespace GSuiteAPI
         {
             try
             {
-                MqEventLog.LogInformation("Getting users for integrationID ID:" + importRule.ID);
+                MqEventLog.LogInformation("Getting users for integrationID ID:" + importRule?.ID);
 
                 if (importRule != null && Equals(importRule.DtsRecord.GetFieldValueYN(ConfigurationItem.DtsFields.SyncUsers), YesNo.Values._YES) )
                 {
@@ -1012,7 +1012,7 @@ namespace GSuiteAPI
                 string filter = originalFilter;
                 // A blank serial number is reloaded from the full asset record before it is used
                 // in the filter.
-                if (String.IsNullOrWhiteSpace(asset.SerialNumber.Trim()))
+                if (String.IsNullOrWhiteSpace(asset.SerialNumber))
                 {
                     Asset assetFull = new Asset(_session.Projects.Get(VNProject.ProjTemplate.ASSETS), asset.ID);
                     asset.SerialNumber = assetFull.SerialNumber;
