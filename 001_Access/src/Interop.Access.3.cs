@@ -604,10 +604,20 @@ namespace Access {
         }
 
         /// <summary>
-        /// Only suppresses finalization. Helpers stay advised until their handlers are removed
-        /// through the event accessors.
+        /// Unadvises the helpers still advised and releases the connection point, as removing the
+        /// last handler does, then suppresses finalization.
         /// </summary>
         public void Dispose () {
+            lock (this) {
+                if (this.m_ConnectionPoint != null) {
+                    foreach (_CustomControlEvents_SinkHelper helper in this.m_aEventSinkHelpers) {
+                        this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                    }
+                    Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                    this.m_ConnectionPoint = null;
+                    this.m_aEventSinkHelpers = null;
+                }
+            }
             System.GC.SuppressFinalize(this);
         }
     }

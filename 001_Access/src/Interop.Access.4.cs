@@ -569,6 +569,16 @@ namespace Access {
 
 		/// <summary>Dispose</summary>
 		public void Dispose() {
+			lock (this) {
+				if (this.m_ConnectionPoint != null) {
+					foreach (_TabControlEvents_SinkHelper helper in this.m_aEventSinkHelpers) {
+						this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+					}
+					System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
+					this.m_ConnectionPoint = null;
+					this.m_aEventSinkHelpers = null;
+				}
+			}
 			// Invokes Finalize on this instance through reflection, then stops the collector from
 			// running the finalizer a second time.
 			typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);

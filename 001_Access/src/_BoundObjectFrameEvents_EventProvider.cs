@@ -914,6 +914,16 @@ namespace Access {
 			m_ConnectionPointContainer = (System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)ContainerObject;
 		}
 		public void Dispose() {
+			lock (this) {
+				if (m_ConnectionPoint != null) {
+					foreach (_BoundObjectFrameEvents_SinkHelper helper in m_aEventSinkHelpers) {
+						m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+					}
+					System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+					m_ConnectionPoint = null;
+					m_aEventSinkHelpers = null;
+				}
+			}
 			GC.SuppressFinalize(this);
 		}
 

@@ -39,6 +39,19 @@ namespace Access
 
         public void Dispose()
         {
+            lock (this)
+            {
+                if (m_ConnectionPoint != null)
+                {
+                    foreach (_FormEvents_SinkHelper helper in m_aEventSinkHelpers)
+                    {
+                        m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                    }
+                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                    m_ConnectionPoint = null;
+                    m_aEventSinkHelpers = null;
+                }
+            }
             GC.SuppressFinalize(this);
         }
 
@@ -110,11 +123,10 @@ namespace Access
                         do
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
-                            // Matches by Delegate.Equals, meaning the same method and target. A
-                            // null value instead matches the first helper with any ApplyFilter
-                            // delegate. Helpers added for other events have this field null and
-                            // are skipped.
-                            if ((helper.m_ApplyFilterDelegate != null) && ((helper.m_ApplyFilterDelegate.Equals(value) != false) || (value == null)))
+                            // Matches by Delegate.Equals, meaning the same method and target, so a
+                            // null value matches nothing. Helpers added for other events have this
+                            // field null and are skipped.
+                            if ((helper.m_ApplyFilterDelegate != null) && (helper.m_ApplyFilterDelegate.Equals(value) != false))
                             {
                                 // Only the first match is removed because of the break below, so
                                 // shrinking the list never disturbs the scan.
@@ -179,9 +191,9 @@ namespace Access
                         do
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
-                            // A null value removes the first helper holding a Dirty delegate;
+                            // Only an equal Dirty delegate matches;
                             // helpers of other events never match.
-                            if ((helper.m_DirtyDelegate != null) && ((helper.m_DirtyDelegate.Equals(value) != false) || (value == null)))
+                            if ((helper.m_DirtyDelegate != null) && (helper.m_DirtyDelegate.Equals(value) != false))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -234,9 +246,9 @@ namespace Access
                         do
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
-                            // Equal delegate, or for null the first helper with a Load delegate;
+                            // Equal Load delegate only;
                             // only one helper goes per call.
-                            if ((helper.m_LoadDelegate != null) && ((helper.m_LoadDelegate.Equals(value) != false) || (value == null)))
+                            if ((helper.m_LoadDelegate != null) && (helper.m_LoadDelegate.Equals(value) != false))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -291,7 +303,7 @@ namespace Access
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Helpers for other events have m_CurrentDelegate null and are
                             // skipped.
-                            if ((helper.m_CurrentDelegate != null) && ((helper.m_CurrentDelegate.Equals(value) != false) || (value == null)))
+                            if ((helper.m_CurrentDelegate != null) && (helper.m_CurrentDelegate.Equals(value) != false))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -344,9 +356,9 @@ namespace Access
                         do
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
-                            // A null value takes the first BeforeInsert helper found, in the order
-                            // they were added.
-                            if ((helper.m_BeforeInsertDelegate != null) && ((helper.m_BeforeInsertDelegate.Equals(value) != false) || (value == null)))
+                            // The first equal BeforeInsert helper found, in the order they were
+                            // added, is taken.
+                            if ((helper.m_BeforeInsertDelegate != null) && (helper.m_BeforeInsertDelegate.Equals(value) != false))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -401,7 +413,7 @@ namespace Access
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Only the first equal delegate is removed; a second copy added
                             // earlier or later stays connected.
-                            if ((helper.m_AfterInsertDelegate != null) && ((helper.m_AfterInsertDelegate.Equals(value) != false) || (value == null)))
+                            if ((helper.m_AfterInsertDelegate != null) && (helper.m_AfterInsertDelegate.Equals(value) != false))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -456,7 +468,7 @@ namespace Access
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Skips helpers of other events, whose BeforeUpdate field is null.
-                            if ((helper.m_BeforeUpdateDelegate != null) && ((helper.m_BeforeUpdateDelegate.Equals(value) != false) || (value == null)))
+                            if ((helper.m_BeforeUpdateDelegate != null) && (helper.m_BeforeUpdateDelegate.Equals(value) != false))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -509,8 +521,8 @@ namespace Access
                         do
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
-                            // Equal delegate, or the first AfterUpdate helper when value is null.
-                            if ((helper.m_AfterUpdateDelegate != null) && ((helper.m_AfterUpdateDelegate.Equals(value) != false) || (value == null)))
+                            // Equal AfterUpdate delegate only.
+                            if ((helper.m_AfterUpdateDelegate != null) && (helper.m_AfterUpdateDelegate.Equals(value) != false))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -563,8 +575,8 @@ namespace Access
                         do
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
-                            // A null value removes the first helper with a Delete delegate.
-                            if ((helper.m_DeleteDelegate != null) && ((helper.m_DeleteDelegate.Equals(value) != false) || (value == null)))
+                            // Only an equal Delete delegate matches.
+                            if ((helper.m_DeleteDelegate != null) && (helper.m_DeleteDelegate.Equals(value) != false))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -617,7 +629,7 @@ namespace Access
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Only helpers whose BeforeDelConfirm field is set can match.
-                            if ((helper.m_BeforeDelConfirmDelegate != null) && ((helper.m_BeforeDelConfirmDelegate.Equals(value) != false) || (value == null)))
+                            if ((helper.m_BeforeDelConfirmDelegate != null) && (helper.m_BeforeDelConfirmDelegate.Equals(value) != false))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -670,9 +682,9 @@ namespace Access
                         do
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
-                            // Equal delegate or, for null, the first AfterDelConfirm helper; one
+                            // Equal AfterDelConfirm delegate only; one
                             // removal per call.
-                            if ((helper.m_AfterDelConfirmDelegate != null) && ((helper.m_AfterDelConfirmDelegate.Equals(value) != false) || (value == null)))
+                            if ((helper.m_AfterDelConfirmDelegate != null) && (helper.m_AfterDelConfirmDelegate.Equals(value) != false))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -726,7 +738,7 @@ namespace Access
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Helpers for other events have m_OpenDelegate null and are skipped.
-                            if ((helper.m_OpenDelegate != null) && ((helper.m_OpenDelegate.Equals(value) != false) || (value == null)))
+                            if ((helper.m_OpenDelegate != null) && (helper.m_OpenDelegate.Equals(value) != false))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -778,8 +790,8 @@ namespace Access
                         do
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
-                            // A null value takes the first helper with a Resize delegate.
-                            if ((helper.m_ResizeDelegate != null) && ((helper.m_ResizeDelegate.Equals(value) != false) || (value == null)))
+                            // Only an equal Resize delegate matches.
+                            if ((helper.m_ResizeDelegate != null) && (helper.m_ResizeDelegate.Equals(value) != false))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -832,7 +844,7 @@ namespace Access
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Only the first equal delegate is removed per call.
-                            if ((helper.m_UnloadDelegate != null) && ((helper.m_UnloadDelegate.Equals(value) != false) || (value == null)))
+                            if ((helper.m_UnloadDelegate != null) && (helper.m_UnloadDelegate.Equals(value) != false))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -884,8 +896,8 @@ namespace Access
                         do
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
-                            // Equal delegate, or for null the first helper with a Close delegate.
-                            if ((helper.m_CloseDelegate != null) && ((helper.m_CloseDelegate.Equals(value) != false) || (value == null)))
+                            // Equal Close delegate only.
+                            if ((helper.m_CloseDelegate != null) && (helper.m_CloseDelegate.Equals(value) != false))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -939,7 +951,7 @@ namespace Access
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Helpers of other events never match here.
-                            if ((helper.m_ActivateDelegate != null) && ((helper.m_ActivateDelegate.Equals(value) != false) || (value == null)))
+                            if ((helper.m_ActivateDelegate != null) && (helper.m_ActivateDelegate.Equals(value) != false))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -991,8 +1003,8 @@ namespace Access
                         do
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
-                            // A null value removes the first Deactivate helper in the order added.
-                            if ((helper.m_DeactivateDelegate != null) && ((helper.m_DeactivateDelegate.Equals(value) != false) || (value == null)))
+                            // The first equal Deactivate helper in the order added is removed.
+                            if ((helper.m_DeactivateDelegate != null) && (helper.m_DeactivateDelegate.Equals(value) != false))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -1044,8 +1056,8 @@ namespace Access
                         do
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
-                            // Equal delegate or, for null, the first GotFocus helper.
-                            if ((helper.m_GotFocusDelegate != null) && ((helper.m_GotFocusDelegate.Equals(value) != false) || (value == null)))
+                            // Equal GotFocus delegate only.
+                            if ((helper.m_GotFocusDelegate != null) && (helper.m_GotFocusDelegate.Equals(value) != false))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -1098,7 +1110,7 @@ namespace Access
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Only helpers with a LostFocus delegate are candidates.
-                            if ((helper.m_LostFocusDelegate != null) && ((helper.m_LostFocusDelegate.Equals(value) != false) || (value == null)))
+                            if ((helper.m_LostFocusDelegate != null) && (helper.m_LostFocusDelegate.Equals(value) != false))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -1151,7 +1163,7 @@ namespace Access
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // One removal per call; a handler added twice needs two removes.
-                            if ((helper.m_ClickDelegate != null) && ((helper.m_ClickDelegate.Equals(value) != false) || (value == null)))
+                            if ((helper.m_ClickDelegate != null) && (helper.m_ClickDelegate.Equals(value) != false))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -1203,8 +1215,8 @@ namespace Access
                         do
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
-                            // A null value takes the first helper with a DblClick delegate.
-                            if ((helper.m_DblClickDelegate != null) && ((helper.m_DblClickDelegate.Equals(value) != false) || (value == null)))
+                            // Only an equal DblClick delegate matches.
+                            if ((helper.m_DblClickDelegate != null) && (helper.m_DblClickDelegate.Equals(value) != false))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -1257,7 +1269,7 @@ namespace Access
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Helpers of other events have this field null and are skipped.
-                            if ((helper.m_MouseDownDelegate != null) && ((helper.m_MouseDownDelegate.Equals(value) != false) || (value == null)))
+                            if ((helper.m_MouseDownDelegate != null) && (helper.m_MouseDownDelegate.Equals(value) != false))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -1309,8 +1321,8 @@ namespace Access
                         do
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
-                            // Equal delegate, or the first MouseMove helper for null.
-                            if ((helper.m_MouseMoveDelegate != null) && ((helper.m_MouseMoveDelegate.Equals(value) != false) || (value == null)))
+                            // Equal MouseMove delegate only.
+                            if ((helper.m_MouseMoveDelegate != null) && (helper.m_MouseMoveDelegate.Equals(value) != false))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -1363,7 +1375,7 @@ namespace Access
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Only the first match is removed.
-                            if ((helper.m_MouseUpDelegate != null) && ((helper.m_MouseUpDelegate.Equals(value) != false) || (value == null)))
+                            if ((helper.m_MouseUpDelegate != null) && (helper.m_MouseUpDelegate.Equals(value) != false))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -1415,8 +1427,8 @@ namespace Access
                         do
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
-                            // A null value removes the first helper with a KeyDown delegate.
-                            if ((helper.m_KeyDownDelegate != null) && ((helper.m_KeyDownDelegate.Equals(value) != false) || (value == null)))
+                            // Only an equal KeyDown delegate matches.
+                            if ((helper.m_KeyDownDelegate != null) && (helper.m_KeyDownDelegate.Equals(value) != false))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -1469,7 +1481,7 @@ namespace Access
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Helpers for other events never match here.
-                            if ((helper.m_KeyPressDelegate != null) && ((helper.m_KeyPressDelegate.Equals(value) != false) || (value == null)))
+                            if ((helper.m_KeyPressDelegate != null) && (helper.m_KeyPressDelegate.Equals(value) != false))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -1521,8 +1533,8 @@ namespace Access
                         do
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
-                            // Equal delegate, or for null the first KeyUp helper.
-                            if ((helper.m_KeyUpDelegate != null) && ((helper.m_KeyUpDelegate.Equals(value) != false) || (value == null)))
+                            // Equal KeyUp delegate only.
+                            if ((helper.m_KeyUpDelegate != null) && (helper.m_KeyUpDelegate.Equals(value) != false))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -1575,7 +1587,7 @@ namespace Access
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Only helpers with an Error delegate can match.
-                            if ((helper.m_ErrorDelegate != null) && ((helper.m_ErrorDelegate.Equals(value) != false) || (value == null)))
+                            if ((helper.m_ErrorDelegate != null) && (helper.m_ErrorDelegate.Equals(value) != false))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -1627,8 +1639,8 @@ namespace Access
                         do
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
-                            // A null value removes the first Timer helper in the order added.
-                            if ((helper.m_TimerDelegate != null) && ((helper.m_TimerDelegate.Equals(value) != false) || (value == null)))
+                            // The first equal Timer helper in the order added is removed.
+                            if ((helper.m_TimerDelegate != null) && (helper.m_TimerDelegate.Equals(value) != false))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -1683,7 +1695,7 @@ namespace Access
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Helpers added for ApplyFilter have m_FilterDelegate null and never
                             // match here.
-                            if ((helper.m_FilterDelegate != null) && ((helper.m_FilterDelegate.Equals(value) != false) || (value == null)))
+                            if ((helper.m_FilterDelegate != null) && (helper.m_FilterDelegate.Equals(value) != false))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);

@@ -32,7 +32,7 @@ namespace Enterprise.Tests.AccessLib
         }
 
         [Fact]
-        public void EveryEventOfEverySourceReachesItsHandlerByItsDispId()
+        public void EveryEventOfEverySourceReachesItsHandlerByItsDispIdUntilItsProviderIsDisposed()
         {
             var expected = new List<string>();
             var dispIds = Enumerable.Range(0, table.Length / 2).ToDictionary(i => table[2 * i], i => int.Parse(table[2 * i + 1]));
@@ -50,6 +50,8 @@ namespace Enterprise.Tests.AccessLib
                     source.Raise(dispIds[add.Name.Substring(4)], new object[parameters.Length]);
                     expected.Add(name);
                 }
+                ((IDisposable)provider).Dispose();
+                Assert.Equal((0, source.Lookups), (source.SinkCount, source.Releases));
             }
             Assert.Equal(241, expected.Count);
             Assert.Equal(expected, got);
