@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Runtime.InteropServices;
 using System.ServiceProcess;
+using System.Text.RegularExpressions;
 using Microsoft.Web.Administration;
 using Microsoft.Win32;
 
@@ -44,6 +45,7 @@ namespace MqIISUtil
         {
             MqUtilsNET.MqEventLog.LogInformation("Using default IIS server", MqUtilsNET.MqEventLog.EventLogLevel.Information);
             _ServerName = "";
+            if (srvMgr != null) srvMgr.Dispose();
             MqUtilsNET.MqEventLog.LogInformation("Create instance of Microsoft.Web.Administration.ServerManager with default server", MqUtilsNET.MqEventLog.EventLogLevel.Information);            srvMgr = new ServerManager();
         }
 
@@ -51,6 +53,7 @@ namespace MqIISUtil
         {
             MqUtilsNET.MqEventLog.LogInformation("Using IIS server, " + ServerName,MqUtilsNET.MqEventLog.EventLogLevel.Information);
             _ServerName = ServerName;
+            if (srvMgr != null) srvMgr.Dispose();
             MqUtilsNET.MqEventLog.LogInformation("Create instance of Microsoft.Web.Administration.ServerManager with server, " + ServerName,MqUtilsNET.MqEventLog.EventLogLevel.Information);            srvMgr = ServerManager.OpenRemote(ServerName);
         }
 
@@ -63,22 +66,26 @@ namespace MqIISUtil
         public bool ExecuteConfigIISBat(string BatchFile)
         {
             MqUtilsNET.MqEventLog.LogInformation("Config IIS batch file location, " + BatchFile,MqUtilsNET.MqEventLog.EventLogLevel.Information);
-            Process process = new Process();
-            ProcessStartInfo startInfo = new ProcessStartInfo(BatchFile);
-            startInfo.WindowStyle = ProcessWindowStyle.Hidden;
-            startInfo.RedirectStandardOutput = true;
-            startInfo.RedirectStandardError = true;
-            startInfo.UseShellExecute = false;
-            startInfo.CreateNoWindow = true;
-            process.StartInfo = startInfo;
-            process.Start();
-            // Only standard output is read; standard error is redirected but never read.
-            process.StandardOutput.ReadToEnd();
-            process.WaitForExit();
-            // A non-zero exit code returns false without a log entry.
-            if (process.ExitCode != 0)
+            using (Process process = new Process())
             {
-                return false;
+                ProcessStartInfo startInfo = new ProcessStartInfo(BatchFile);
+                startInfo.WindowStyle = ProcessWindowStyle.Hidden;
+                startInfo.RedirectStandardOutput = true;
+                startInfo.RedirectStandardError = true;
+                startInfo.UseShellExecute = false;
+                startInfo.CreateNoWindow = true;
+                process.StartInfo = startInfo;
+                process.Start();
+                // Standard error is drained in the background while standard output is read, so
+                // neither pipe can fill and block the script.
+                process.BeginErrorReadLine();
+                process.StandardOutput.ReadToEnd();
+                process.WaitForExit();
+                // A non-zero exit code returns false without a log entry.
+                if (process.ExitCode != 0)
+                {
+                    return false;
+                }
             }
             MqUtilsNET.MqEventLog.LogInformation(BatchFile + ", completed without known error",MqUtilsNET.MqEventLog.EventLogLevel.Information);
             return true;
@@ -250,8 +257,8 @@ namespace MqIISUtil
             }
 
             Microsoft.Web.Administration.Application app = TheSite.Applications["/" + mqApplication.Name];
-            // Remove is given whatever the path lookup returned, with no existence check.
-            TheSite.Applications.Remove(app);
+            // An application that is already gone, for example on a second run, is left alone.
+            if (app != null) TheSite.Applications.Remove(app);
         }
 
         //Create Application
@@ -330,8 +337,7 @@ namespace MqIISUtil
         //Parse physical location
         private string ParsePhysicalLocation(string physicalLocation)
         {
-            // The match is case-insensitive but Replace is case-sensitive, so a lowercase
-            // "$progfiles$" passes the check and is returned unchanged.
+            // The token is matched and replaced in any case, for example "$progfiles$".
             if (physicalLocation.ToUpper().Contains("$PROGFILES$"))
             {
                 string ProgramFolder = System.Environment.GetEnvironmentVariable("ProgramFiles");
@@ -343,7 +349,7 @@ namespace MqIISUtil
                     //'Running on 64-bit OS
                     ProgramFolder = System.Environment.GetEnvironmentVariable("ProgramFiles(x86)");
                 }
-                return physicalLocation.Replace("$PROGFILES$", ProgramFolder);
+                return Regex.Replace(physicalLocation, Regex.Escape("$PROGFILES$"), delegate(Match m) { return ProgramFolder; }, RegexOptions.IgnoreCase);
             }
             return physicalLocation;
         }
@@ -805,12 +811,11 @@ namespace MqIISUtil
                     for (int i = 0; i < NoOfInstances; i++)
                     {
                         // Unlike pools and applications, the configured directory itself is
-                        // renamed here, so after the loop its Name holds the last suffixed value;
-                        // running ProcesssMqIISConfig again on the same config would build names
-                        // from that suffixed value.
+                        // renamed for each copy; its configured name is put back after the loop.
                         Vd.Name = name + i.ToString("00");
                         CreateVirtualDirectory(Vd);
                     }
+                    Vd.Name = name;
                 }
             }
 
@@ -1023,9 +1028,9 @@ namespace MqIISUtil
                     {
                         MqUtilsNET.MqEventLog.LogInformation("AuxAppPoolsOn = False");
                     }
-                    // The pool is added even when AppPoolID is null or empty, so
-                    // CreateApplicationPool later receives that name unchanged.
-                    _mqIISConfig.MqApplicationPools.Add(appPool);
+                    // Without an AppPoolID there is no pool to create; the application keeps
+                    // the site's default pool.
+                    if (!string.IsNullOrEmpty(appPool.Name)) _mqIISConfig.MqApplicationPools.Add(appPool);
                 }
                 else
                 {

@@ -13,7 +13,7 @@ using System.Xml.Linq;
 
 namespace Microsoft.Web.Administration
 {
-    public sealed class ServerManager
+    public sealed class ServerManager : IDisposable
     {
         readonly string folder;
         readonly XDocument appHost;
@@ -30,6 +30,9 @@ namespace Microsoft.Web.Administration
         }
 
         public static ServerManager OpenRemote(string serverName) { return new ServerManager(serverName); }
+
+        // The real one releases its native configuration objects; this one holds only files read in.
+        public void Dispose() { }
 
         XElement Pools => ConfigurationElement.Child(ConfigurationElement.Child(appHost.Root, "system.applicationHost"), "applicationPools");
 

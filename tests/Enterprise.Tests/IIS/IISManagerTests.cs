@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Xml.Linq;
 using MqIISUtil;
 using Xunit;
@@ -43,6 +44,7 @@ namespace Enterprise.Tests.IIS
             cfg.MqApplications.Add(new MqApplication { Name = "A", PhysicalLocation = root + "/a", AppPoolName = "P", Instances = 1, CreateAppPoolInstances = true });
             cfg.MqApplications.Add(new MqApplication { Name = "Tmp", PhysicalLocation = root + "/t" });
             cfg.MqApplicationsRemove.Add(new MqApplication { Name = "Tmp" });
+            cfg.MqApplicationsRemove.Add(new MqApplication { Name = "NeverMade" });
             iis.ReadConfig(cfg);
             iis.WriteConfig(root + "/set-up.xml");
             Assert.Equal("utf-8", XDocument.Load(root + "/set-up.xml").Declaration.Encoding);
@@ -192,10 +194,12 @@ namespace Enterprise.Tests.IIS
         [Fact]
         public void ExecuteConfigIISBatIsTrueOnlyWhenTheScriptExitsWithZero()
         {
-            File.WriteAllText(root + "/ok.sh", "#!/bin/sh\necho done\n");
+            File.WriteAllText(root + "/ok.sh", "#!/bin/sh\nhead -c 200000 /dev/zero >&2\necho done\n");
             File.WriteAllText(root + "/bad.sh", "#!/bin/sh\nexit 3\n");
             Process.Start("chmod", "+x " + root + "/ok.sh " + root + "/bad.sh").WaitForExit();
-            Assert.Equal((true, false), (iis.ExecuteConfigIISBat(root + "/ok.sh"), iis.ExecuteConfigIISBat(root + "/bad.sh")));
+            Task<bool> ok = Task.Run(() => iis.ExecuteConfigIISBat(root + "/ok.sh"));
+            Assert.True(ok.Wait(30000), "hangs on a script that writes much to standard error");
+            Assert.Equal((true, false), (ok.Result, iis.ExecuteConfigIISBat(root + "/bad.sh")));
         }
     }
 }
