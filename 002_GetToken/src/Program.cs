@@ -34,7 +34,7 @@ namespace GetToken
             {
                 // Only the first two characters decide the case, and the comparison uses their
                 // upper-cased form.
-                switch (arg.Substring(0, 2).ToUpper())
+                switch (arg.PadRight(2).Substring(0, 2).ToUpper())
                 {
                     case "/d":
                         debugs = true;
@@ -44,8 +44,8 @@ namespace GetToken
                         break;
                     case "/C":
                         // Substring(3) skips the two-character switch and one separator, so
-                        // "/C:12" yields "12".
-                        data[9] = arg.Substring(3);
+                        // "/C:12" yields "12", and a bare "/C" yields "".
+                        data[9] = arg.PadRight(3).Substring(3);
                         break;
                     case "/c":
                         data[9] = arg.Substring(3);
@@ -88,11 +88,13 @@ namespace GetToken
             {
                 MqUtilsNET.MqEventLog.LogInformation(ex.Message);
             }
+            // Saving runs only when the settings loaded and no token step failed.
+            if (!getInfo) { return; }
             try
             {
                 if (debugs) { Console.WriteLine("Now i will try write to the database"); }
-                // Saving runs whatever happened earlier. It writes slots 6 and 7, which still hold
-                // the values read at start if neither token step replaced them.
+                // It writes slots 6 and 7, which still hold the values read at start if neither
+                // token step replaced them.
                 getInfo = SaveToken(data, debugs);
                 if (!getInfo)
                 {
@@ -164,8 +166,10 @@ namespace GetToken
                             Saved = false;
                         }
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        Console.WriteLine("ST:Couldn't open the record: " + ex.Message);
+                        MqUtilsNET.MqEventLog.LogError("ST:Couldn't open the record: " + ex.Message);
                         Saved = false;
                     }
                 }
@@ -215,6 +219,7 @@ namespace GetToken
             {
                 Console.WriteLine(oauth2.LastErrorText);
                 Succeeded = false;
+                return Succeeded;
             }
             // Opens the sign-in page in the default browser. Chilkat waits on ListenPort for the
             // redirect that carries the code. Mono cannot shell-execute a URL (it looks up xdg-open but
@@ -249,7 +254,7 @@ namespace GetToken
                 // Cancel stops the background listener that is still waiting for the redirect.
                 oauth2.Cancel();
                 Console.WriteLine("No response from the browser!");
-                Succeeded = true;
+                Succeeded = false;
             }
 
 
@@ -257,24 +262,24 @@ namespace GetToken
             {
                 Console.WriteLine("OAuth2 failed to complete.");
                 Console.WriteLine(oauth2.FailureInfo);
-                Succeeded = true;
+                Succeeded = false;
             }
 
             if (oauth2.AuthFlowState == 4)
             {
                 Console.WriteLine("OAuth2 authorization was denied.");
                 Console.WriteLine(oauth2.AccessTokenResponse);
-                Succeeded = true;
+                Succeeded = false;
             }
             // Every state other than 3 also lands here, so states 4 and 5 print two messages each.
             if (oauth2.AuthFlowState != 3)
             {
                 Console.WriteLine("Unexpected AuthFlowState:" + System.Convert.ToString(oauth2.AuthFlowState));
-                Succeeded = true;
+                Succeeded = false;
             }
+            if (!Succeeded) { return Succeeded; }
             if (debugs) { Console.WriteLine("OAuth2 authorization granted!"); Console.WriteLine("Access Token = " + oauth2.AccessToken); }
-            // The tokens are copied out even when the flow did not reach state 3. In that case
-            // they hold whatever Chilkat has.
+            // The tokens are copied out only when the flow reached state 3.
             data[7] = oauth2.AccessToken;
             data[6] = oauth2.RefreshToken;
 

@@ -82,12 +82,17 @@ namespace Enterprise.Tests.GetToken
         }
 
         [Fact]
-        public void UnknownRefreshTokenFallsBackToBrowser()
+        public void UnknownRefreshTokenFallsBackToBrowserWhoseFailureKeepsTheTokens()
         {
             File.WriteAllText("office365.json", "{\"refresh_token\":\"unknown\"}");
             string output = Run();
             Assert.Contains("invalid_grant", output);
             Assert.Contains("GT:Connecting", output);
+            AssertRecordHoldsTokenFile();
+            string tokens = File.ReadAllText("office365.json");
+            census.Scalar("UPDATE tblFieldValues SET sValue = 'http://127.0.0.1:8491/none' WHERE nRecordID = 5 AND nFieldID = 509");
+            Assert.Contains("OAuth2 failed to complete", Run());
+            Assert.Equal(tokens, File.ReadAllText("office365.json"));
             AssertRecordHoldsTokenFile();
         }
 
