@@ -389,7 +389,7 @@ namespace RecordImporter
                         if (assetToUpdate != null)
                         {
                             //Avoid updating Source Type if rules says so
-                            if (assetToImport.AdditionalData.GetValueL(Asset.DtsFields.Source_Type) != 49 || ImpRuleDefinition.AllowUpdateFromImportSource == true)
+                            if (assetToImport.AdditionalData.GetValueL(Asset.DtsFields.Source_Type) != 49 || ImpRuleDefinition.AllowUpdateFromImportSource != true)
                                 assetToImport.AdditionalData.Remove(Asset.DtsFields.Source_Type);
                             UpdateAsset(assetToImport, assetToUpdate);
                         }

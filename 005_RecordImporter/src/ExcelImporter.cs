@@ -116,17 +116,17 @@ namespace RecordImporter
             {
                 if (file.Source == AttachmentSource.ImportFolder)
                 {
-                    // .xlsx is tested before .xls; extension checks are case-sensitive, so a file
-                    // ending in ".XLSX" yields null.
-                    if (file.Name.EndsWith(EXT_XLSX))
+                    // .xlsx is tested before .xls; extension checks ignore case, as the folder
+                    // scan does.
+                    if (file.Name.EndsWith(EXT_XLSX, StringComparison.OrdinalIgnoreCase))
                     {
                         dt = GetSrcData_xlsx(file);
                     }
-                    else if (file.Name.EndsWith(EXT_XLS))
+                    else if (file.Name.EndsWith(EXT_XLS, StringComparison.OrdinalIgnoreCase))
                     {
                         dt = GetSrcData_xls(file);
                     }
-                    else if (file.Name.EndsWith(EXT_CSV))
+                    else if (file.Name.EndsWith(EXT_CSV, StringComparison.OrdinalIgnoreCase))
                     {
                         dt = GetSrcData_csv(file);
                     }
@@ -153,9 +153,10 @@ namespace RecordImporter
         private DataTable GetSrcData_xlsx(VNAttachment file)
         {
             DataTable dt = null;
+            FileStream stream = null;
             try
             {
-                FileStream stream = File.OpenRead(file.Path(MqCenCore.ConfigurationItem.DtsFields.ImportFiles.GID));
+                stream = File.OpenRead(file.Path(MqCenCore.ConfigurationItem.DtsFields.ImportFiles.GID));
                 if (stream != null)
                 {
                     IExcelDataReader excelReader = ExcelReaderFactory.CreateReader(stream);
@@ -176,8 +177,8 @@ namespace RecordImporter
                         // null is returned.
                         dt = dataSet.Tables[0];
                     }
-                    // The stream is closed only on success; if an exception is thrown earlier it
-                    // stays open until collected.
+                    // The stream is closed here on success, and in the catch below when an
+                    // exception is thrown earlier.
                     stream.Close();
                 }
             }
@@ -185,6 +186,8 @@ namespace RecordImporter
             {
 
                 MqEventLog.LogError(excE);
+                if (stream != null)
+                    stream.Close();
             }
             return dt;
         }
@@ -195,9 +198,10 @@ namespace RecordImporter
         private DataTable GetSrcData_xls(VNAttachment file)
         {
             DataTable dt;
+            OleDbConnection connection = null;
             try
             {
-                OleDbConnection connection = new OleDbConnection(
+                connection = new OleDbConnection(
                     "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + file.Path(MqCenCore.ConfigurationItem.DtsFields.ImportFiles.GID) + ";Extended Properties=\"Excel 8.0;IMEX=0;HDR=Yes\"");
                 connection.Open();
 
@@ -229,6 +233,8 @@ namespace RecordImporter
             {
                 MqEventLog.LogError(e);
                 dt = null;
+                if (connection != null)
+                    connection.Close();
             }
             return dt;
         }
@@ -280,6 +286,11 @@ namespace RecordImporter
                         // scan for all files in folderPath with the current extension
                         foreach (var path in Directory.GetFiles(folderPath, "*" + ext))
                         {
+                            // A three-letter pattern also matches longer extensions ("*.xls" finds
+                            // .xlsx files), which the scan for their own extension adds.
+                            if (!Path.GetExtension(path).Equals(ext, StringComparison.OrdinalIgnoreCase))
+                                continue;
+
                             // Name holds the full path found on disk.
                             VNAttachment reportFile = new VNAttachment(project) { Name = path, Source = AttachmentSource.ImportFolder };
                             MqEventLog.LogInformation("Found " + path);

@@ -380,15 +380,15 @@ namespace RecordImporter
                         bool shouldContinueImporting = true;
                         while (Converter.GetPageToImport(param1, ref param2, ref list) && shouldContinueImporting)
                         {
-                            // The converter fills the list. Last() throws if a page comes back
-                            // empty, which ends the import through the catch below.
-                            if (BeforePageImport(Converter.GetCommonID(list.Last())))
+                            // The converter fills the list. An empty page has no last item, and
+                            // is imported as a page without one.
+                            if (BeforePageImport(list.Count > 0 ? Converter.GetCommonID(list.Last()) : ""))
                             {
                                 ImportPage(list);
                             }
                             // Runs even when the page was skipped, so the page count and the move
                             // to the next page still happen.
-                            bool shouldContinue = AfterPageImport(param1, ref param2, null); //in the callpad case we are passing param1 = null, but its not used afterwards... just outside the loop..
+                            bool shouldContinue = AfterPageImport(param1, ref param2, fieldsToSaveInConfigItem); //in the callpad case we are passing param1 = null, but its not used afterwards... just outside the loop..
                             if (shouldContinue)
                             {
                                 shouldContinueImporting = true;

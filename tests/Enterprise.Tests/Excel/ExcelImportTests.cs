@@ -1,3 +1,4 @@
+using System.Data;
 using System.IO;
 using System.Linq;
 using MqCenCore;
@@ -102,13 +103,31 @@ namespace Enterprise.Tests.Excel
         [Fact]
         public void MatchesAnExistingAssetOnlyOfTheSameType()
         {
-            using (var c = new Census(Before))
+            using (var c = new Census(Before, "INSERT INTO tblFieldValues VALUES (82, 206, '42')"))
             {
                 Put(c, 70, "a.csv", "Serial,Type", "SN-1,Laptop", "SN-1,Printer");
                 new ExcelImporter(Open(c)).ImportAssets();
                 Assert.Equal(new[] { "2", "1", "1", "0" }, Totals(c, 70));
                 Assert.Equal("Assets from files", Value(c, 82, 207)); // the laptop was updated, the printer added
+                Assert.Equal("42", Value(c, 82, 206)); // the rule does not allow updating the Source Type
                 Assert.Equal(2, Count(c, 2));
+            }
+        }
+
+        [Fact]
+        public void ImportSavesTheCallersFieldsOnTheRule()
+        {
+            using (var c = new Census(Before))
+            {
+                var s = Open(c);
+                var rule = new ImportRule(s, 70);
+                var table = new DataTable();
+                table.Columns.Add("Serial");
+                table.Rows.Add("SN-9");
+                FieldValueCollection fields = rule.DtsRecord.FieldValuesToSave();
+                fields.Add(ConfigurationItem.DtsFields.Source_Filter_1, "kept");
+                new ImportProcess<DataRow, AssetBase, DataTable>(s.Projects.Get(VNProject.ProjTemplate.Assets), rule, false).Import(table, ref table, new ExcelAssetsDataConverter(s, rule), "", fields);
+                Assert.Equal("kept", Value(c, 70, 562));
             }
         }
 
