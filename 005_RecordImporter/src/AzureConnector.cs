@@ -171,12 +171,12 @@ namespace RecordImporter
             try
             {
                 var waitedTime = 0;
-                // Each pass adds only 100 to the counter but waits up to the full limit, so the
-                // loop is bounded by repeated Wait calls rather than by elapsed time.
+                // Each pass waits 100 ms and adds 100 to the counter, so the loop ends after
+                // about the limit.
                 while (task.Status != TaskStatus.RanToCompletion && waitedTime < Max_Waiting)
                 {
                     waitedTime += 100;
-                    task.Wait(Max_Waiting);
+                    task.Wait(100);
                 }
             }
             catch (Exception ex)

@@ -85,11 +85,13 @@ namespace RecordImporter
                     // Extra values come from the AdditionalFieldValues property, while the extra
                     // column names come from the conversion parameters.
                     recordset = ObjectsToRecordset(sourceCollectionObjects, conversionParams.AdditionalFields, AdditionalFieldValues);
-                    MqEventLog.LogInformation("recordset.RecordCount: " + recordset.RecordCount,MqEventLog.EventLogLevel.Information);
                     // ObjectsToRecordset returns null for an empty list or after a caught error,
-                    // so reading RecordCount here throws and lands in the catch below.
-                    if (recordset.RecordCount!=0)
+                    // which counts as no records.
+                    MqEventLog.LogInformation("recordset.RecordCount: " + (recordset == null ? 0 : recordset.RecordCount),MqEventLog.EventLogLevel.Information);
+                    if (recordset != null && recordset.RecordCount!=0)
                         XML.RecordsetToADOXML(recordset, outputFilePathName);
+                    if (recordset != null)
+                        recordset.Close();
                 }
             }
             catch (Exception e)
@@ -502,10 +504,14 @@ namespace RecordImporter
             {
                 // Only the first element matters. If it is not a string, the result stays empty.
                 // For example, ["A","B"] gives "A", while [1,2] gives "".
-                var child = (property.GetValue(obj) as IEnumerable<object>).FirstOrDefault();
+                var child = list[0];
                 if (TryCast(child, out strVal))
                 {
                     strVal = child.ToString();
+                }
+                else
+                {
+                    strVal = string.Empty;
                 }
 
             }

@@ -638,7 +638,7 @@ namespace RecordImporter
                 {
                     int start = activeTime.Count - 1;
                     int count = 0;
-                    for (var i = start; i == 0; i--)
+                    for (var i = start; i >= 0; i--)
                     {
                         var item = activeTime[i];
                         if (item != null)
