@@ -10,7 +10,7 @@ INSERT INTO tblFieldValues VALUES
  (5, 501, '3017'), (5, 502, 'http://127.0.0.1:8401/authorize'), (5, 503, 'census-client'),
  (5, 504, 'census-secret'), (5, 505, 'true'), (5, 506, 'https://outlook.office.com/POP.AccessAsUser.All offline_access'),
  (5, 507, ''), (5, 508, ''), (5, 509, 'http://127.0.0.1:8401/token');
--- The mail-check plug-in (004_MqPop): record 5's POP3 mailbox (the stand-in stubs/Pop3Server, interval
+-- The mail-check plug-in (MqPop): record 5's POP3 mailbox (the stand-in stubs/Pop3Server, interval
 -- in seconds), and project 14 MAIL, which holds the messages it brings in.
 INSERT INTO tblFields (nID, nProjectID, sName) VALUES (540, 5, 'PopHost'), (541, 5, 'PopPort'), (542, 5, 'PopUser'), (543, 5, 'PopInterval');
 INSERT INTO tblFieldValues VALUES (5, 540, '127.0.0.1'), (5, 541, '8110'), (5, 542, 'service@census.example'), (5, 543, '5');
