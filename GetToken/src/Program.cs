@@ -138,9 +138,9 @@ namespace GetToken
                     {
                         // int.Parse throws on a non-numeric record id. The catch below then
                         // reports the save as failed.
-                        MqCenCore.DtsRecord data1 = mqcensess.Projects.Get(MqCenCore.VNProject.ProjTemplate.CONFIGURATION).Records.GetRecord(int.Parse(data[9]));//here we open the record
+                        MqCenCore.DtsRecord record = mqcensess.Projects.Get(MqCenCore.VNProject.ProjTemplate.CONFIGURATION).Records.GetRecord(int.Parse(data[9]));//here we open the record
 
-                        MqCenCore.FieldValueCollection fvcToSave = data1.FieldValuesToSave();
+                        MqCenCore.FieldValueCollection fvcToSave = record.FieldValuesToSave();
 
                         if (debugs) { MqUtilsNET.MqEventLog.LogInformation("Saving new tokens") ; 
                             MqUtilsNET.MqEventLog.LogInformation("Saving new RefreshToken");
@@ -154,7 +154,7 @@ namespace GetToken
                             fvcToSave.Add(MqCenCore.ConfigurationItem.DtsFields.AccessToken, (object)AccessToken);
                             fvcToSave.Add(MqCenCore.ConfigurationItem.DtsFields.RefreshToken, (object)RefreshToken);
                             // Both tokens go to the record in one Update call.
-                            data1.Update(fvcToSave);
+                            record.Update(fvcToSave);
                             Saved = true;
 
                         }
@@ -393,16 +393,16 @@ namespace GetToken
                     {
                         // A non-numeric record id or a missing record throws here. The outer check
                         // on slot 1 then sends the run to JSON mode.
-                        MqCenCore.DtsRecord data1 = mqcensess.Projects.Get(MqCenCore.VNProject.ProjTemplate.CONFIGURATION).Records.GetRecord(int.Parse(data[9]));//here we open the record
-                        data[0] = data1.GetFieldValueL(MqCenCore.ConfigurationItem.DtsFields.ListenPort).ToString();
-                        data[1] = data1.GetFieldValueS(MqCenCore.ConfigurationItem.DtsFields.AuthEndPoint).ToString();
-                        data[2] = data1.GetFieldValueS(MqCenCore.ConfigurationItem.DtsFields.MailClientID).ToString();
-                        data[3] = data1.GetFieldValueS(MqCenCore.ConfigurationItem.DtsFields.MailSecret).ToString();
-                        data[4] = data1.GetFieldValueS(MqCenCore.ConfigurationItem.DtsFields.CodeChallenge).ToString();
-                        data[5] = data1.GetFieldValueS(MqCenCore.ConfigurationItem.DtsFields.Scope).ToString();
-                        data[6] = data1.GetFieldValueS(MqCenCore.ConfigurationItem.DtsFields.RefreshToken).ToString();
-                        data[7] = data1.GetFieldValueS(MqCenCore.ConfigurationItem.DtsFields.AccessToken).ToString();
-                        data[8] = data1.GetFieldValueS(MqCenCore.ConfigurationItem.DtsFields.TokenEnd).ToString();
+                        MqCenCore.DtsRecord record = mqcensess.Projects.Get(MqCenCore.VNProject.ProjTemplate.CONFIGURATION).Records.GetRecord(int.Parse(data[9]));//here we open the record
+                        data[0] = record.GetFieldValueL(MqCenCore.ConfigurationItem.DtsFields.ListenPort).ToString();
+                        data[1] = record.GetFieldValueS(MqCenCore.ConfigurationItem.DtsFields.AuthEndPoint).ToString();
+                        data[2] = record.GetFieldValueS(MqCenCore.ConfigurationItem.DtsFields.MailClientID).ToString();
+                        data[3] = record.GetFieldValueS(MqCenCore.ConfigurationItem.DtsFields.MailSecret).ToString();
+                        data[4] = record.GetFieldValueS(MqCenCore.ConfigurationItem.DtsFields.CodeChallenge).ToString();
+                        data[5] = record.GetFieldValueS(MqCenCore.ConfigurationItem.DtsFields.Scope).ToString();
+                        data[6] = record.GetFieldValueS(MqCenCore.ConfigurationItem.DtsFields.RefreshToken).ToString();
+                        data[7] = record.GetFieldValueS(MqCenCore.ConfigurationItem.DtsFields.AccessToken).ToString();
+                        data[8] = record.GetFieldValueS(MqCenCore.ConfigurationItem.DtsFields.TokenEnd).ToString();
 
                         if (debugs) { Console.WriteLine(data[0]); }
                         if (debugs) { Console.WriteLine(data[1]); }
