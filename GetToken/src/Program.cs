@@ -151,8 +151,8 @@ namespace GetToken
                         try
                         {
 
-                            fvcToSave.Add(MqCenCore.ConfigurationItem.DtsFields.AccessToken, (object)AccessToken);
-                            fvcToSave.Add(MqCenCore.ConfigurationItem.DtsFields.RefreshToken, (object)RefreshToken);
+                            fvcToSave.Add(MqCenCore.ConfigurationItem.DtsFields.AccessToken, AccessToken);
+                            fvcToSave.Add(MqCenCore.ConfigurationItem.DtsFields.RefreshToken, RefreshToken);
                             // Both tokens go to the record in one Update call.
                             record.Update(fvcToSave);
                             Saved = true;
