@@ -224,8 +224,10 @@ namespace GetToken
             // Opens the sign-in page in the default browser. Chilkat waits on ListenPort for the
             // redirect that carries the code. Mono cannot shell-execute a URL (it looks up xdg-open but
             // never runs it), so on Unix the URL is handed to xdg-open by name.
-            if (Environment.OSVersion.Platform == PlatformID.Unix) System.Diagnostics.Process.Start("xdg-open", url); else
-            System.Diagnostics.Process.Start(url);
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                System.Diagnostics.Process.Start("xdg-open", url);
+            else
+                System.Diagnostics.Process.Start(url);
 
             // Wait for the OAuth2 authorization to complete...
             // The end-user is now asked to open the URL in his/her favorite browser.
