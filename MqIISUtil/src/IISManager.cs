@@ -672,11 +672,8 @@ namespace MqIISUtil
         {
             // W3SVC is the IIS web publishing service; only its presence is checked, not whether
             // it is running.
-            ServiceController sc;
-            foreach (ServiceController TempLoopVar_sc in ServiceController.GetServices())
+            foreach (ServiceController sc in ServiceController.GetServices())
             {
-
-                sc = TempLoopVar_sc;
                 if (sc.ServiceName == "W3SVC")
                 {
                     return true;
