@@ -127,19 +127,19 @@ namespace MqIISUtil
             MqUtilsNET.MqEventLog.LogInformation("Creating application pool object for application pool named " + mqAppPool.Name, MqUtilsNET.MqEventLog.EventLogLevel.Information);            ApplicationPool iisAppPool = srvMgr.ApplicationPools.Add(mqAppPool.Name);
 
             //Parse Settings into ApplicationPool object
-            iisAppPool.QueueLength = (long)mqAppPool.AppPoolQueueLength;
-            iisAppPool.Cpu.Limit = (long)mqAppPool.CPULimit;
+            iisAppPool.QueueLength = mqAppPool.AppPoolQueueLength;
+            iisAppPool.Cpu.Limit = mqAppPool.CPULimit;
             // Seconds are passed as an int into the TimeSpan seconds field, so 1200 means 20
             // minutes.
             iisAppPool.ProcessModel.IdleTimeout = new TimeSpan(0, 0, mqAppPool.IdleTimeoutSeconds);
-            iisAppPool.Recycling.PeriodicRestart.Memory = (long)mqAppPool.PeriodicRestartMemory;
+            iisAppPool.Recycling.PeriodicRestart.Memory = mqAppPool.PeriodicRestartMemory;
             // Both virtual and private memory limits take the same configured value.
-            iisAppPool.Recycling.PeriodicRestart.PrivateMemory = (long)mqAppPool.PeriodicRestartMemory;
-            iisAppPool.Recycling.PeriodicRestart.Requests = (long)mqAppPool.PeriodicRestartRequests;
+            iisAppPool.Recycling.PeriodicRestart.PrivateMemory = mqAppPool.PeriodicRestartMemory;
+            iisAppPool.Recycling.PeriodicRestart.Requests = mqAppPool.PeriodicRestartRequests;
             iisAppPool.Recycling.PeriodicRestart.Time = new TimeSpan(0, 0, mqAppPool.PeriodicRestartTimeSeconds);
             iisAppPool.ProcessModel.PingingEnabled = mqAppPool.PingingEnabled;
             iisAppPool.Failure.RapidFailProtection = mqAppPool.RapidFailProtection;
-            iisAppPool.ProcessModel.MaxProcesses = (long)mqAppPool.ProcessesLimit;
+            iisAppPool.ProcessModel.MaxProcesses = mqAppPool.ProcessesLimit;
             iisAppPool.ManagedRuntimeVersion = mqAppPool.Runtime;
             iisAppPool.Enable32BitAppOnWin64 = mqAppPool.Enable32bit;
 
@@ -244,7 +244,7 @@ namespace MqIISUtil
             {
                 // GetSiteName returns an empty string for an unknown ID, and the indexer then
                 // yields no site, so the next access to TheSite fails.
-                string SiteName = GetSiteName(int.Parse(mqApplication.SiteID.ToString()));
+                string SiteName = GetSiteName(mqApplication.SiteID.Value);
                 TheSite = srvMgr.Sites[SiteName];
             }
             else if (mqApplication.SiteName == string.Empty)
@@ -270,7 +270,7 @@ namespace MqIISUtil
 
             if (mqApplication.SiteID != null)
             {
-                string SiteName = GetSiteName(int.Parse(mqApplication.SiteID.ToString()));
+                string SiteName = GetSiteName(mqApplication.SiteID.Value);
                 TheSite = srvMgr.Sites[SiteName];
             }
             else if (mqApplication.SiteName == string.Empty)
@@ -363,7 +363,7 @@ namespace MqIISUtil
 
             if (mqVirtualDirectory.SiteID != null)
             {
-                string SiteName = GetSiteName(int.Parse(mqVirtualDirectory.SiteID.ToString()));
+                string SiteName = GetSiteName(mqVirtualDirectory.SiteID.Value);
                 TheSite = srvMgr.Sites[SiteName];
             }
             else if (mqVirtualDirectory.SiteName == string.Empty)
@@ -452,11 +452,9 @@ namespace MqIISUtil
         public string GetSiteName(int SiteID)
         {
             string sReturn = "";
-            // Widened to long so it can be compared with Site.Id.
-            long li_SiteID = long.Parse(SiteID.ToString());
             foreach (Site iisSite in srvMgr.Sites)
             {
-                if (iisSite.Id == li_SiteID) sReturn = iisSite.Name;
+                if (iisSite.Id == SiteID) sReturn = iisSite.Name;
             }
             return sReturn;
         }
@@ -1077,7 +1075,7 @@ namespace MqIISUtil
 
                                 if (app.SiteID != null)
                                 {
-                                    string SiteName = GetSiteName(int.Parse(app.SiteID.ToString()));
+                                    string SiteName = GetSiteName(app.SiteID.Value);
                                     TheSite = srvMgr.Sites[SiteName];
                                 }
                                 else if (app.SiteName == string.Empty)
