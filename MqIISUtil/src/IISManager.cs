@@ -728,8 +728,7 @@ namespace MqIISUtil
         public void ReadConfig(string ConfigPathFileName)
         {
             MqUtilsNET.MqEventLog.LogInformation("Read config file, " + ConfigPathFileName,MqUtilsNET.MqEventLog.EventLogLevel.Information);
-            string str = File.ReadAllText(ConfigPathFileName);
-            _mqIISConfig = XMLHelper.DeserializeObject<MqIISConfig>(str);
+            _mqIISConfig = XMLHelper.DeserializeObject<MqIISConfig>(File.ReadAllText(ConfigPathFileName));
         }
 
         public void ReadConfig(MqIISConfig mqIISConfig)
@@ -747,8 +746,7 @@ namespace MqIISUtil
         public void WriteConfig(string ConfigPathFileName)
         {
             MqUtilsNET.MqEventLog.LogInformation("Write config file, " + ConfigPathFileName,MqUtilsNET.MqEventLog.EventLogLevel.Information);
-            string str = XMLHelper.SerializeObject<MqIISConfig>(_mqIISConfig);
-            File.WriteAllText(ConfigPathFileName, str);
+            File.WriteAllText(ConfigPathFileName, XMLHelper.SerializeObject<MqIISConfig>(_mqIISConfig));
         }
 
         /// <summary>
@@ -905,12 +903,10 @@ namespace MqIISUtil
             }
             
             MqUtilsNET.MqEventLog.LogInformation("Set WebSite ID - " + mqWVDInfo.WebSite);
-            int siteID = mqWVDInfo.WebSite;
-            app.SiteID = siteID;
+            app.SiteID = mqWVDInfo.WebSite;
 
             MqUtilsNET.MqEventLog.LogInformation("Set WebSite name - " + mqWVDInfo.WebSiteName);
-            var siteName = mqWVDInfo.WebSiteName;
-            app.SiteName = siteName;
+            app.SiteName = mqWVDInfo.WebSiteName;
 
             MqUtilsNET.MqEventLog.LogInformation("Set VD Name - " + mqWVDInfo.VDName);
             app.Name = mqWVDInfo.VDName;
@@ -980,8 +976,7 @@ namespace MqIISUtil
             if (mqWVDInfo.AuxVDsOn)
             {
                 MqUtilsNET.MqEventLog.LogInformation("AuxVDsOn = True, Read VD Info AuxiliaryVDs count");
-                var val = mqWVDInfo.AuxiliaryVDs;
-                app.Instances = val;
+                app.Instances = mqWVDInfo.AuxiliaryVDs;
             }
             else
             {
