@@ -850,9 +850,9 @@ namespace MqIISUtil
             }
 
             //Overrides
-            foreach (string override1 in _mqIISConfig.MqOverrides)
+            foreach (string sectionPath in _mqIISConfig.MqOverrides)
             {
-                EnableOverride(override1);
+                EnableOverride(sectionPath);
             }
 
             // Remove items, applications
