@@ -346,7 +346,7 @@ namespace MqIISUtil
                 if ((8 == IntPtr.Size) ||
                     (!String.IsNullOrEmpty(System.Environment.GetEnvironmentVariable("PROCESSOR_ARCHITEW6432"))))
                 {
-                    //'Running on 64-bit OS
+                    // Running on 64-bit OS
                     ProgramFolder = System.Environment.GetEnvironmentVariable("ProgramFiles(x86)");
                 }
                 return Regex.Replace(physicalLocation, Regex.Escape("$PROGFILES$"), delegate(Match m) { return ProgramFolder; }, RegexOptions.IgnoreCase);
