@@ -33,7 +33,8 @@ namespace MqIISUtil
         public IISManager()
         {
             MqUtilsNET.MqEventLog.LogInformation("Started", MqUtilsNET.MqEventLog.EventLogLevel.Information);
-            MqUtilsNET.MqEventLog.LogInformation("Set mqIISConfig to null", MqUtilsNET.MqEventLog.EventLogLevel.Information);            _mqIISConfig = null;
+            MqUtilsNET.MqEventLog.LogInformation("Set mqIISConfig to null", MqUtilsNET.MqEventLog.EventLogLevel.Information);
+            _mqIISConfig = null;
         }
 
         // Destructor
@@ -46,7 +47,8 @@ namespace MqIISUtil
             MqUtilsNET.MqEventLog.LogInformation("Using default IIS server", MqUtilsNET.MqEventLog.EventLogLevel.Information);
             _ServerName = "";
             if (srvMgr != null) srvMgr.Dispose();
-            MqUtilsNET.MqEventLog.LogInformation("Create instance of Microsoft.Web.Administration.ServerManager with default server", MqUtilsNET.MqEventLog.EventLogLevel.Information);            srvMgr = new ServerManager();
+            MqUtilsNET.MqEventLog.LogInformation("Create instance of Microsoft.Web.Administration.ServerManager with default server", MqUtilsNET.MqEventLog.EventLogLevel.Information);
+            srvMgr = new ServerManager();
         }
 
         public void Init(string ServerName)
@@ -54,7 +56,8 @@ namespace MqIISUtil
             MqUtilsNET.MqEventLog.LogInformation("Using IIS server, " + ServerName,MqUtilsNET.MqEventLog.EventLogLevel.Information);
             _ServerName = ServerName;
             if (srvMgr != null) srvMgr.Dispose();
-            MqUtilsNET.MqEventLog.LogInformation("Create instance of Microsoft.Web.Administration.ServerManager with server, " + ServerName,MqUtilsNET.MqEventLog.EventLogLevel.Information);            srvMgr = ServerManager.OpenRemote(ServerName);
+            MqUtilsNET.MqEventLog.LogInformation("Create instance of Microsoft.Web.Administration.ServerManager with server, " + ServerName,MqUtilsNET.MqEventLog.EventLogLevel.Information);
+            srvMgr = ServerManager.OpenRemote(ServerName);
         }
 
         public bool IgnoreDefaultDocsOnCommit
@@ -124,7 +127,8 @@ namespace MqIISUtil
             }
 
             //Create new AppPool object
-            MqUtilsNET.MqEventLog.LogInformation("Creating application pool object for application pool named " + mqAppPool.Name, MqUtilsNET.MqEventLog.EventLogLevel.Information);            ApplicationPool iisAppPool = srvMgr.ApplicationPools.Add(mqAppPool.Name);
+            MqUtilsNET.MqEventLog.LogInformation("Creating application pool object for application pool named " + mqAppPool.Name, MqUtilsNET.MqEventLog.EventLogLevel.Information);
+            ApplicationPool iisAppPool = srvMgr.ApplicationPools.Add(mqAppPool.Name);
 
             //Parse Settings into ApplicationPool object
             iisAppPool.QueueLength = mqAppPool.AppPoolQueueLength;
@@ -148,7 +152,8 @@ namespace MqIISUtil
                 MqUtilsNET.MqEventLog.LogInformation("Application pool Identity not set, use default", MqUtilsNET.MqEventLog.EventLogLevel.Information);
             else
             {
-                MqUtilsNET.MqEventLog.LogInformation("Application pool Identity is " + mqAppPool.Identity, MqUtilsNET.MqEventLog.EventLogLevel.Information);                try
+                MqUtilsNET.MqEventLog.LogInformation("Application pool Identity is " + mqAppPool.Identity, MqUtilsNET.MqEventLog.EventLogLevel.Information);
+                try
                 {
                     // Enum.Parse is case-sensitive here, so the name must match exactly, e.g.
                     // "NetworkService"; a bad value is logged and the default identity is kept.
@@ -282,13 +287,16 @@ namespace MqIISUtil
                 TheSite = srvMgr.Sites[mqApplication.SiteName];
             }
 
-            MqUtilsNET.MqEventLog.LogInformation("Create application called " + mqApplication.Name + " in site " + TheSite.Name, MqUtilsNET.MqEventLog.EventLogLevel.Information);            if (ApplicationExists(TheSite.Name, mqApplication.Name) == true)
+            MqUtilsNET.MqEventLog.LogInformation("Create application called " + mqApplication.Name + " in site " + TheSite.Name, MqUtilsNET.MqEventLog.EventLogLevel.Information);
+            if (ApplicationExists(TheSite.Name, mqApplication.Name) == true)
             {
-                MqUtilsNET.MqEventLog.LogInformation("Application already exists",MqUtilsNET.MqEventLog.EventLogLevel.Information);                TheApp = GetApplication(TheSite.Name, mqApplication.Name);
+                MqUtilsNET.MqEventLog.LogInformation("Application already exists",MqUtilsNET.MqEventLog.EventLogLevel.Information);
+                TheApp = GetApplication(TheSite.Name, mqApplication.Name);
             }
             else
             {
-                MqUtilsNET.MqEventLog.LogInformation("Application doesn't exists",MqUtilsNET.MqEventLog.EventLogLevel.Information);                string ppath = ParsePhysicalLocation(mqApplication.PhysicalLocation);
+                MqUtilsNET.MqEventLog.LogInformation("Application doesn't exists",MqUtilsNET.MqEventLog.EventLogLevel.Information);
+                string ppath = ParsePhysicalLocation(mqApplication.PhysicalLocation);
                 // Applications are stored with a leading slash, so Name "App" becomes path "/App";
                 // ApplicationExists and GetApplication rely on the same prefix.
                 TheApp = TheSite.Applications.Add("/" + mqApplication.Name, ppath);
@@ -489,7 +497,8 @@ namespace MqIISUtil
             {
                 // Any failure, not only a duplicate entry, is reported this way and turned into
                 // false.
-                MqUtilsNET.MqEventLog.LogInformation("AddDefaultDocumentToApplication failed as already exists - " + ex.Message, MqUtilsNET.MqEventLog.EventLogLevel.Information);                return false;
+                MqUtilsNET.MqEventLog.LogInformation("AddDefaultDocumentToApplication failed as already exists - " + ex.Message, MqUtilsNET.MqEventLog.EventLogLevel.Information);
+                return false;
             }
             return true;
         }
@@ -497,7 +506,8 @@ namespace MqIISUtil
         //ApplicationOrVirtualDirectoryExists
         public bool ApplicationOrVirtualDirectoryExists(string SiteName, string Name)
         {
-            MqUtilsNET.MqEventLog.LogInformation("ApplicationOrVirtualDirectoryExists started", MqUtilsNET.MqEventLog.EventLogLevel.Information);            bool bReturn = false;
+            MqUtilsNET.MqEventLog.LogInformation("ApplicationOrVirtualDirectoryExists started", MqUtilsNET.MqEventLog.EventLogLevel.Information);
+            bool bReturn = false;
             try
             {
                 if (ApplicationExists(SiteName, Name))
@@ -513,13 +523,15 @@ namespace MqIISUtil
             {
                 MqUtilsNET.MqEventLog.LogError(ex);
             }
-            MqUtilsNET.MqEventLog.LogInformation("ApplicationOrVirtualDirectoryExists finished, result " + bReturn.ToString(), MqUtilsNET.MqEventLog.EventLogLevel.Information);            return bReturn;
+            MqUtilsNET.MqEventLog.LogInformation("ApplicationOrVirtualDirectoryExists finished, result " + bReturn.ToString(), MqUtilsNET.MqEventLog.EventLogLevel.Information);
+            return bReturn;
         }
 
           //Disable Anonymous User
         public void DisableAnonymousUser(string Location)
         {
-            MqUtilsNET.MqEventLog.LogInformation("Disable anonymous user for location, " + Location,MqUtilsNET.MqEventLog.EventLogLevel.Information);            Microsoft.Web.Administration.Configuration config = srvMgr.GetApplicationHostConfiguration();
+            MqUtilsNET.MqEventLog.LogInformation("Disable anonymous user for location, " + Location,MqUtilsNET.MqEventLog.EventLogLevel.Information);
+            Microsoft.Web.Administration.Configuration config = srvMgr.GetApplicationHostConfiguration();
             Microsoft.Web.Administration.ConfigurationSection authSection = config.GetSection("system.webServer/security/authentication/anonymousAuthentication", Location);
             authSection.SetAttributeValue("enabled", false);
         }
@@ -527,7 +539,8 @@ namespace MqIISUtil
         ////Enable Windows Authentication
         public void EnableWindowsAuthentication(string Location)
         {
-            MqUtilsNET.MqEventLog.LogInformation("Enable Windows Authentication for location, " + Location,MqUtilsNET.MqEventLog.EventLogLevel.Information);            Microsoft.Web.Administration.Configuration config = srvMgr.GetApplicationHostConfiguration();
+            MqUtilsNET.MqEventLog.LogInformation("Enable Windows Authentication for location, " + Location,MqUtilsNET.MqEventLog.EventLogLevel.Information);
+            Microsoft.Web.Administration.Configuration config = srvMgr.GetApplicationHostConfiguration();
             Microsoft.Web.Administration.ConfigurationSection authSection = config.GetSection("system.webServer/security/authentication/windowsAuthentication", Location);
             authSection.SetAttributeValue("enabled", true);
         }
@@ -535,7 +548,8 @@ namespace MqIISUtil
         ////Disable Windows Authentication
         public void DisableWindowsAuthentication(string Location)
         {
-            MqUtilsNET.MqEventLog.LogInformation("Disable Windows Authentication for location, " + Location,MqUtilsNET.MqEventLog.EventLogLevel.Information);            Microsoft.Web.Administration.Configuration config = srvMgr.GetApplicationHostConfiguration();
+            MqUtilsNET.MqEventLog.LogInformation("Disable Windows Authentication for location, " + Location,MqUtilsNET.MqEventLog.EventLogLevel.Information);
+            Microsoft.Web.Administration.Configuration config = srvMgr.GetApplicationHostConfiguration();
             Microsoft.Web.Administration.ConfigurationSection authSection = config.GetSection("system.webServer/security/authentication/windowsAuthentication", Location);
             authSection.SetAttributeValue("enabled", false);
         }
@@ -543,7 +557,8 @@ namespace MqIISUtil
         ////Set anonymous user
         public void SetAnonymousUser(string Location, string Username, string Password, bool PasswordEncrytped)
         {
-            MqUtilsNET.MqEventLog.LogInformation("Set Anonymous User for location, " + Location,MqUtilsNET.MqEventLog.EventLogLevel.Information);            Microsoft.Web.Administration.Configuration config = srvMgr.GetApplicationHostConfiguration();
+            MqUtilsNET.MqEventLog.LogInformation("Set Anonymous User for location, " + Location,MqUtilsNET.MqEventLog.EventLogLevel.Information);
+            Microsoft.Web.Administration.Configuration config = srvMgr.GetApplicationHostConfiguration();
             Microsoft.Web.Administration.ConfigurationSection authSection = config.GetSection("system.webServer/security/authentication/anonymousAuthentication", Location);
             authSection.SetAttributeValue("userName", Username);
             authSection.SetAttributeValue("password", Password);
@@ -552,7 +567,8 @@ namespace MqIISUtil
         ////Enable anonymous user
         public void EnableAnonymousUser(string Location)
         {
-            MqUtilsNET.MqEventLog.LogInformation("Enable Anonymous User for location, " + Location,MqUtilsNET.MqEventLog.EventLogLevel.Information);            Microsoft.Web.Administration.Configuration config = srvMgr.GetApplicationHostConfiguration();
+            MqUtilsNET.MqEventLog.LogInformation("Enable Anonymous User for location, " + Location,MqUtilsNET.MqEventLog.EventLogLevel.Information);
+            Microsoft.Web.Administration.Configuration config = srvMgr.GetApplicationHostConfiguration();
             Microsoft.Web.Administration.ConfigurationSection authSection = config.GetSection("system.webServer/security/authentication/anonymousAuthentication", Location);
             authSection.SetAttributeValue("enabled", true);
         }
