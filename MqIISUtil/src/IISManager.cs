@@ -518,7 +518,7 @@ namespace MqIISUtil
                 {
                     if (VirtualDirectoryExists(SiteName, Name)) bReturn = true;
                 }
-             }
+            }
             catch (Exception ex)
             {
                 MqUtilsNET.MqEventLog.LogError(ex);
@@ -527,7 +527,7 @@ namespace MqIISUtil
             return bReturn;
         }
 
-          //Disable Anonymous User
+        //Disable Anonymous User
         public void DisableAnonymousUser(string Location)
         {
             MqUtilsNET.MqEventLog.LogInformation("Disable anonymous user for location, " + Location,MqUtilsNET.MqEventLog.EventLogLevel.Information);
@@ -803,7 +803,7 @@ namespace MqIISUtil
                         CreateApplicationPool(tempAppPool);
                     }
                 }
-        }
+            }
 
             //Virtual Directories
             foreach (var Vd in _mqIISConfig.MqVirtualDirectories)
@@ -894,12 +894,12 @@ namespace MqIISUtil
             MqUtilsNET.MqEventLog.LogInformation("Check if mqIISConfig is null");
             if (_mqIISConfig == null)
             {
-            MqUtilsNET.MqEventLog.LogInformation("Initalise mqIISConfig");
+                MqUtilsNET.MqEventLog.LogInformation("Initalise mqIISConfig");
                 _mqIISConfig = new MqIISConfig();
             }
             else
             {
-            MqUtilsNET.MqEventLog.LogInformation("mqIISConfig already exists, not null");
+                MqUtilsNET.MqEventLog.LogInformation("mqIISConfig already exists, not null");
             }
 
             MqUtilsNET.MqEventLog.LogInformation("Create new mqApplication object");
@@ -910,14 +910,14 @@ namespace MqIISUtil
             // last ReadVDInfo call decides which server Commit connects to.
             if (!string.IsNullOrEmpty(mqWVDInfo.WebServer))
             {
-            MqUtilsNET.MqEventLog.LogInformation("Set ServerName of mqApplication - " + mqWVDInfo.WebServer.Trim());
+                MqUtilsNET.MqEventLog.LogInformation("Set ServerName of mqApplication - " + mqWVDInfo.WebServer.Trim());
                 _mqIISConfig.ServerName = mqWVDInfo.WebServer.Trim();
             }
             else
             {
-            MqUtilsNET.MqEventLog.LogInformation("WebServer property is null or empty");
+                MqUtilsNET.MqEventLog.LogInformation("WebServer property is null or empty");
             }
-            
+
             MqUtilsNET.MqEventLog.LogInformation("Set WebSite ID - " + mqWVDInfo.WebSite);
             app.SiteID = mqWVDInfo.WebSite;
 
@@ -933,76 +933,76 @@ namespace MqIISUtil
             MqUtilsNET.MqEventLog.LogInformation("Check AnonymousUser is not null or empty");
             if (!string.IsNullOrEmpty(mqWVDInfo.AnonymousUser))
             {
-            MqUtilsNET.MqEventLog.LogInformation("Set AnonymousUser - " + mqWVDInfo.AnonymousUser.Trim());
+                MqUtilsNET.MqEventLog.LogInformation("Set AnonymousUser - " + mqWVDInfo.AnonymousUser.Trim());
                 app.AnonymousUsername = mqWVDInfo.AnonymousUser.Trim();
             }
             else
             {
-            MqUtilsNET.MqEventLog.LogInformation("AnonymousUser is null or empty, not set");
+                MqUtilsNET.MqEventLog.LogInformation("AnonymousUser is null or empty, not set");
             }
 
             MqUtilsNET.MqEventLog.LogInformation("Check AnonymousPwd is not null or empty");
             if (!string.IsNullOrEmpty(mqWVDInfo.AnonymousPwd))
-        {
-            MqUtilsNET.MqEventLog.LogInformation("Set AnonymousPwd");
+            {
+                MqUtilsNET.MqEventLog.LogInformation("Set AnonymousPwd");
                 app.AnonymousPassword = mqWVDInfo.AnonymousPwd.Trim();
                 // The password is stored encrypted and flagged, so CreateApplication decrypts it
                 // before writing it to the anonymousAuthentication section.
                 app.AnonymousPassword = MqUtilsNET.MqCenUtils.Encrypt(app.AnonymousPassword);
-            MqUtilsNET.MqEventLog.LogInformation("Set AnonymousPasswordEncrypted to true");
+                MqUtilsNET.MqEventLog.LogInformation("Set AnonymousPasswordEncrypted to true");
                 app.AnonymousPasswordEncrypted = true;
             }
             else
             {
-            MqUtilsNET.MqEventLog.LogInformation("AnonymousPwd is null or empty, not set");
+                MqUtilsNET.MqEventLog.LogInformation("AnonymousPwd is null or empty, not set");
             }
 
             MqUtilsNET.MqEventLog.LogInformation("Check AppPoolID is not null or empty");
             if (!string.IsNullOrEmpty(mqWVDInfo.AppPoolID))
             {
-            MqUtilsNET.MqEventLog.LogInformation("Set AppPoolID - " + mqWVDInfo.AppPoolID.Trim());
+                MqUtilsNET.MqEventLog.LogInformation("Set AppPoolID - " + mqWVDInfo.AppPoolID.Trim());
                 app.AppPoolName = mqWVDInfo.AppPoolID.Trim();
             }
             else
             {
-            MqUtilsNET.MqEventLog.LogInformation("AppPoolID is null or empty, not set");
+                MqUtilsNET.MqEventLog.LogInformation("AppPoolID is null or empty, not set");
             }
 
             try
-        {
-            MqUtilsNET.MqEventLog.LogInformation("Check if default doc is set");
-            if (!string.IsNullOrEmpty(mqWVDInfo.DefaultDocument))
             {
-                MqUtilsNET.MqEventLog.LogInformation("Set default document - " + mqWVDInfo.DefaultDocument.Trim());
-                app.DefaultDoc = mqWVDInfo.DefaultDocument.Trim();
-            }
-            else
-            {
-            MqUtilsNET.MqEventLog.LogInformation("Default doc is null or empty, not set");
-            }
+                MqUtilsNET.MqEventLog.LogInformation("Check if default doc is set");
+                if (!string.IsNullOrEmpty(mqWVDInfo.DefaultDocument))
+                {
+                    MqUtilsNET.MqEventLog.LogInformation("Set default document - " + mqWVDInfo.DefaultDocument.Trim());
+                    app.DefaultDoc = mqWVDInfo.DefaultDocument.Trim();
+                }
+                else
+                {
+                    MqUtilsNET.MqEventLog.LogInformation("Default doc is null or empty, not set");
+                }
             }
             catch
             {
-            MqUtilsNET.MqEventLog.LogInformation("Default doc is null reference exception catch");
+                MqUtilsNET.MqEventLog.LogInformation("Default doc is null reference exception catch");
             }
 
             try
-        {
-            MqUtilsNET.MqEventLog.LogInformation("Read VD Info instance (Aux) details");
-            if (mqWVDInfo.AuxVDsOn)
             {
-                MqUtilsNET.MqEventLog.LogInformation("AuxVDsOn = True, Read VD Info AuxiliaryVDs count");
-                app.Instances = mqWVDInfo.AuxiliaryVDs;
+                MqUtilsNET.MqEventLog.LogInformation("Read VD Info instance (Aux) details");
+                if (mqWVDInfo.AuxVDsOn)
+                {
+                    MqUtilsNET.MqEventLog.LogInformation("AuxVDsOn = True, Read VD Info AuxiliaryVDs count");
+                    app.Instances = mqWVDInfo.AuxiliaryVDs;
+                }
+                else
+                {
+                    MqUtilsNET.MqEventLog.LogInformation("AuxVDsOn = False");
+                }
             }
-            else
-            {
-            MqUtilsNET.MqEventLog.LogInformation("AuxVDsOn = False");
-            }
-        }
             catch (Exception ex)
-        {
-            MqUtilsNET.MqEventLog.LogError("VD Info instance (Aux) details failure - " + ex.Message);
-        }
+            {
+                MqUtilsNET.MqEventLog.LogError("VD Info instance (Aux) details failure - " + ex.Message);
+            }
 
             // This flag matters only when Instances is above zero; it makes each application copy
             // use its own suffixed pool.
@@ -1021,10 +1021,10 @@ namespace MqIISUtil
 
                     appPool.Name = mqWVDInfo.AppPoolID;
 
-            MqUtilsNET.MqEventLog.LogInformation("Read AppPool instance (Aux) details");
-            if (mqWVDInfo.AuxAppPoolsOn)
-            {
-                MqUtilsNET.MqEventLog.LogInformation("AuxAppPoolsOn = True, Read VD Info AuxiliaryVDs count");
+                    MqUtilsNET.MqEventLog.LogInformation("Read AppPool instance (Aux) details");
+                    if (mqWVDInfo.AuxAppPoolsOn)
+                    {
+                        MqUtilsNET.MqEventLog.LogInformation("AuxAppPoolsOn = True, Read VD Info AuxiliaryVDs count");
                         // The pool copy count comes from AuxiliaryVDs, the same value used for
                         // application copies, so suffixed pool names line up with the suffixed
                         // application pool names.
