@@ -33,7 +33,8 @@ namespace MqIISUtil
         public IISManager()
         {
             MqUtilsNET.MqEventLog.LogInformation("Started", MqUtilsNET.MqEventLog.EventLogLevel.Information);
-            MqUtilsNET.MqEventLog.LogInformation("Set mqIISConfig to null", MqUtilsNET.MqEventLog.EventLogLevel.Information);            _mqIISConfig = null;
+            MqUtilsNET.MqEventLog.LogInformation("Set mqIISConfig to null", MqUtilsNET.MqEventLog.EventLogLevel.Information);
+            _mqIISConfig = null;
         }
 
         // Destructor
@@ -46,7 +47,8 @@ namespace MqIISUtil
             MqUtilsNET.MqEventLog.LogInformation("Using default IIS server", MqUtilsNET.MqEventLog.EventLogLevel.Information);
             _ServerName = "";
             if (srvMgr != null) srvMgr.Dispose();
-            MqUtilsNET.MqEventLog.LogInformation("Create instance of Microsoft.Web.Administration.ServerManager with default server", MqUtilsNET.MqEventLog.EventLogLevel.Information);            srvMgr = new ServerManager();
+            MqUtilsNET.MqEventLog.LogInformation("Create instance of Microsoft.Web.Administration.ServerManager with default server", MqUtilsNET.MqEventLog.EventLogLevel.Information);
+            srvMgr = new ServerManager();
         }
 
         public void Init(string ServerName)
@@ -54,7 +56,8 @@ namespace MqIISUtil
             MqUtilsNET.MqEventLog.LogInformation("Using IIS server, " + ServerName,MqUtilsNET.MqEventLog.EventLogLevel.Information);
             _ServerName = ServerName;
             if (srvMgr != null) srvMgr.Dispose();
-            MqUtilsNET.MqEventLog.LogInformation("Create instance of Microsoft.Web.Administration.ServerManager with server, " + ServerName,MqUtilsNET.MqEventLog.EventLogLevel.Information);            srvMgr = ServerManager.OpenRemote(ServerName);
+            MqUtilsNET.MqEventLog.LogInformation("Create instance of Microsoft.Web.Administration.ServerManager with server, " + ServerName,MqUtilsNET.MqEventLog.EventLogLevel.Information);
+            srvMgr = ServerManager.OpenRemote(ServerName);
         }
 
         public bool IgnoreDefaultDocsOnCommit
@@ -124,22 +127,23 @@ namespace MqIISUtil
             }
 
             //Create new AppPool object
-            MqUtilsNET.MqEventLog.LogInformation("Creating application pool object for application pool named " + mqAppPool.Name, MqUtilsNET.MqEventLog.EventLogLevel.Information);            ApplicationPool iisAppPool = srvMgr.ApplicationPools.Add(mqAppPool.Name);
+            MqUtilsNET.MqEventLog.LogInformation("Creating application pool object for application pool named " + mqAppPool.Name, MqUtilsNET.MqEventLog.EventLogLevel.Information);
+            ApplicationPool iisAppPool = srvMgr.ApplicationPools.Add(mqAppPool.Name);
 
             //Parse Settings into ApplicationPool object
-            iisAppPool.QueueLength = (long)mqAppPool.AppPoolQueueLength;
-            iisAppPool.Cpu.Limit = (long)mqAppPool.CPULimit;
+            iisAppPool.QueueLength = mqAppPool.AppPoolQueueLength;
+            iisAppPool.Cpu.Limit = mqAppPool.CPULimit;
             // Seconds are passed as an int into the TimeSpan seconds field, so 1200 means 20
             // minutes.
             iisAppPool.ProcessModel.IdleTimeout = new TimeSpan(0, 0, mqAppPool.IdleTimeoutSeconds);
-            iisAppPool.Recycling.PeriodicRestart.Memory = (long)mqAppPool.PeriodicRestartMemory;
+            iisAppPool.Recycling.PeriodicRestart.Memory = mqAppPool.PeriodicRestartMemory;
             // Both virtual and private memory limits take the same configured value.
-            iisAppPool.Recycling.PeriodicRestart.PrivateMemory = (long)mqAppPool.PeriodicRestartMemory;
-            iisAppPool.Recycling.PeriodicRestart.Requests = (long)mqAppPool.PeriodicRestartRequests;
+            iisAppPool.Recycling.PeriodicRestart.PrivateMemory = mqAppPool.PeriodicRestartMemory;
+            iisAppPool.Recycling.PeriodicRestart.Requests = mqAppPool.PeriodicRestartRequests;
             iisAppPool.Recycling.PeriodicRestart.Time = new TimeSpan(0, 0, mqAppPool.PeriodicRestartTimeSeconds);
             iisAppPool.ProcessModel.PingingEnabled = mqAppPool.PingingEnabled;
             iisAppPool.Failure.RapidFailProtection = mqAppPool.RapidFailProtection;
-            iisAppPool.ProcessModel.MaxProcesses = (long)mqAppPool.ProcessesLimit;
+            iisAppPool.ProcessModel.MaxProcesses = mqAppPool.ProcessesLimit;
             iisAppPool.ManagedRuntimeVersion = mqAppPool.Runtime;
             iisAppPool.Enable32BitAppOnWin64 = mqAppPool.Enable32bit;
 
@@ -148,7 +152,8 @@ namespace MqIISUtil
                 MqUtilsNET.MqEventLog.LogInformation("Application pool Identity not set, use default", MqUtilsNET.MqEventLog.EventLogLevel.Information);
             else
             {
-                MqUtilsNET.MqEventLog.LogInformation("Application pool Identity is " + mqAppPool.Identity, MqUtilsNET.MqEventLog.EventLogLevel.Information);                try
+                MqUtilsNET.MqEventLog.LogInformation("Application pool Identity is " + mqAppPool.Identity, MqUtilsNET.MqEventLog.EventLogLevel.Information);
+                try
                 {
                     // Enum.Parse is case-sensitive here, so the name must match exactly, e.g.
                     // "NetworkService"; a bad value is logged and the default identity is kept.
@@ -244,7 +249,7 @@ namespace MqIISUtil
             {
                 // GetSiteName returns an empty string for an unknown ID, and the indexer then
                 // yields no site, so the next access to TheSite fails.
-                string SiteName = GetSiteName(int.Parse(mqApplication.SiteID.ToString()));
+                string SiteName = GetSiteName(mqApplication.SiteID.Value);
                 TheSite = srvMgr.Sites[SiteName];
             }
             else if (mqApplication.SiteName == string.Empty)
@@ -270,7 +275,7 @@ namespace MqIISUtil
 
             if (mqApplication.SiteID != null)
             {
-                string SiteName = GetSiteName(int.Parse(mqApplication.SiteID.ToString()));
+                string SiteName = GetSiteName(mqApplication.SiteID.Value);
                 TheSite = srvMgr.Sites[SiteName];
             }
             else if (mqApplication.SiteName == string.Empty)
@@ -282,13 +287,16 @@ namespace MqIISUtil
                 TheSite = srvMgr.Sites[mqApplication.SiteName];
             }
 
-            MqUtilsNET.MqEventLog.LogInformation("Create application called " + mqApplication.Name + " in site " + TheSite.Name, MqUtilsNET.MqEventLog.EventLogLevel.Information);            if (ApplicationExists(TheSite.Name, mqApplication.Name) == true)
+            MqUtilsNET.MqEventLog.LogInformation("Create application called " + mqApplication.Name + " in site " + TheSite.Name, MqUtilsNET.MqEventLog.EventLogLevel.Information);
+            if (ApplicationExists(TheSite.Name, mqApplication.Name) == true)
             {
-                MqUtilsNET.MqEventLog.LogInformation("Application already exists",MqUtilsNET.MqEventLog.EventLogLevel.Information);                TheApp = GetApplication(TheSite.Name, mqApplication.Name);
+                MqUtilsNET.MqEventLog.LogInformation("Application already exists",MqUtilsNET.MqEventLog.EventLogLevel.Information);
+                TheApp = GetApplication(TheSite.Name, mqApplication.Name);
             }
             else
             {
-                MqUtilsNET.MqEventLog.LogInformation("Application doesn't exists",MqUtilsNET.MqEventLog.EventLogLevel.Information);                string ppath = ParsePhysicalLocation(mqApplication.PhysicalLocation);
+                MqUtilsNET.MqEventLog.LogInformation("Application doesn't exists",MqUtilsNET.MqEventLog.EventLogLevel.Information);
+                string ppath = ParsePhysicalLocation(mqApplication.PhysicalLocation);
                 // Applications are stored with a leading slash, so Name "App" becomes path "/App";
                 // ApplicationExists and GetApplication rely on the same prefix.
                 TheApp = TheSite.Applications.Add("/" + mqApplication.Name, ppath);
@@ -346,7 +354,7 @@ namespace MqIISUtil
                 if ((8 == IntPtr.Size) ||
                     (!String.IsNullOrEmpty(System.Environment.GetEnvironmentVariable("PROCESSOR_ARCHITEW6432"))))
                 {
-                    //'Running on 64-bit OS
+                    // Running on 64-bit OS
                     ProgramFolder = System.Environment.GetEnvironmentVariable("ProgramFiles(x86)");
                 }
                 return Regex.Replace(physicalLocation, Regex.Escape("$PROGFILES$"), delegate(Match m) { return ProgramFolder; }, RegexOptions.IgnoreCase);
@@ -363,7 +371,7 @@ namespace MqIISUtil
 
             if (mqVirtualDirectory.SiteID != null)
             {
-                string SiteName = GetSiteName(int.Parse(mqVirtualDirectory.SiteID.ToString()));
+                string SiteName = GetSiteName(mqVirtualDirectory.SiteID.Value);
                 TheSite = srvMgr.Sites[SiteName];
             }
             else if (mqVirtualDirectory.SiteName == string.Empty)
@@ -452,11 +460,9 @@ namespace MqIISUtil
         public string GetSiteName(int SiteID)
         {
             string sReturn = "";
-            // Widened to long so it can be compared with Site.Id.
-            long li_SiteID = long.Parse(SiteID.ToString());
             foreach (Site iisSite in srvMgr.Sites)
             {
-                if (iisSite.Id == li_SiteID) sReturn = iisSite.Name;
+                if (iisSite.Id == SiteID) sReturn = iisSite.Name;
             }
             return sReturn;
         }
@@ -491,7 +497,8 @@ namespace MqIISUtil
             {
                 // Any failure, not only a duplicate entry, is reported this way and turned into
                 // false.
-                MqUtilsNET.MqEventLog.LogInformation("AddDefaultDocumentToApplication failed as already exists - " + ex.Message, MqUtilsNET.MqEventLog.EventLogLevel.Information);                return false;
+                MqUtilsNET.MqEventLog.LogInformation("AddDefaultDocumentToApplication failed as already exists - " + ex.Message, MqUtilsNET.MqEventLog.EventLogLevel.Information);
+                return false;
             }
             return true;
         }
@@ -499,7 +506,8 @@ namespace MqIISUtil
         //ApplicationOrVirtualDirectoryExists
         public bool ApplicationOrVirtualDirectoryExists(string SiteName, string Name)
         {
-            MqUtilsNET.MqEventLog.LogInformation("ApplicationOrVirtualDirectoryExists started", MqUtilsNET.MqEventLog.EventLogLevel.Information);            bool bReturn = false;
+            MqUtilsNET.MqEventLog.LogInformation("ApplicationOrVirtualDirectoryExists started", MqUtilsNET.MqEventLog.EventLogLevel.Information);
+            bool bReturn = false;
             try
             {
                 if (ApplicationExists(SiteName, Name))
@@ -510,18 +518,20 @@ namespace MqIISUtil
                 {
                     if (VirtualDirectoryExists(SiteName, Name)) bReturn = true;
                 }
-             }
+            }
             catch (Exception ex)
             {
                 MqUtilsNET.MqEventLog.LogError(ex);
             }
-            MqUtilsNET.MqEventLog.LogInformation("ApplicationOrVirtualDirectoryExists finished, result " + bReturn.ToString(), MqUtilsNET.MqEventLog.EventLogLevel.Information);            return bReturn;
+            MqUtilsNET.MqEventLog.LogInformation("ApplicationOrVirtualDirectoryExists finished, result " + bReturn.ToString(), MqUtilsNET.MqEventLog.EventLogLevel.Information);
+            return bReturn;
         }
 
-          //Disable Anonymous User
+        //Disable Anonymous User
         public void DisableAnonymousUser(string Location)
         {
-            MqUtilsNET.MqEventLog.LogInformation("Disable anonymous user for location, " + Location,MqUtilsNET.MqEventLog.EventLogLevel.Information);            Microsoft.Web.Administration.Configuration config = srvMgr.GetApplicationHostConfiguration();
+            MqUtilsNET.MqEventLog.LogInformation("Disable anonymous user for location, " + Location,MqUtilsNET.MqEventLog.EventLogLevel.Information);
+            Microsoft.Web.Administration.Configuration config = srvMgr.GetApplicationHostConfiguration();
             Microsoft.Web.Administration.ConfigurationSection authSection = config.GetSection("system.webServer/security/authentication/anonymousAuthentication", Location);
             authSection.SetAttributeValue("enabled", false);
         }
@@ -529,7 +539,8 @@ namespace MqIISUtil
         ////Enable Windows Authentication
         public void EnableWindowsAuthentication(string Location)
         {
-            MqUtilsNET.MqEventLog.LogInformation("Enable Windows Authentication for location, " + Location,MqUtilsNET.MqEventLog.EventLogLevel.Information);            Microsoft.Web.Administration.Configuration config = srvMgr.GetApplicationHostConfiguration();
+            MqUtilsNET.MqEventLog.LogInformation("Enable Windows Authentication for location, " + Location,MqUtilsNET.MqEventLog.EventLogLevel.Information);
+            Microsoft.Web.Administration.Configuration config = srvMgr.GetApplicationHostConfiguration();
             Microsoft.Web.Administration.ConfigurationSection authSection = config.GetSection("system.webServer/security/authentication/windowsAuthentication", Location);
             authSection.SetAttributeValue("enabled", true);
         }
@@ -537,7 +548,8 @@ namespace MqIISUtil
         ////Disable Windows Authentication
         public void DisableWindowsAuthentication(string Location)
         {
-            MqUtilsNET.MqEventLog.LogInformation("Disable Windows Authentication for location, " + Location,MqUtilsNET.MqEventLog.EventLogLevel.Information);            Microsoft.Web.Administration.Configuration config = srvMgr.GetApplicationHostConfiguration();
+            MqUtilsNET.MqEventLog.LogInformation("Disable Windows Authentication for location, " + Location,MqUtilsNET.MqEventLog.EventLogLevel.Information);
+            Microsoft.Web.Administration.Configuration config = srvMgr.GetApplicationHostConfiguration();
             Microsoft.Web.Administration.ConfigurationSection authSection = config.GetSection("system.webServer/security/authentication/windowsAuthentication", Location);
             authSection.SetAttributeValue("enabled", false);
         }
@@ -545,7 +557,8 @@ namespace MqIISUtil
         ////Set anonymous user
         public void SetAnonymousUser(string Location, string Username, string Password, bool PasswordEncrytped)
         {
-            MqUtilsNET.MqEventLog.LogInformation("Set Anonymous User for location, " + Location,MqUtilsNET.MqEventLog.EventLogLevel.Information);            Microsoft.Web.Administration.Configuration config = srvMgr.GetApplicationHostConfiguration();
+            MqUtilsNET.MqEventLog.LogInformation("Set Anonymous User for location, " + Location,MqUtilsNET.MqEventLog.EventLogLevel.Information);
+            Microsoft.Web.Administration.Configuration config = srvMgr.GetApplicationHostConfiguration();
             Microsoft.Web.Administration.ConfigurationSection authSection = config.GetSection("system.webServer/security/authentication/anonymousAuthentication", Location);
             authSection.SetAttributeValue("userName", Username);
             authSection.SetAttributeValue("password", Password);
@@ -554,7 +567,8 @@ namespace MqIISUtil
         ////Enable anonymous user
         public void EnableAnonymousUser(string Location)
         {
-            MqUtilsNET.MqEventLog.LogInformation("Enable Anonymous User for location, " + Location,MqUtilsNET.MqEventLog.EventLogLevel.Information);            Microsoft.Web.Administration.Configuration config = srvMgr.GetApplicationHostConfiguration();
+            MqUtilsNET.MqEventLog.LogInformation("Enable Anonymous User for location, " + Location,MqUtilsNET.MqEventLog.EventLogLevel.Information);
+            Microsoft.Web.Administration.Configuration config = srvMgr.GetApplicationHostConfiguration();
             Microsoft.Web.Administration.ConfigurationSection authSection = config.GetSection("system.webServer/security/authentication/anonymousAuthentication", Location);
             authSection.SetAttributeValue("enabled", true);
         }
@@ -672,11 +686,8 @@ namespace MqIISUtil
         {
             // W3SVC is the IIS web publishing service; only its presence is checked, not whether
             // it is running.
-            ServiceController sc;
-            foreach (ServiceController TempLoopVar_sc in ServiceController.GetServices())
+            foreach (ServiceController sc in ServiceController.GetServices())
             {
-
-                sc = TempLoopVar_sc;
                 if (sc.ServiceName == "W3SVC")
                 {
                     return true;
@@ -733,8 +744,7 @@ namespace MqIISUtil
         public void ReadConfig(string ConfigPathFileName)
         {
             MqUtilsNET.MqEventLog.LogInformation("Read config file, " + ConfigPathFileName,MqUtilsNET.MqEventLog.EventLogLevel.Information);
-            string str = File.ReadAllText(ConfigPathFileName);
-            _mqIISConfig = XMLHelper.DeserializeObject<MqIISConfig>(str);
+            _mqIISConfig = XMLHelper.DeserializeObject<MqIISConfig>(File.ReadAllText(ConfigPathFileName));
         }
 
         public void ReadConfig(MqIISConfig mqIISConfig)
@@ -752,8 +762,7 @@ namespace MqIISUtil
         public void WriteConfig(string ConfigPathFileName)
         {
             MqUtilsNET.MqEventLog.LogInformation("Write config file, " + ConfigPathFileName,MqUtilsNET.MqEventLog.EventLogLevel.Information);
-            string str = XMLHelper.SerializeObject<MqIISConfig>(_mqIISConfig);
-            File.WriteAllText(ConfigPathFileName, str);
+            File.WriteAllText(ConfigPathFileName, XMLHelper.SerializeObject<MqIISConfig>(_mqIISConfig));
         }
 
         /// <summary>
@@ -794,7 +803,7 @@ namespace MqIISUtil
                         CreateApplicationPool(tempAppPool);
                     }
                 }
-        }
+            }
 
             //Virtual Directories
             foreach (var Vd in _mqIISConfig.MqVirtualDirectories)
@@ -857,9 +866,9 @@ namespace MqIISUtil
             }
 
             //Overrides
-            foreach (string override1 in _mqIISConfig.MqOverrides)
+            foreach (string sectionPath in _mqIISConfig.MqOverrides)
             {
-                EnableOverride(override1);
+                EnableOverride(sectionPath);
             }
 
             // Remove items, applications
@@ -885,12 +894,12 @@ namespace MqIISUtil
             MqUtilsNET.MqEventLog.LogInformation("Check if mqIISConfig is null");
             if (_mqIISConfig == null)
             {
-            MqUtilsNET.MqEventLog.LogInformation("Initalise mqIISConfig");
+                MqUtilsNET.MqEventLog.LogInformation("Initalise mqIISConfig");
                 _mqIISConfig = new MqIISConfig();
             }
             else
             {
-            MqUtilsNET.MqEventLog.LogInformation("mqIISConfig already exists, not null");
+                MqUtilsNET.MqEventLog.LogInformation("mqIISConfig already exists, not null");
             }
 
             MqUtilsNET.MqEventLog.LogInformation("Create new mqApplication object");
@@ -901,21 +910,19 @@ namespace MqIISUtil
             // last ReadVDInfo call decides which server Commit connects to.
             if (!string.IsNullOrEmpty(mqWVDInfo.WebServer))
             {
-            MqUtilsNET.MqEventLog.LogInformation("Set ServerName of mqApplication - " + mqWVDInfo.WebServer.Trim());
+                MqUtilsNET.MqEventLog.LogInformation("Set ServerName of mqApplication - " + mqWVDInfo.WebServer.Trim());
                 _mqIISConfig.ServerName = mqWVDInfo.WebServer.Trim();
             }
             else
             {
-            MqUtilsNET.MqEventLog.LogInformation("WebServer property is null or empty");
+                MqUtilsNET.MqEventLog.LogInformation("WebServer property is null or empty");
             }
-            
+
             MqUtilsNET.MqEventLog.LogInformation("Set WebSite ID - " + mqWVDInfo.WebSite);
-            int siteID = mqWVDInfo.WebSite;
-            app.SiteID = siteID;
+            app.SiteID = mqWVDInfo.WebSite;
 
             MqUtilsNET.MqEventLog.LogInformation("Set WebSite name - " + mqWVDInfo.WebSiteName);
-            var siteName = mqWVDInfo.WebSiteName;
-            app.SiteName = siteName;
+            app.SiteName = mqWVDInfo.WebSiteName;
 
             MqUtilsNET.MqEventLog.LogInformation("Set VD Name - " + mqWVDInfo.VDName);
             app.Name = mqWVDInfo.VDName;
@@ -926,77 +933,76 @@ namespace MqIISUtil
             MqUtilsNET.MqEventLog.LogInformation("Check AnonymousUser is not null or empty");
             if (!string.IsNullOrEmpty(mqWVDInfo.AnonymousUser))
             {
-            MqUtilsNET.MqEventLog.LogInformation("Set AnonymousUser - " + mqWVDInfo.AnonymousUser.Trim());
+                MqUtilsNET.MqEventLog.LogInformation("Set AnonymousUser - " + mqWVDInfo.AnonymousUser.Trim());
                 app.AnonymousUsername = mqWVDInfo.AnonymousUser.Trim();
             }
             else
             {
-            MqUtilsNET.MqEventLog.LogInformation("AnonymousUser is null or empty, not set");
+                MqUtilsNET.MqEventLog.LogInformation("AnonymousUser is null or empty, not set");
             }
 
             MqUtilsNET.MqEventLog.LogInformation("Check AnonymousPwd is not null or empty");
             if (!string.IsNullOrEmpty(mqWVDInfo.AnonymousPwd))
-        {
-            MqUtilsNET.MqEventLog.LogInformation("Set AnonymousPwd");
+            {
+                MqUtilsNET.MqEventLog.LogInformation("Set AnonymousPwd");
                 app.AnonymousPassword = mqWVDInfo.AnonymousPwd.Trim();
                 // The password is stored encrypted and flagged, so CreateApplication decrypts it
                 // before writing it to the anonymousAuthentication section.
                 app.AnonymousPassword = MqUtilsNET.MqCenUtils.Encrypt(app.AnonymousPassword);
-            MqUtilsNET.MqEventLog.LogInformation("Set AnonymousPasswordEncrypted to true");
+                MqUtilsNET.MqEventLog.LogInformation("Set AnonymousPasswordEncrypted to true");
                 app.AnonymousPasswordEncrypted = true;
             }
             else
             {
-            MqUtilsNET.MqEventLog.LogInformation("AnonymousPwd is null or empty, not set");
+                MqUtilsNET.MqEventLog.LogInformation("AnonymousPwd is null or empty, not set");
             }
 
             MqUtilsNET.MqEventLog.LogInformation("Check AppPoolID is not null or empty");
             if (!string.IsNullOrEmpty(mqWVDInfo.AppPoolID))
             {
-            MqUtilsNET.MqEventLog.LogInformation("Set AppPoolID - " + mqWVDInfo.AppPoolID.Trim());
+                MqUtilsNET.MqEventLog.LogInformation("Set AppPoolID - " + mqWVDInfo.AppPoolID.Trim());
                 app.AppPoolName = mqWVDInfo.AppPoolID.Trim();
             }
             else
             {
-            MqUtilsNET.MqEventLog.LogInformation("AppPoolID is null or empty, not set");
+                MqUtilsNET.MqEventLog.LogInformation("AppPoolID is null or empty, not set");
             }
 
             try
-        {
-            MqUtilsNET.MqEventLog.LogInformation("Check if default doc is set");
-            if (!string.IsNullOrEmpty(mqWVDInfo.DefaultDocument))
             {
-                MqUtilsNET.MqEventLog.LogInformation("Set default document - " + mqWVDInfo.DefaultDocument.Trim());
-                app.DefaultDoc = mqWVDInfo.DefaultDocument.Trim();
-            }
-            else
-            {
-            MqUtilsNET.MqEventLog.LogInformation("Default doc is null or empty, not set");
-            }
+                MqUtilsNET.MqEventLog.LogInformation("Check if default doc is set");
+                if (!string.IsNullOrEmpty(mqWVDInfo.DefaultDocument))
+                {
+                    MqUtilsNET.MqEventLog.LogInformation("Set default document - " + mqWVDInfo.DefaultDocument.Trim());
+                    app.DefaultDoc = mqWVDInfo.DefaultDocument.Trim();
+                }
+                else
+                {
+                    MqUtilsNET.MqEventLog.LogInformation("Default doc is null or empty, not set");
+                }
             }
             catch
             {
-            MqUtilsNET.MqEventLog.LogInformation("Default doc is null reference exception catch");
+                MqUtilsNET.MqEventLog.LogInformation("Default doc is null reference exception catch");
             }
 
             try
-        {
-            MqUtilsNET.MqEventLog.LogInformation("Read VD Info instance (Aux) details");
-            if (mqWVDInfo.AuxVDsOn)
             {
-                MqUtilsNET.MqEventLog.LogInformation("AuxVDsOn = True, Read VD Info AuxiliaryVDs count");
-                var val = mqWVDInfo.AuxiliaryVDs;
-                app.Instances = val;
+                MqUtilsNET.MqEventLog.LogInformation("Read VD Info instance (Aux) details");
+                if (mqWVDInfo.AuxVDsOn)
+                {
+                    MqUtilsNET.MqEventLog.LogInformation("AuxVDsOn = True, Read VD Info AuxiliaryVDs count");
+                    app.Instances = mqWVDInfo.AuxiliaryVDs;
+                }
+                else
+                {
+                    MqUtilsNET.MqEventLog.LogInformation("AuxVDsOn = False");
+                }
             }
-            else
-            {
-            MqUtilsNET.MqEventLog.LogInformation("AuxVDsOn = False");
-            }
-        }
             catch (Exception ex)
-        {
-            MqUtilsNET.MqEventLog.LogError("VD Info instance (Aux) details failure - " + ex.Message);
-        }
+            {
+                MqUtilsNET.MqEventLog.LogError("VD Info instance (Aux) details failure - " + ex.Message);
+            }
 
             // This flag matters only when Instances is above zero; it makes each application copy
             // use its own suffixed pool.
@@ -1015,10 +1021,10 @@ namespace MqIISUtil
 
                     appPool.Name = mqWVDInfo.AppPoolID;
 
-            MqUtilsNET.MqEventLog.LogInformation("Read AppPool instance (Aux) details");
-            if (mqWVDInfo.AuxAppPoolsOn)
-            {
-                MqUtilsNET.MqEventLog.LogInformation("AuxAppPoolsOn = True, Read VD Info AuxiliaryVDs count");
+                    MqUtilsNET.MqEventLog.LogInformation("Read AppPool instance (Aux) details");
+                    if (mqWVDInfo.AuxAppPoolsOn)
+                    {
+                        MqUtilsNET.MqEventLog.LogInformation("AuxAppPoolsOn = True, Read VD Info AuxiliaryVDs count");
                         // The pool copy count comes from AuxiliaryVDs, the same value used for
                         // application copies, so suffixed pool names line up with the suffixed
                         // application pool names.
@@ -1080,7 +1086,7 @@ namespace MqIISUtil
 
                                 if (app.SiteID != null)
                                 {
-                                    string SiteName = GetSiteName(int.Parse(app.SiteID.ToString()));
+                                    string SiteName = GetSiteName(app.SiteID.Value);
                                     TheSite = srvMgr.Sites[SiteName];
                                 }
                                 else if (app.SiteName == string.Empty)
