@@ -509,7 +509,7 @@ namespace RecordImporter
             return Asset.DtsFields.ExternalID.ID;
         }
 
-        public virtual bool AfterPageImport(object param1, ref U param2)
+        public virtual bool AfterPageImport(object pageSource, ref U page)
         {
             return true;
         }
@@ -531,7 +531,7 @@ namespace RecordImporter
         /// <summary>
         /// Derived converters must supply paging. The base version always throws.
         /// </summary>
-        public virtual bool GetPageToImport(object param1, ref U param2, ref IList<S> nextPageToImport)
+        public virtual bool GetPageToImport(object pageSource, ref U page, ref IList<S> nextPageToImport)
         {
             throw new NotSupportedException("You need to implement the GetListToImport method");
         }

@@ -20,16 +20,16 @@ namespace RecordImporter
             PageSize = 100;
         }
 
-        public override bool GetPageToImport(object param1, ref IDeviceManagementManagedDevicesCollectionPage param2, ref IList<ManagedDevice> nextPageToImport)
+        public override bool GetPageToImport(object pageSource, ref IDeviceManagementManagedDevicesCollectionPage page, ref IList<ManagedDevice> nextPageToImport)
         {
-            nextPageToImport = param2;
-            return param2 != null && param2.Count > 0;
+            nextPageToImport = page;
+            return page != null && page.Count > 0;
         }
 
-        public override bool AfterPageImport(object param1, ref IDeviceManagementManagedDevicesCollectionPage param2)
+        public override bool AfterPageImport(object pageSource, ref IDeviceManagementManagedDevicesCollectionPage page)
         {
-            if (param2.NextPageRequest == null) return false;
-            param2 = param2.NextPageRequest.GetAsync().Result;
+            if (page.NextPageRequest == null) return false;
+            page = page.NextPageRequest.GetAsync().Result;
             return true;
         }
 
@@ -59,16 +59,16 @@ namespace RecordImporter
             PageSize = 100;
         }
 
-        public override bool GetPageToImport(object param1, ref IGraphServiceDevicesCollectionPage param2, ref IList<Device> nextPageToImport)
+        public override bool GetPageToImport(object pageSource, ref IGraphServiceDevicesCollectionPage page, ref IList<Device> nextPageToImport)
         {
-            nextPageToImport = param2;
-            return param2 != null && param2.Count > 0;
+            nextPageToImport = page;
+            return page != null && page.Count > 0;
         }
 
-        public override bool AfterPageImport(object param1, ref IGraphServiceDevicesCollectionPage param2)
+        public override bool AfterPageImport(object pageSource, ref IGraphServiceDevicesCollectionPage page)
         {
-            if (param2.NextPageRequest == null) return false;
-            param2 = param2.NextPageRequest.GetAsync().Result;
+            if (page.NextPageRequest == null) return false;
+            page = page.NextPageRequest.GetAsync().Result;
             return true;
         }
 

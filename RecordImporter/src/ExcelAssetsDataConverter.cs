@@ -40,7 +40,7 @@ namespace RecordImporter
 
         #region Abstracts
 
-        public override bool AfterPageImport(object param1, ref DataTable param2)
+        public override bool AfterPageImport(object pageSource, ref DataTable page)
         {
             // Re-enables type and name after each page, but leaves Allocated To Person disabled.
             // A field the rule does not map is skipped.
@@ -128,11 +128,11 @@ namespace RecordImporter
         /// <summary>
         /// Get the next page to import from a single page import.
         /// </summary>
-        /// <param name="param1">The object param1 as received from file init.</param>
-        /// <param name="param2">The object param2 as received from file init.</param>
+        /// <param name="pageSource">The object pageSource as received from file init.</param>
+        /// <param name="page">The object page as received from file init.</param>
         /// <param name="nextPageToImport">The current page to come.</param>
         /// <returns></returns>
-        public override bool GetPageToImport(object param1, ref DataTable param2, ref IList<DataRow> nextPageToImport)
+        public override bool GetPageToImport(object pageSource, ref DataTable page, ref IList<DataRow> nextPageToImport)
         {
             bool res = false;
             try
@@ -141,9 +141,9 @@ namespace RecordImporter
                 // result is still true.
                 nextPageToImport = new List<DataRow>();
 
-                if (param2 != null)
+                if (page != null)
                 {
-                    foreach (DataRow row in param2.Rows)
+                    foreach (DataRow row in page.Rows)
                     {
                         nextPageToImport.Add(row);
                     }

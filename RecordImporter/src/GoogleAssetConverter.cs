@@ -9,7 +9,7 @@ namespace RecordImporter
 {
     /// <summary>
     /// Chrome OS devices of a Google tenant into assets: pages come from the list request given
-    /// as param1, by its page token; devices are matched on their serial number.
+    /// as pageSource, by its page token; devices are matched on their serial number.
     /// </summary>
     public class GoogleAssetConverter : AssetConverter<ChromeOsDevice, ChromeOsDevices>
     {
@@ -23,15 +23,15 @@ namespace RecordImporter
             PageSize = 100;
         }
 
-        public override bool GetPageToImport(object param1, ref ChromeOsDevices param2, ref IList<ChromeOsDevice> nextPageToImport)
+        public override bool GetPageToImport(object pageSource, ref ChromeOsDevices page, ref IList<ChromeOsDevice> nextPageToImport)
         {
             bool res = false;
             try
             {
                 nextPageToImport = null;
-                if (param2 != null)
+                if (page != null)
                 {
-                    nextPageToImport = param2.Chromeosdevices;
+                    nextPageToImport = page.Chromeosdevices;
                 }
                 // Google leaves the list out of an empty answer.
                 if (nextPageToImport != null && nextPageToImport.Count > 0)
@@ -50,14 +50,14 @@ namespace RecordImporter
         /// Fetches the next page with the list request. A failing request is left to ImportProcess,
         /// which then keeps the resume point.
         /// </summary>
-        public override bool AfterPageImport(object param1, ref ChromeOsDevices param2)
+        public override bool AfterPageImport(object pageSource, ref ChromeOsDevices page)
         {
             bool hasNextPage = false;
-            ChromeosdevicesResource.ListRequest request = (ChromeosdevicesResource.ListRequest)param1;
-            if (!string.IsNullOrEmpty(param2.NextPageToken))
+            ChromeosdevicesResource.ListRequest request = (ChromeosdevicesResource.ListRequest)pageSource;
+            if (!string.IsNullOrEmpty(page.NextPageToken))
             {
-                request.PageToken = param2.NextPageToken;
-                param2 = request.Execute();
+                request.PageToken = page.NextPageToken;
+                page = request.Execute();
                 hasNextPage = true;
             }
             return hasNextPage;

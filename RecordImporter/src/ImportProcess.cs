@@ -341,14 +341,14 @@ namespace RecordImporter
         /// The import continues only if both the converter and the common bookkeeping agree. The
         /// converter result also tells the bookkeeping whether the import has finished.
         /// </summary>
-        public bool AfterPageImport(object param1, ref U param2, FieldValueCollection fieldsToSaveInConfigItem)
+        public bool AfterPageImport(object pageSource, ref U page, FieldValueCollection fieldsToSaveInConfigItem)
         {
             bool shouldContinueImporting = false;
             try
             {
                 string logEntry = DateTime.Now + ": Finished processing page #" + Progress.CurrentPage + ", Total Processed: " + Progress.TotalProcessed;
 
-                bool shouldContinueImport_Converter = Converter.AfterPageImport(param1, ref param2);
+                bool shouldContinueImport_Converter = Converter.AfterPageImport(pageSource, ref page);
                 bool shouldContinueImport_Post = AfterPageImport_Common(fieldsToSaveInConfigItem, !shouldContinueImport_Converter);
 
                 if (shouldContinueImport_Post && shouldContinueImport_Converter)
@@ -366,19 +366,19 @@ namespace RecordImporter
             return shouldContinueImporting;
         }
 
-        public void Import(object param1, ref U param2, IExternalEntityConverter<S, T, U> converter, string firstLog, FieldValueCollection fieldsToSaveInConfigItem)
+        public void Import(object pageSource, ref U page, IExternalEntityConverter<S, T, U> converter, string firstLog, FieldValueCollection fieldsToSaveInConfigItem)
         {
             try
             {
                 // Both the source and the page must be non-null before anything is logged or
                 // initialised.
-                if (param1 != null && param2 != null)
+                if (pageSource != null && page != null)
                 {
                     if (BeforeStartImport(firstLog, converter))
                     {
                         IList<S> list = null;
                         bool shouldContinueImporting = true;
-                        while (Converter.GetPageToImport(param1, ref param2, ref list) && shouldContinueImporting)
+                        while (Converter.GetPageToImport(pageSource, ref page, ref list) && shouldContinueImporting)
                         {
                             // The converter fills the list. An empty page has no last item, and
                             // is imported as a page without one.
@@ -388,7 +388,7 @@ namespace RecordImporter
                             }
                             // Runs even when the page was skipped, so the page count and the move
                             // to the next page still happen.
-                            bool shouldContinue = AfterPageImport(param1, ref param2, fieldsToSaveInConfigItem); //in the callpad case we are passing param1 = null, but its not used afterwards... just outside the loop..
+                            bool shouldContinue = AfterPageImport(pageSource, ref page, fieldsToSaveInConfigItem); //in the callpad case we are passing pageSource = null, but its not used afterwards... just outside the loop..
                             if (shouldContinue)
                             {
                                 shouldContinueImporting = true;

@@ -13,7 +13,7 @@ namespace RecordImporter
         FieldValueCollection AdditionalFieldValues { get; set; }
         bool BeforeStartImport(ImportProcess<S, T, U> importProcess);
         /// <summary>The entities of the current page; false when there is none to import.</summary>
-        bool GetPageToImport(object param1, ref U param2, ref IList<S> nextPageToImport);
+        bool GetPageToImport(object pageSource, ref U page, ref IList<S> nextPageToImport);
         bool ValidateAdd(S sourceObj, ImportProcess<S, T, U> importProcess);
         T ImportOne(S sourceObj, ImportProcess<S, T, U> importProcess);
         bool FillSpecificData(S sourceObj, T targetObject);
@@ -21,7 +21,7 @@ namespace RecordImporter
         string GetCommonID(T targetEntity);
         int GetExternalIDField();
         /// <summary>Moves to the next page; false when there is none.</summary>
-        bool AfterPageImport(object param1, ref U param2);
+        bool AfterPageImport(object pageSource, ref U page);
     }
 
     /// <summary>Carries out a change of an imported entity in the outside source.</summary>
