@@ -10,7 +10,7 @@ namespace RecordImporter
         /// Builds a location from a Google user location; the country comes from the organization,
         /// not from Google.
         /// </summary>
-        public static LocationBase ComvertTo(Google.Apis.Admin.Directory.directory_v1.Data.UserLocation glocation, OrganizationAccount Organization)
+        public static LocationBase ConvertTo(Google.Apis.Admin.Directory.directory_v1.Data.UserLocation glocation, OrganizationAccount Organization)
         {
             LocationBase cloc = new LocationBase();
             cloc.Country = Organization.ResolveCountry();

@@ -45,7 +45,7 @@ namespace RecordImporter
             var locations = user.Locations == null ? null : JToken.FromObject(user.Locations).ToObject<List<UserLocation>>();
             if (locations != null && locations.Count > 0 && _rule.Organization != null)
             {
-                LocationBase location = GoogleLocation.ComvertTo(locations[0], _rule.Organization);
+                LocationBase location = GoogleLocation.ConvertTo(locations[0], _rule.Organization);
                 values.Add(UserAccount.DtsFields.Location, _session.Locations.GetOrCreate(location));
             }
         }
