@@ -73,7 +73,7 @@ namespace RecordImporter
         public override bool FillSpecificData(DataRow sourceObj, AssetBase targetObject)
         {
             // Always returns true, even when an error was caught and logged.
-            bool isException = true;
+            bool result = true;
             try
             {
                 if (sourceObj != null)
@@ -105,7 +105,7 @@ namespace RecordImporter
             {
                 MqEventLog.LogError(e, MqEventLog.EventLogLevel.Information);
             }
-            return isException;
+            return result;
         }
 
         public override string GetCommonID(DataRow sourceEntity)
@@ -170,9 +170,9 @@ namespace RecordImporter
         #endregion
 
         #region HelperMethods
-        private void DisableMappedFields(DeclaredDtsField AssetMPField)
+        private void DisableMappedFields(DeclaredDtsField assetField)
         {
-            var field = ImpRuleDefinition.MappedFields.Where(f => f.FieldID == AssetMPField.ID).FirstOrDefault();
+            var field = ImpRuleDefinition.MappedFields.Where(f => f.FieldID == assetField.ID).FirstOrDefault();
             if (field != null)
             {
                 field.Disabled = true;
@@ -258,12 +258,12 @@ namespace RecordImporter
                 if (VNDataRow.ColumnExists(record, assetTypeField.ExternalFieldName))
                 {
                     MqEventLog.LogInformation("ExcelAssetsDataConverter.ConvertAll Before convert, asset type value = " + MqCenUtils.IfNull(record[assetTypeField.ExternalFieldName]));
-                    string assertTypeValue = VNDataRow.Get(record, assetTypeField.ExternalFieldName);
+                    string assetTypeValue = VNDataRow.Get(record, assetTypeField.ExternalFieldName);
                     // An empty value or an unknown type name leaves the asset type unset.
-                    if (assertTypeValue != String.Empty)
+                    if (assetTypeValue != String.Empty)
                     {
                         var assetTypes = new AssetTypeCollection(_project);
-                        var assetType = (AssetType)assetTypes.Get(assertTypeValue);
+                        var assetType = (AssetType)assetTypes.Get(assetTypeValue);
                         if (assetType != null)
                         {
                             targetObject.AssetType =assetType.ID;
