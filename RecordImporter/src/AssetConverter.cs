@@ -207,7 +207,7 @@ namespace RecordImporter
 
                 assetToImport.AdditionalData.Add(Asset.DtsFields.Last_Imported_Date, DateTime.Now);
                 assetToImport.AdditionalData.Add(Asset.DtsFields.Last_Imported_Time, DateTime.Now);
-                assetToImport.AdditionalData.Add(Asset.DtsFields.Source_Type, 49);
+                assetToImport.AdditionalData.Add(Asset.DtsFields.Source_Type, Asset.ImportSource.Excel);
                 assetToImport.AdditionalData.Add(Asset.DtsFields.Source_Name, ImpRuleDefinition.Name);
                 // Mapped fields and default values are loaded after the fixed stamps, so they are
                 // added on top of them.
@@ -389,7 +389,7 @@ namespace RecordImporter
                         if (assetToUpdate != null)
                         {
                             //Avoid updating Source Type if rules says so
-                            if (assetToImport.AdditionalData.GetValueL(Asset.DtsFields.Source_Type) != 49 || ImpRuleDefinition.AllowUpdateFromImportSource != true)
+                            if (assetToImport.AdditionalData.GetValueL(Asset.DtsFields.Source_Type) != (int)Asset.ImportSource.Excel || ImpRuleDefinition.AllowUpdateFromImportSource != true)
                                 assetToImport.AdditionalData.Remove(Asset.DtsFields.Source_Type);
                             UpdateAsset(assetToImport, assetToUpdate);
                         }
