@@ -85,11 +85,11 @@ namespace RecordImporter
                 // logged by the connector.
                 if (graphDevices != null)
                 {
-                    AzureDevice intuneAsset = new AzureDevice(_assetProject, _importRule);
+                    AzureDevice azureAsset = new AzureDevice(_assetProject, _importRule);
                     ImportProcess<Microsoft.Graph.Device, AssetBase, IGraphServiceDevicesCollectionPage> impProcess =
                         new ImportProcess<Microsoft.Graph.Device, AssetBase, IGraphServiceDevicesCollectionPage>(
                             _assetProject, _importRule, false, 2/*LogToFieldsSetNumber*/);
-                    impProcess.Import(graphDevices, ref graphDevices, intuneAsset, impTitle, null);
+                    impProcess.Import(graphDevices, ref graphDevices, azureAsset, impTitle, null);
                    
                 }
 
