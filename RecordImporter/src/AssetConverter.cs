@@ -207,7 +207,7 @@ namespace RecordImporter
 
                 assetToImport.AdditionalData.Add(Asset.DtsFields.Last_Imported_Date, DateTime.Now);
                 assetToImport.AdditionalData.Add(Asset.DtsFields.Last_Imported_Time, DateTime.Now);
-                assetToImport.AdditionalData.Add(Asset.DtsFields.Source_Type, 49);
+                assetToImport.AdditionalData.Add(Asset.DtsFields.Source_Type, Asset.ImportSource.Excel);
                 assetToImport.AdditionalData.Add(Asset.DtsFields.Source_Name, ImpRuleDefinition.Name);
                 // Mapped fields and default values are loaded after the fixed stamps, so they are
                 // added on top of them.
@@ -389,7 +389,7 @@ namespace RecordImporter
                         if (assetToUpdate != null)
                         {
                             //Avoid updating Source Type if rules says so
-                            if (assetToImport.AdditionalData.GetValueL(Asset.DtsFields.Source_Type) != 49 || ImpRuleDefinition.AllowUpdateFromImportSource != true)
+                            if (assetToImport.AdditionalData.GetValueL(Asset.DtsFields.Source_Type) != (int)Asset.ImportSource.Excel || ImpRuleDefinition.AllowUpdateFromImportSource != true)
                                 assetToImport.AdditionalData.Remove(Asset.DtsFields.Source_Type);
                             UpdateAsset(assetToImport, assetToUpdate);
                         }
@@ -509,7 +509,7 @@ namespace RecordImporter
             return Asset.DtsFields.ExternalID.ID;
         }
 
-        public virtual bool AfterPageImport(object param1, ref U param2)
+        public virtual bool AfterPageImport(object pageSource, ref U page)
         {
             return true;
         }
@@ -531,7 +531,7 @@ namespace RecordImporter
         /// <summary>
         /// Derived converters must supply paging. The base version always throws.
         /// </summary>
-        public virtual bool GetPageToImport(object param1, ref U param2, ref IList<S> nextPageToImport)
+        public virtual bool GetPageToImport(object pageSource, ref U page, ref IList<S> nextPageToImport)
         {
             throw new NotSupportedException("You need to implement the GetListToImport method");
         }

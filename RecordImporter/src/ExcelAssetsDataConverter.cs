@@ -40,7 +40,7 @@ namespace RecordImporter
 
         #region Abstracts
 
-        public override bool AfterPageImport(object param1, ref DataTable param2)
+        public override bool AfterPageImport(object pageSource, ref DataTable page)
         {
             // Re-enables type and name after each page, but leaves Allocated To Person disabled.
             // A field the rule does not map is skipped.
@@ -73,7 +73,7 @@ namespace RecordImporter
         public override bool FillSpecificData(DataRow sourceObj, AssetBase targetObject)
         {
             // Always returns true, even when an error was caught and logged.
-            bool isException = true;
+            bool result = true;
             try
             {
                 if (sourceObj != null)
@@ -105,7 +105,7 @@ namespace RecordImporter
             {
                 MqEventLog.LogError(e, MqEventLog.EventLogLevel.Information);
             }
-            return isException;
+            return result;
         }
 
         public override string GetCommonID(DataRow sourceEntity)
@@ -128,11 +128,11 @@ namespace RecordImporter
         /// <summary>
         /// Get the next page to import from a single page import.
         /// </summary>
-        /// <param name="param1">The object param1 as received from file init.</param>
-        /// <param name="param2">The object param2 as received from file init.</param>
+        /// <param name="pageSource">The object pageSource as received from file init.</param>
+        /// <param name="page">The object page as received from file init.</param>
         /// <param name="nextPageToImport">The current page to come.</param>
         /// <returns></returns>
-        public override bool GetPageToImport(object param1, ref DataTable param2, ref IList<DataRow> nextPageToImport)
+        public override bool GetPageToImport(object pageSource, ref DataTable page, ref IList<DataRow> nextPageToImport)
         {
             bool res = false;
             try
@@ -141,9 +141,9 @@ namespace RecordImporter
                 // result is still true.
                 nextPageToImport = new List<DataRow>();
 
-                if (param2 != null)
+                if (page != null)
                 {
-                    foreach (DataRow row in param2.Rows)
+                    foreach (DataRow row in page.Rows)
                     {
                         nextPageToImport.Add(row);
                     }
@@ -170,9 +170,9 @@ namespace RecordImporter
         #endregion
 
         #region HelperMethods
-        private void DisableMappedFields(DeclaredDtsField AssetMPField)
+        private void DisableMappedFields(DeclaredDtsField assetField)
         {
-            var field = ImpRuleDefinition.MappedFields.Where(f => f.FieldID == AssetMPField.ID).FirstOrDefault();
+            var field = ImpRuleDefinition.MappedFields.Where(f => f.FieldID == assetField.ID).FirstOrDefault();
             if (field != null)
             {
                 field.Disabled = true;
@@ -258,12 +258,12 @@ namespace RecordImporter
                 if (VNDataRow.ColumnExists(record, assetTypeField.ExternalFieldName))
                 {
                     MqEventLog.LogInformation("ExcelAssetsDataConverter.ConvertAll Before convert, asset type value = " + MqCenUtils.IfNull(record[assetTypeField.ExternalFieldName]));
-                    string assertTypeValue = VNDataRow.Get(record, assetTypeField.ExternalFieldName);
+                    string assetTypeValue = VNDataRow.Get(record, assetTypeField.ExternalFieldName);
                     // An empty value or an unknown type name leaves the asset type unset.
-                    if (assertTypeValue != String.Empty)
+                    if (assetTypeValue != String.Empty)
                     {
                         var assetTypes = new AssetTypeCollection(_project);
-                        var assetType = (AssetType)assetTypes.Get(assertTypeValue);
+                        var assetType = (AssetType)assetTypes.Get(assetTypeValue);
                         if (assetType != null)
                         {
                             targetObject.AssetType =assetType.ID;
