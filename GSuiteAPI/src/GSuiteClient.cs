@@ -51,10 +51,9 @@ namespace GSuiteAPI
             _importFilePath = System.IO.Path.Combine(VIZORInstallationPaths.ExternalImportsFolder(), CHROMEBOOK_IMPORT_FILE);
         }
 
-        private async System.Threading.Tasks.Task<System.Collections.Generic.IList<MobileDevice>> GetMobileDevices()
+        private async Task<IList<MobileDevice>> GetMobileDevices()
         {            
-            IList<MobileDevice> foundDevices = null;
-            return foundDevices;
+            return null;
         }
 
         /// <summary>
@@ -820,7 +819,7 @@ namespace GSuiteAPI
             return success;
         }
 
-        public bool ExecutePendingActions(System.Web.Mvc.Controller controller)
+        public bool ExecutePendingActions(Controller controller)
         {
             bool toRedirect = false;
             try
@@ -972,7 +971,7 @@ namespace GSuiteAPI
         /// The default response says Google is not enabled. It is returned unchanged when the
         /// session does not open within MAX_WAITING or an error occurs.
         /// </summary>
-        internal StandardResponse OpenSession(int assetID, out ImportRule importRule, out Asset asset, System.Web.Mvc.Controller controller)
+        internal StandardResponse OpenSession(int assetID, out ImportRule importRule, out Asset asset, Controller controller)
         {
             importRule = null;
             asset = null;
@@ -985,8 +984,8 @@ namespace GSuiteAPI
                 var prjAssets = _session.Projects.Get(VNProject.ProjTemplate.ASSETS);
                 var drecBase = prjAssets.Records.GetRecord(assetID, false);
                 asset = new Asset(drecBase);
-                int integrationID = asset.DtsRecAsset.GetFieldValueL(MqCenCore.Asset.DtsFields.IntegrationSource);
-                importRule = MqCenCore.ImportRuleCollection.Get(integrationID, _session);                
+                int integrationID = asset.DtsRecAsset.GetFieldValueL(Asset.DtsFields.IntegrationSource);
+                importRule = ImportRuleCollection.Get(integrationID, _session);                
 
                 Task<StandardResponse> sessionTask = this.SessionDispatcher.OpenSession(importRule, controller, this);
                 bool hasResult = sessionTask.Wait(MAX_WAITING);
