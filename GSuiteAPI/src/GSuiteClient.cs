@@ -850,7 +850,7 @@ namespace GSuiteAPI
 
         public static int[] GetIntegrationIDs(MqCensusSessionCore session)
         {
-            VNProject prjUserAccounts = session.Projects.Get(VNProject.ProjTemplate.CONFIGITEMS);
+            VNProject prjConfigItems = session.Projects.Get(VNProject.ProjTemplate.CONFIGITEMS);
 
             SQLStatementBuilder sqb = new SQLStatementBuilder();
             // Integrations are config items of the users-and-assets import type with Google
@@ -858,7 +858,7 @@ namespace GSuiteAPI
             sqb.AddEqualCondition(ConfigurationItem.DtsFields.Type, (int)ImportRule.ImportEntityType.IMPORT_USERS_AND_ASSETS);
             sqb.AddEqualCondition(ConfigurationItem.DtsFields.SourceType, (int)ImportRule.SourceSystemType.GOOGLE_WORKSPACE);
 
-            return prjUserAccounts.Records.GetIDs(sqb);
+            return prjConfigItems.Records.GetIDs(sqb);
         }
 
         /// <summary>
