@@ -7,7 +7,7 @@ namespace GSuiteAPI
 {
     /// <summary>
     /// Carries out the device actions that the census holds for an integration's Chrome devices and
-    /// Google does not have yet, through 005's GoogleAssetImporter.UpdateDevicesInGoogle: a device
+    /// Google does not have yet, through RecordImporter's GoogleAssetImporter.UpdateDevicesInGoogle: a device
     /// whose asset is in query 95 and has another organizational unit in the census is moved to that
     /// unit in Google by the action executer (GSuiteClient.UpdateOU).
     /// </summary>
