@@ -1,0 +1,21 @@
+#pragma warning disable 1591
+
+namespace Access
+{
+    using System.Collections;
+    using System.Runtime.InteropServices;
+
+    /// <summary>
+    /// Fixed at 0, 1 and 2. Renumbering changes what a stored or passed value means.
+    /// </summary>
+    public enum AcCloseSave
+    {
+        
+        acSavePrompt = 0,
+        
+        acSaveYes = 1,
+        
+        acSaveNo = 2,
+    }
+}
+#pragma warning restore 1591
