@@ -52,26 +52,26 @@ namespace Access
         public void add_Click(Access._CheckBoxEvents_ClickEventHandler Handler)
         {
             Access._CheckBoxEvents_SinkHelper item;
-            int num1;
-            bool flag1 = false;
+            int cookie;
+            bool lockTaken = false;
             try
             {
                 // Locks on the instance so adds and removes never interleave on the list or the
                 // connection point. The ref flag tells finally whether the lock was really taken,
                 // so an exception inside Enter never leads to an unmatched Exit.
-                Monitor.Enter(this, ref flag1);
+                Monitor.Enter(this, ref lockTaken);
                 if (this.m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
                 item = new Access._CheckBoxEvents_SinkHelper();
-                num1 = 0;
+                cookie = 0;
                 // Advise runs before the helper is stored. If it throws, nothing has been added to
                 // the list and there is nothing to undo.
-                this.m_ConnectionPoint.Advise(item, out num1);
+                this.m_ConnectionPoint.Advise(item, out cookie);
                 // The cookie is the only handle Unadvise accepts, so it must stay with the helper
                 // for the matching remove.
-                item.m_dwCookie = num1;
+                item.m_dwCookie = cookie;
                 // Only the Click delegate is set here, so remove_Click can find this helper by
                 // that field alone.
                 item.m_ClickDelegate = Handler;
@@ -79,7 +79,7 @@ namespace Access
             }
             finally
             {
-                if (flag1)
+                if (lockTaken)
                 {
                     Monitor.Exit(this);
                 }
@@ -93,34 +93,34 @@ namespace Access
         /// </summary>
         public void remove_Click(Access._CheckBoxEvents_ClickEventHandler Handler)
         {
-            int num1;
-            int num2;
+            int count;
+            int index;
             Access._CheckBoxEvents_SinkHelper helper1;
-            bool flag1 = false;
+            bool lockTaken = false;
             try
             {
-                Monitor.Enter(this, ref flag1);
+                Monitor.Enter(this, ref lockTaken);
                 // A null list means nothing is subscribed, either since construction or since the
                 // last removal.
                 if (this.m_aEventSinkHelpers != null)
                 {
                     // Read before RemoveAt, so it counts the helper about to be removed.
-                    num1 = this.m_aEventSinkHelpers.Count;
-                    for (num2 = 0; num2 < num1; num2++)
+                    count = this.m_aEventSinkHelpers.Count;
+                    for (index = 0; index < count; index++)
                     {
-                        helper1 = (Access._CheckBoxEvents_SinkHelper)this.m_aEventSinkHelpers[num2];
+                        helper1 = (Access._CheckBoxEvents_SinkHelper)this.m_aEventSinkHelpers[index];
                         // Helpers created for other events have no Click delegate and are passed
                         // over here.
                         if ((helper1.m_ClickDelegate != null) && helper1.m_ClickDelegate.Equals(Handler))
                         {
                             // The helper leaves the list before Unadvise is called.
-                            this.m_aEventSinkHelpers.RemoveAt(num2);
+                            this.m_aEventSinkHelpers.RemoveAt(index);
                             this.m_ConnectionPoint.Unadvise(helper1.m_dwCookie);
                             // A count of 1 means the list has just become empty. The connection
                             // point is released and both fields are nulled so the next add runs
                             // Init afresh. With two subscriptions, the first remove sees 2 and
                             // keeps the connection, and the second sees 1 and releases it.
-                            if (num1 == 1)
+                            if (count == 1)
                             {
                                 Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                 this.m_ConnectionPoint = null;
@@ -135,7 +135,7 @@ namespace Access
             }
             finally
             {
-                if (flag1)
+                if (lockTaken)
                 {
                     Monitor.Exit(this);
                 }
@@ -149,25 +149,25 @@ namespace Access
         public void add_BeforeUpdate(Access._CheckBoxEvents_BeforeUpdateEventHandler Handler)
         {
             Access._CheckBoxEvents_SinkHelper item;
-            int num1;
-            bool flag1 = false;
+            int cookie;
+            bool lockTaken = false;
             try
             {
-                Monitor.Enter(this, ref flag1);
+                Monitor.Enter(this, ref lockTaken);
                 if (this.m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
                 item = new Access._CheckBoxEvents_SinkHelper();
-                num1 = 0;
-                this.m_ConnectionPoint.Advise(item, out num1);
-                item.m_dwCookie = num1;
+                cookie = 0;
+                this.m_ConnectionPoint.Advise(item, out cookie);
+                item.m_dwCookie = cookie;
                 item.m_BeforeUpdateDelegate = Handler;
                 this.m_aEventSinkHelpers.Add(item);
             }
             finally
             {
-                if (flag1)
+                if (lockTaken)
                 {
                     Monitor.Exit(this);
                 }
@@ -180,24 +180,24 @@ namespace Access
         /// </summary>
         public void remove_BeforeUpdate(Access._CheckBoxEvents_BeforeUpdateEventHandler Handler)
         {
-            int num1;
-            int num2;
+            int count;
+            int index;
             Access._CheckBoxEvents_SinkHelper helper1;
-            bool flag1 = false;
+            bool lockTaken = false;
             try
             {
-                Monitor.Enter(this, ref flag1);
+                Monitor.Enter(this, ref lockTaken);
                 if (this.m_aEventSinkHelpers != null)
                 {
-                    num1 = this.m_aEventSinkHelpers.Count;
-                    for (num2 = 0; num2 < num1; num2++)
+                    count = this.m_aEventSinkHelpers.Count;
+                    for (index = 0; index < count; index++)
                     {
-                        helper1 = (Access._CheckBoxEvents_SinkHelper)this.m_aEventSinkHelpers[num2];
+                        helper1 = (Access._CheckBoxEvents_SinkHelper)this.m_aEventSinkHelpers[index];
                         if ((helper1.m_BeforeUpdateDelegate != null) && helper1.m_BeforeUpdateDelegate.Equals(Handler))
                         {
-                            this.m_aEventSinkHelpers.RemoveAt(num2);
+                            this.m_aEventSinkHelpers.RemoveAt(index);
                             this.m_ConnectionPoint.Unadvise(helper1.m_dwCookie);
-                            if (num1 == 1)
+                            if (count == 1)
                             {
                                 Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                 this.m_ConnectionPoint = null;
@@ -210,7 +210,7 @@ namespace Access
             }
             finally
             {
-                if (flag1)
+                if (lockTaken)
                 {
                     Monitor.Exit(this);
                 }
@@ -223,25 +223,25 @@ namespace Access
         public void add_AfterUpdate(Access._CheckBoxEvents_AfterUpdateEventHandler Handler)
         {
             Access._CheckBoxEvents_SinkHelper item;
-            int num1;
-            bool flag1 = false;
+            int cookie;
+            bool lockTaken = false;
             try
             {
-                Monitor.Enter(this, ref flag1);
+                Monitor.Enter(this, ref lockTaken);
                 if (this.m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
                 item = new Access._CheckBoxEvents_SinkHelper();
-                num1 = 0;
-                this.m_ConnectionPoint.Advise(item, out num1);
-                item.m_dwCookie = num1;
+                cookie = 0;
+                this.m_ConnectionPoint.Advise(item, out cookie);
+                item.m_dwCookie = cookie;
                 item.m_AfterUpdateDelegate = Handler;
                 this.m_aEventSinkHelpers.Add(item);
             }
             finally
             {
-                if (flag1)
+                if (lockTaken)
                 {
                     Monitor.Exit(this);
                 }
@@ -254,24 +254,24 @@ namespace Access
         /// </summary>
         public void remove_AfterUpdate(Access._CheckBoxEvents_AfterUpdateEventHandler Handler)
         {
-            int num1;
-            int num2;
+            int count;
+            int index;
             Access._CheckBoxEvents_SinkHelper helper1;
-            bool flag1 = false;
+            bool lockTaken = false;
             try
             {
-                Monitor.Enter(this, ref flag1);
+                Monitor.Enter(this, ref lockTaken);
                 if (this.m_aEventSinkHelpers != null)
                 {
-                    num1 = this.m_aEventSinkHelpers.Count;
-                    for (num2 = 0; num2 < num1; num2++)
+                    count = this.m_aEventSinkHelpers.Count;
+                    for (index = 0; index < count; index++)
                     {
-                        helper1 = (Access._CheckBoxEvents_SinkHelper)this.m_aEventSinkHelpers[num2];
+                        helper1 = (Access._CheckBoxEvents_SinkHelper)this.m_aEventSinkHelpers[index];
                         if ((helper1.m_AfterUpdateDelegate != null) && helper1.m_AfterUpdateDelegate.Equals(Handler))
                         {
-                            this.m_aEventSinkHelpers.RemoveAt(num2);
+                            this.m_aEventSinkHelpers.RemoveAt(index);
                             this.m_ConnectionPoint.Unadvise(helper1.m_dwCookie);
-                            if (num1 == 1)
+                            if (count == 1)
                             {
                                 Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                 this.m_ConnectionPoint = null;
@@ -284,7 +284,7 @@ namespace Access
             }
             finally
             {
-                if (flag1)
+                if (lockTaken)
                 {
                     Monitor.Exit(this);
                 }
@@ -298,25 +298,25 @@ namespace Access
         public void add_Enter(Access._CheckBoxEvents_EnterEventHandler Handler)
         {
             Access._CheckBoxEvents_SinkHelper item;
-            int num1;
-            bool flag1 = false;
+            int cookie;
+            bool lockTaken = false;
             try
             {
-                Monitor.Enter(this, ref flag1);
+                Monitor.Enter(this, ref lockTaken);
                 if (this.m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
                 item = new Access._CheckBoxEvents_SinkHelper();
-                num1 = 0;
-                this.m_ConnectionPoint.Advise(item, out num1);
-                item.m_dwCookie = num1;
+                cookie = 0;
+                this.m_ConnectionPoint.Advise(item, out cookie);
+                item.m_dwCookie = cookie;
                 item.m_EnterDelegate = Handler;
                 this.m_aEventSinkHelpers.Add(item);
             }
             finally
             {
-                if (flag1)
+                if (lockTaken)
                 {
                     Monitor.Exit(this);
                 }
@@ -329,24 +329,24 @@ namespace Access
         /// </summary>
         public void remove_Enter(Access._CheckBoxEvents_EnterEventHandler Handler)
         {
-            int num1;
-            int num2;
+            int count;
+            int index;
             Access._CheckBoxEvents_SinkHelper helper1;
-            bool flag1 = false;
+            bool lockTaken = false;
             try
             {
-                Monitor.Enter(this, ref flag1);
+                Monitor.Enter(this, ref lockTaken);
                 if (this.m_aEventSinkHelpers != null)
                 {
-                    num1 = this.m_aEventSinkHelpers.Count;
-                    for (num2 = 0; num2 < num1; num2++)
+                    count = this.m_aEventSinkHelpers.Count;
+                    for (index = 0; index < count; index++)
                     {
-                        helper1 = (Access._CheckBoxEvents_SinkHelper)this.m_aEventSinkHelpers[num2];
+                        helper1 = (Access._CheckBoxEvents_SinkHelper)this.m_aEventSinkHelpers[index];
                         if ((helper1.m_EnterDelegate != null) && helper1.m_EnterDelegate.Equals(Handler))
                         {
-                            this.m_aEventSinkHelpers.RemoveAt(num2);
+                            this.m_aEventSinkHelpers.RemoveAt(index);
                             this.m_ConnectionPoint.Unadvise(helper1.m_dwCookie);
-                            if (num1 == 1)
+                            if (count == 1)
                             {
                                 Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                 this.m_ConnectionPoint = null;
@@ -359,7 +359,7 @@ namespace Access
             }
             finally
             {
-                if (flag1)
+                if (lockTaken)
                 {
                     Monitor.Exit(this);
                 }
@@ -372,25 +372,25 @@ namespace Access
         public void add_Exit(Access._CheckBoxEvents_ExitEventHandler Handler)
         {
             Access._CheckBoxEvents_SinkHelper item;
-            int num1;
-            bool flag1 = false;
+            int cookie;
+            bool lockTaken = false;
             try
             {
-                Monitor.Enter(this, ref flag1);
+                Monitor.Enter(this, ref lockTaken);
                 if (this.m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
                 item = new Access._CheckBoxEvents_SinkHelper();
-                num1 = 0;
-                this.m_ConnectionPoint.Advise(item, out num1);
-                item.m_dwCookie = num1;
+                cookie = 0;
+                this.m_ConnectionPoint.Advise(item, out cookie);
+                item.m_dwCookie = cookie;
                 item.m_ExitDelegate = Handler;
                 this.m_aEventSinkHelpers.Add(item);
             }
             finally
             {
-                if (flag1)
+                if (lockTaken)
                 {
                     Monitor.Exit(this);
                 }
@@ -402,24 +402,24 @@ namespace Access
         /// </summary>
         public void remove_Exit(Access._CheckBoxEvents_ExitEventHandler Handler)
         {
-            int num1;
-            int num2;
+            int count;
+            int index;
             Access._CheckBoxEvents_SinkHelper helper1;
-            bool flag1 = false;
+            bool lockTaken = false;
             try
             {
-                Monitor.Enter(this, ref flag1);
+                Monitor.Enter(this, ref lockTaken);
                 if (this.m_aEventSinkHelpers != null)
                 {
-                    num1 = this.m_aEventSinkHelpers.Count;
-                    for (num2 = 0; num2 < num1; num2++)
+                    count = this.m_aEventSinkHelpers.Count;
+                    for (index = 0; index < count; index++)
                     {
-                        helper1 = (Access._CheckBoxEvents_SinkHelper)this.m_aEventSinkHelpers[num2];
+                        helper1 = (Access._CheckBoxEvents_SinkHelper)this.m_aEventSinkHelpers[index];
                         if ((helper1.m_ExitDelegate != null) && helper1.m_ExitDelegate.Equals(Handler))
                         {
-                            this.m_aEventSinkHelpers.RemoveAt(num2);
+                            this.m_aEventSinkHelpers.RemoveAt(index);
                             this.m_ConnectionPoint.Unadvise(helper1.m_dwCookie);
-                            if (num1 == 1)
+                            if (count == 1)
                             {
                                 Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                 this.m_ConnectionPoint = null;
@@ -432,7 +432,7 @@ namespace Access
             }
             finally
             {
-                if (flag1)
+                if (lockTaken)
                 {
                     Monitor.Exit(this);
                 }
@@ -445,25 +445,25 @@ namespace Access
         public void add_GotFocus(Access._CheckBoxEvents_GotFocusEventHandler Handler)
         {
             Access._CheckBoxEvents_SinkHelper item;
-            int num1;
-            bool flag1 = false;
+            int cookie;
+            bool lockTaken = false;
             try
             {
-                Monitor.Enter(this, ref flag1);
+                Monitor.Enter(this, ref lockTaken);
                 if (this.m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
                 item = new Access._CheckBoxEvents_SinkHelper();
-                num1 = 0;
-                this.m_ConnectionPoint.Advise(item, out num1);
-                item.m_dwCookie = num1;
+                cookie = 0;
+                this.m_ConnectionPoint.Advise(item, out cookie);
+                item.m_dwCookie = cookie;
                 item.m_GotFocusDelegate = Handler;
                 this.m_aEventSinkHelpers.Add(item);
             }
             finally
             {
-                if (flag1)
+                if (lockTaken)
                 {
                     Monitor.Exit(this);
                 }
@@ -476,24 +476,24 @@ namespace Access
         /// </summary>
         public void remove_GotFocus(Access._CheckBoxEvents_GotFocusEventHandler Handler)
         {
-            int num1;
-            int num2;
+            int count;
+            int index;
             Access._CheckBoxEvents_SinkHelper helper1;
-            bool flag1 = false;
+            bool lockTaken = false;
             try
             {
-                Monitor.Enter(this, ref flag1);
+                Monitor.Enter(this, ref lockTaken);
                 if (this.m_aEventSinkHelpers != null)
                 {
-                    num1 = this.m_aEventSinkHelpers.Count;
-                    for (num2 = 0; num2 < num1; num2++)
+                    count = this.m_aEventSinkHelpers.Count;
+                    for (index = 0; index < count; index++)
                     {
-                        helper1 = (Access._CheckBoxEvents_SinkHelper)this.m_aEventSinkHelpers[num2];
+                        helper1 = (Access._CheckBoxEvents_SinkHelper)this.m_aEventSinkHelpers[index];
                         if ((helper1.m_GotFocusDelegate != null) && helper1.m_GotFocusDelegate.Equals(Handler))
                         {
-                            this.m_aEventSinkHelpers.RemoveAt(num2);
+                            this.m_aEventSinkHelpers.RemoveAt(index);
                             this.m_ConnectionPoint.Unadvise(helper1.m_dwCookie);
-                            if (num1 == 1)
+                            if (count == 1)
                             {
                                 Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                 this.m_ConnectionPoint = null;
@@ -506,7 +506,7 @@ namespace Access
             }
             finally
             {
-                if (flag1)
+                if (lockTaken)
                 {
                     Monitor.Exit(this);
                 }
@@ -519,25 +519,25 @@ namespace Access
         public void add_LostFocus(Access._CheckBoxEvents_LostFocusEventHandler Handler)
         {
             Access._CheckBoxEvents_SinkHelper item;
-            int num1;
-            bool flag1 = false;
+            int cookie;
+            bool lockTaken = false;
             try
             {
-                Monitor.Enter(this, ref flag1);
+                Monitor.Enter(this, ref lockTaken);
                 if (this.m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
                 item = new Access._CheckBoxEvents_SinkHelper();
-                num1 = 0;
-                this.m_ConnectionPoint.Advise(item, out num1);
-                item.m_dwCookie = num1;
+                cookie = 0;
+                this.m_ConnectionPoint.Advise(item, out cookie);
+                item.m_dwCookie = cookie;
                 item.m_LostFocusDelegate = Handler;
                 this.m_aEventSinkHelpers.Add(item);
             }
             finally
             {
-                if (flag1)
+                if (lockTaken)
                 {
                     Monitor.Exit(this);
                 }
@@ -550,24 +550,24 @@ namespace Access
         /// </summary>
         public void remove_LostFocus(Access._CheckBoxEvents_LostFocusEventHandler Handler)
         {
-            int num1;
-            int num2;
+            int count;
+            int index;
             Access._CheckBoxEvents_SinkHelper helper1;
-            bool flag1 = false;
+            bool lockTaken = false;
             try
             {
-                Monitor.Enter(this, ref flag1);
+                Monitor.Enter(this, ref lockTaken);
                 if (this.m_aEventSinkHelpers != null)
                 {
-                    num1 = this.m_aEventSinkHelpers.Count;
-                    for (num2 = 0; num2 < num1; num2++)
+                    count = this.m_aEventSinkHelpers.Count;
+                    for (index = 0; index < count; index++)
                     {
-                        helper1 = (Access._CheckBoxEvents_SinkHelper)this.m_aEventSinkHelpers[num2];
+                        helper1 = (Access._CheckBoxEvents_SinkHelper)this.m_aEventSinkHelpers[index];
                         if ((helper1.m_LostFocusDelegate != null) && helper1.m_LostFocusDelegate.Equals(Handler))
                         {
-                            this.m_aEventSinkHelpers.RemoveAt(num2);
+                            this.m_aEventSinkHelpers.RemoveAt(index);
                             this.m_ConnectionPoint.Unadvise(helper1.m_dwCookie);
-                            if (num1 == 1)
+                            if (count == 1)
                             {
                                 Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                 this.m_ConnectionPoint = null;
@@ -580,7 +580,7 @@ namespace Access
             }
             finally
             {
-                if (flag1)
+                if (lockTaken)
                 {
                     Monitor.Exit(this);
                 }
@@ -594,25 +594,25 @@ namespace Access
         public void add_DblClick(Access._CheckBoxEvents_DblClickEventHandler Handler)
         {
             Access._CheckBoxEvents_SinkHelper item;
-            int num1;
-            bool flag1 = false;
+            int cookie;
+            bool lockTaken = false;
             try
             {
-                Monitor.Enter(this, ref flag1);
+                Monitor.Enter(this, ref lockTaken);
                 if (this.m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
                 item = new Access._CheckBoxEvents_SinkHelper();
-                num1 = 0;
-                this.m_ConnectionPoint.Advise(item, out num1);
-                item.m_dwCookie = num1;
+                cookie = 0;
+                this.m_ConnectionPoint.Advise(item, out cookie);
+                item.m_dwCookie = cookie;
                 item.m_DblClickDelegate = Handler;
                 this.m_aEventSinkHelpers.Add(item);
             }
             finally
             {
-                if (flag1)
+                if (lockTaken)
                 {
                     Monitor.Exit(this);
                 }
@@ -624,24 +624,24 @@ namespace Access
         /// </summary>
         public void remove_DblClick(Access._CheckBoxEvents_DblClickEventHandler Handler)
         {
-            int num1;
-            int num2;
+            int count;
+            int index;
             Access._CheckBoxEvents_SinkHelper helper1;
-            bool flag1 = false;
+            bool lockTaken = false;
             try
             {
-                Monitor.Enter(this, ref flag1);
+                Monitor.Enter(this, ref lockTaken);
                 if (this.m_aEventSinkHelpers != null)
                 {
-                    num1 = this.m_aEventSinkHelpers.Count;
-                    for (num2 = 0; num2 < num1; num2++)
+                    count = this.m_aEventSinkHelpers.Count;
+                    for (index = 0; index < count; index++)
                     {
-                        helper1 = (Access._CheckBoxEvents_SinkHelper)this.m_aEventSinkHelpers[num2];
+                        helper1 = (Access._CheckBoxEvents_SinkHelper)this.m_aEventSinkHelpers[index];
                         if ((helper1.m_DblClickDelegate != null) && helper1.m_DblClickDelegate.Equals(Handler))
                         {
-                            this.m_aEventSinkHelpers.RemoveAt(num2);
+                            this.m_aEventSinkHelpers.RemoveAt(index);
                             this.m_ConnectionPoint.Unadvise(helper1.m_dwCookie);
-                            if (num1 == 1)
+                            if (count == 1)
                             {
                                 Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                 this.m_ConnectionPoint = null;
@@ -654,7 +654,7 @@ namespace Access
             }
             finally
             {
-                if (flag1)
+                if (lockTaken)
                 {
                     Monitor.Exit(this);
                 }
@@ -667,25 +667,25 @@ namespace Access
         public void add_MouseDown(Access._CheckBoxEvents_MouseDownEventHandler Handler)
         {
             Access._CheckBoxEvents_SinkHelper item;
-            int num1;
-            bool flag1 = false;
+            int cookie;
+            bool lockTaken = false;
             try
             {
-                Monitor.Enter(this, ref flag1);
+                Monitor.Enter(this, ref lockTaken);
                 if (this.m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
                 item = new Access._CheckBoxEvents_SinkHelper();
-                num1 = 0;
-                this.m_ConnectionPoint.Advise(item, out num1);
-                item.m_dwCookie = num1;
+                cookie = 0;
+                this.m_ConnectionPoint.Advise(item, out cookie);
+                item.m_dwCookie = cookie;
                 item.m_MouseDownDelegate = Handler;
                 this.m_aEventSinkHelpers.Add(item);
             }
             finally
             {
-                if (flag1)
+                if (lockTaken)
                 {
                     Monitor.Exit(this);
                 }
@@ -698,24 +698,24 @@ namespace Access
         /// </summary>
         public void remove_MouseDown(Access._CheckBoxEvents_MouseDownEventHandler Handler)
         {
-            int num1;
-            int num2;
+            int count;
+            int index;
             Access._CheckBoxEvents_SinkHelper helper1;
-            bool flag1 = false;
+            bool lockTaken = false;
             try
             {
-                Monitor.Enter(this, ref flag1);
+                Monitor.Enter(this, ref lockTaken);
                 if (this.m_aEventSinkHelpers != null)
                 {
-                    num1 = this.m_aEventSinkHelpers.Count;
-                    for (num2 = 0; num2 < num1; num2++)
+                    count = this.m_aEventSinkHelpers.Count;
+                    for (index = 0; index < count; index++)
                     {
-                        helper1 = (Access._CheckBoxEvents_SinkHelper)this.m_aEventSinkHelpers[num2];
+                        helper1 = (Access._CheckBoxEvents_SinkHelper)this.m_aEventSinkHelpers[index];
                         if ((helper1.m_MouseDownDelegate != null) && helper1.m_MouseDownDelegate.Equals(Handler))
                         {
-                            this.m_aEventSinkHelpers.RemoveAt(num2);
+                            this.m_aEventSinkHelpers.RemoveAt(index);
                             this.m_ConnectionPoint.Unadvise(helper1.m_dwCookie);
-                            if (num1 == 1)
+                            if (count == 1)
                             {
                                 Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                 this.m_ConnectionPoint = null;
@@ -728,7 +728,7 @@ namespace Access
             }
             finally
             {
-                if (flag1)
+                if (lockTaken)
                 {
                     Monitor.Exit(this);
                 }
@@ -741,25 +741,25 @@ namespace Access
         public void add_MouseMove(Access._CheckBoxEvents_MouseMoveEventHandler Handler)
         {
             Access._CheckBoxEvents_SinkHelper item;
-            int num1;
-            bool flag1 = false;
+            int cookie;
+            bool lockTaken = false;
             try
             {
-                Monitor.Enter(this, ref flag1);
+                Monitor.Enter(this, ref lockTaken);
                 if (this.m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
                 item = new Access._CheckBoxEvents_SinkHelper();
-                num1 = 0;
-                this.m_ConnectionPoint.Advise(item, out num1);
-                item.m_dwCookie = num1;
+                cookie = 0;
+                this.m_ConnectionPoint.Advise(item, out cookie);
+                item.m_dwCookie = cookie;
                 item.m_MouseMoveDelegate = Handler;
                 this.m_aEventSinkHelpers.Add(item);
             }
             finally
             {
-                if (flag1)
+                if (lockTaken)
                 {
                     Monitor.Exit(this);
                 }
@@ -771,24 +771,24 @@ namespace Access
         /// </summary>
         public void remove_MouseMove(Access._CheckBoxEvents_MouseMoveEventHandler Handler)
         {
-            int num1;
-            int num2;
+            int count;
+            int index;
             Access._CheckBoxEvents_SinkHelper helper1;
-            bool flag1 = false;
+            bool lockTaken = false;
             try
             {
-                Monitor.Enter(this, ref flag1);
+                Monitor.Enter(this, ref lockTaken);
                 if (this.m_aEventSinkHelpers != null)
                 {
-                    num1 = this.m_aEventSinkHelpers.Count;
-                    for (num2 = 0; num2 < num1; num2++)
+                    count = this.m_aEventSinkHelpers.Count;
+                    for (index = 0; index < count; index++)
                     {
-                        helper1 = (Access._CheckBoxEvents_SinkHelper)this.m_aEventSinkHelpers[num2];
+                        helper1 = (Access._CheckBoxEvents_SinkHelper)this.m_aEventSinkHelpers[index];
                         if ((helper1.m_MouseMoveDelegate != null) && helper1.m_MouseMoveDelegate.Equals(Handler))
                         {
-                            this.m_aEventSinkHelpers.RemoveAt(num2);
+                            this.m_aEventSinkHelpers.RemoveAt(index);
                             this.m_ConnectionPoint.Unadvise(helper1.m_dwCookie);
-                            if (num1 == 1)
+                            if (count == 1)
                             {
                                 Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                 this.m_ConnectionPoint = null;
@@ -801,7 +801,7 @@ namespace Access
             }
             finally
             {
-                if (flag1)
+                if (lockTaken)
                 {
                     Monitor.Exit(this);
                 }
@@ -814,25 +814,25 @@ namespace Access
         public void add_MouseUp(Access._CheckBoxEvents_MouseUpEventHandler Handler)
         {
             Access._CheckBoxEvents_SinkHelper item;
-            int num1;
-            bool flag1 = false;
+            int cookie;
+            bool lockTaken = false;
             try
             {
-                Monitor.Enter(this, ref flag1);
+                Monitor.Enter(this, ref lockTaken);
                 if (this.m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
                 item = new Access._CheckBoxEvents_SinkHelper();
-                num1 = 0;
-                this.m_ConnectionPoint.Advise(item, out num1);
-                item.m_dwCookie = num1;
+                cookie = 0;
+                this.m_ConnectionPoint.Advise(item, out cookie);
+                item.m_dwCookie = cookie;
                 item.m_MouseUpDelegate = Handler;
                 this.m_aEventSinkHelpers.Add(item);
             }
             finally
             {
-                if (flag1)
+                if (lockTaken)
                 {
                     Monitor.Exit(this);
                 }
@@ -845,24 +845,24 @@ namespace Access
         /// </summary>
         public void remove_MouseUp(Access._CheckBoxEvents_MouseUpEventHandler Handler)
         {
-            int num1;
-            int num2;
+            int count;
+            int index;
             Access._CheckBoxEvents_SinkHelper helper1;
-            bool flag1 = false;
+            bool lockTaken = false;
             try
             {
-                Monitor.Enter(this, ref flag1);
+                Monitor.Enter(this, ref lockTaken);
                 if (this.m_aEventSinkHelpers != null)
                 {
-                    num1 = this.m_aEventSinkHelpers.Count;
-                    for (num2 = 0; num2 < num1; num2++)
+                    count = this.m_aEventSinkHelpers.Count;
+                    for (index = 0; index < count; index++)
                     {
-                        helper1 = (Access._CheckBoxEvents_SinkHelper)this.m_aEventSinkHelpers[num2];
+                        helper1 = (Access._CheckBoxEvents_SinkHelper)this.m_aEventSinkHelpers[index];
                         if ((helper1.m_MouseUpDelegate != null) && helper1.m_MouseUpDelegate.Equals(Handler))
                         {
-                            this.m_aEventSinkHelpers.RemoveAt(num2);
+                            this.m_aEventSinkHelpers.RemoveAt(index);
                             this.m_ConnectionPoint.Unadvise(helper1.m_dwCookie);
-                            if (num1 == 1)
+                            if (count == 1)
                             {
                                 Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                 this.m_ConnectionPoint = null;
@@ -875,7 +875,7 @@ namespace Access
             }
             finally
             {
-                if (flag1)
+                if (lockTaken)
                 {
                     Monitor.Exit(this);
                 }
@@ -888,25 +888,25 @@ namespace Access
         public void add_KeyDown(Access._CheckBoxEvents_KeyDownEventHandler Handler)
         {
             Access._CheckBoxEvents_SinkHelper item;
-            int num1;
-            bool flag1 = false;
+            int cookie;
+            bool lockTaken = false;
             try
             {
-                Monitor.Enter(this, ref flag1);
+                Monitor.Enter(this, ref lockTaken);
                 if (this.m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
                 item = new Access._CheckBoxEvents_SinkHelper();
-                num1 = 0;
-                this.m_ConnectionPoint.Advise(item, out num1);
-                item.m_dwCookie = num1;
+                cookie = 0;
+                this.m_ConnectionPoint.Advise(item, out cookie);
+                item.m_dwCookie = cookie;
                 item.m_KeyDownDelegate = Handler;
                 this.m_aEventSinkHelpers.Add(item);
             }
             finally
             {
-                if (flag1)
+                if (lockTaken)
                 {
                     Monitor.Exit(this);
                 }
@@ -918,24 +918,24 @@ namespace Access
         /// </summary>
         public void remove_KeyDown(Access._CheckBoxEvents_KeyDownEventHandler Handler)
         {
-            int num1;
-            int num2;
+            int count;
+            int index;
             Access._CheckBoxEvents_SinkHelper helper1;
-            bool flag1 = false;
+            bool lockTaken = false;
             try
             {
-                Monitor.Enter(this, ref flag1);
+                Monitor.Enter(this, ref lockTaken);
                 if (this.m_aEventSinkHelpers != null)
                 {
-                    num1 = this.m_aEventSinkHelpers.Count;
-                    for (num2 = 0; num2 < num1; num2++)
+                    count = this.m_aEventSinkHelpers.Count;
+                    for (index = 0; index < count; index++)
                     {
-                        helper1 = (Access._CheckBoxEvents_SinkHelper)this.m_aEventSinkHelpers[num2];
+                        helper1 = (Access._CheckBoxEvents_SinkHelper)this.m_aEventSinkHelpers[index];
                         if ((helper1.m_KeyDownDelegate != null) && helper1.m_KeyDownDelegate.Equals(Handler))
                         {
-                            this.m_aEventSinkHelpers.RemoveAt(num2);
+                            this.m_aEventSinkHelpers.RemoveAt(index);
                             this.m_ConnectionPoint.Unadvise(helper1.m_dwCookie);
-                            if (num1 == 1)
+                            if (count == 1)
                             {
                                 Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                 this.m_ConnectionPoint = null;
@@ -948,7 +948,7 @@ namespace Access
             }
             finally
             {
-                if (flag1)
+                if (lockTaken)
                 {
                     Monitor.Exit(this);
                 }
@@ -961,25 +961,25 @@ namespace Access
         public void add_KeyPress(Access._CheckBoxEvents_KeyPressEventHandler Handler)
         {
             Access._CheckBoxEvents_SinkHelper item;
-            int num1;
-            bool flag1 = false;
+            int cookie;
+            bool lockTaken = false;
             try
             {
-                Monitor.Enter(this, ref flag1);
+                Monitor.Enter(this, ref lockTaken);
                 if (this.m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
                 item = new Access._CheckBoxEvents_SinkHelper();
-                num1 = 0;
-                this.m_ConnectionPoint.Advise(item, out num1);
-                item.m_dwCookie = num1;
+                cookie = 0;
+                this.m_ConnectionPoint.Advise(item, out cookie);
+                item.m_dwCookie = cookie;
                 item.m_KeyPressDelegate = Handler;
                 this.m_aEventSinkHelpers.Add(item);
             }
             finally
             {
-                if (flag1)
+                if (lockTaken)
                 {
                     Monitor.Exit(this);
                 }
@@ -992,24 +992,24 @@ namespace Access
         /// </summary>
         public void remove_KeyPress(Access._CheckBoxEvents_KeyPressEventHandler Handler)
         {
-            int num1;
-            int num2;
+            int count;
+            int index;
             Access._CheckBoxEvents_SinkHelper helper1;
-            bool flag1 = false;
+            bool lockTaken = false;
             try
             {
-                Monitor.Enter(this, ref flag1);
+                Monitor.Enter(this, ref lockTaken);
                 if (this.m_aEventSinkHelpers != null)
                 {
-                    num1 = this.m_aEventSinkHelpers.Count;
-                    for (num2 = 0; num2 < num1; num2++)
+                    count = this.m_aEventSinkHelpers.Count;
+                    for (index = 0; index < count; index++)
                     {
-                        helper1 = (Access._CheckBoxEvents_SinkHelper)this.m_aEventSinkHelpers[num2];
+                        helper1 = (Access._CheckBoxEvents_SinkHelper)this.m_aEventSinkHelpers[index];
                         if ((helper1.m_KeyPressDelegate != null) && helper1.m_KeyPressDelegate.Equals(Handler))
                         {
-                            this.m_aEventSinkHelpers.RemoveAt(num2);
+                            this.m_aEventSinkHelpers.RemoveAt(index);
                             this.m_ConnectionPoint.Unadvise(helper1.m_dwCookie);
-                            if (num1 == 1)
+                            if (count == 1)
                             {
                                 Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                 this.m_ConnectionPoint = null;
@@ -1022,7 +1022,7 @@ namespace Access
             }
             finally
             {
-                if (flag1)
+                if (lockTaken)
                 {
                     Monitor.Exit(this);
                 }
@@ -1035,25 +1035,25 @@ namespace Access
         public void add_KeyUp(Access._CheckBoxEvents_KeyUpEventHandler Handler)
         {
             Access._CheckBoxEvents_SinkHelper item;
-            int num1;
-            bool flag1 = false;
+            int cookie;
+            bool lockTaken = false;
             try
             {
-                Monitor.Enter(this, ref flag1);
+                Monitor.Enter(this, ref lockTaken);
                 if (this.m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
                 item = new Access._CheckBoxEvents_SinkHelper();
-                num1 = 0;
-                this.m_ConnectionPoint.Advise(item, out num1);
-                item.m_dwCookie = num1;
+                cookie = 0;
+                this.m_ConnectionPoint.Advise(item, out cookie);
+                item.m_dwCookie = cookie;
                 item.m_KeyUpDelegate = Handler;
                 this.m_aEventSinkHelpers.Add(item);
             }
             finally
             {
-                if (flag1)
+                if (lockTaken)
                 {
                     Monitor.Exit(this);
                 }
@@ -1065,24 +1065,24 @@ namespace Access
         /// </summary>
         public void remove_KeyUp(Access._CheckBoxEvents_KeyUpEventHandler Handler)
         {
-            int num1;
-            int num2;
+            int count;
+            int index;
             Access._CheckBoxEvents_SinkHelper helper1;
-            bool flag1 = false;
+            bool lockTaken = false;
             try
             {
-                Monitor.Enter(this, ref flag1);
+                Monitor.Enter(this, ref lockTaken);
                 if (this.m_aEventSinkHelpers != null)
                 {
-                    num1 = this.m_aEventSinkHelpers.Count;
-                    for (num2 = 0; num2 < num1; num2++)
+                    count = this.m_aEventSinkHelpers.Count;
+                    for (index = 0; index < count; index++)
                     {
-                        helper1 = (Access._CheckBoxEvents_SinkHelper)this.m_aEventSinkHelpers[num2];
+                        helper1 = (Access._CheckBoxEvents_SinkHelper)this.m_aEventSinkHelpers[index];
                         if ((helper1.m_KeyUpDelegate != null) && helper1.m_KeyUpDelegate.Equals(Handler))
                         {
-                            this.m_aEventSinkHelpers.RemoveAt(num2);
+                            this.m_aEventSinkHelpers.RemoveAt(index);
                             this.m_ConnectionPoint.Unadvise(helper1.m_dwCookie);
-                            if (num1 == 1)
+                            if (count == 1)
                             {
                                 Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                 this.m_ConnectionPoint = null;
@@ -1095,7 +1095,7 @@ namespace Access
             }
             finally
             {
-                if (flag1)
+                if (lockTaken)
                 {
                     Monitor.Exit(this);
                 }
