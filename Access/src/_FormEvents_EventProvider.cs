@@ -86,7 +86,7 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 // A new helper per subscription, even for a delegate that was already added.
                 // Adding the same handler twice gives two connections and two calls per event, and
                 // each remove takes out only one of them.
@@ -98,10 +98,10 @@ namespace Access
                 // Advise runs before the helper is stored. If it throws, nothing enters the list,
                 // though a connection point found by Init just before stays held with an empty
                 // list.
-                m_ConnectionPoint.Advise(helper, out num2);
+                m_ConnectionPoint.Advise(helper, out cookie);
                 // The cookie is the only handle Unadvise accepts for this connection, so it has to
                 // travel with the helper.
-                helper.m_dwCookie = num2;
+                helper.m_dwCookie = cookie;
                 // A null value is stored as is. Remove only matches helpers whose field is
                 // non-null, so such a helper is never found by remove.
                 helper.m_ApplyFilterDelegate = value;
@@ -168,14 +168,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_DirtyDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -223,14 +223,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_LoadDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -278,14 +278,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_CurrentDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -333,14 +333,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_BeforeInsertDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -388,14 +388,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_AfterInsertDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -444,14 +444,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_BeforeUpdateDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -498,14 +498,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_AfterUpdateDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -552,14 +552,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_DeleteDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -605,14 +605,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_BeforeDelConfirmDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -659,14 +659,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_AfterDelConfirmDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -714,14 +714,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_OpenDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -767,14 +767,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_ResizeDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -820,14 +820,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_UnloadDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -873,14 +873,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_CloseDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -927,14 +927,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_ActivateDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -980,14 +980,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_DeactivateDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -1033,14 +1033,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_GotFocusDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -1086,14 +1086,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_LostFocusDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -1139,14 +1139,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_ClickDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -1192,14 +1192,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_DblClickDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -1245,14 +1245,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_MouseDownDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -1298,14 +1298,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_MouseMoveDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -1351,14 +1351,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_MouseUpDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -1404,14 +1404,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_KeyDownDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -1457,14 +1457,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_KeyPressDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -1510,14 +1510,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_KeyUpDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -1563,14 +1563,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_ErrorDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -1616,14 +1616,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_TimerDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -1670,14 +1670,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_FilterDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
