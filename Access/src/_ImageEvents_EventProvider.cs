@@ -88,7 +88,7 @@ namespace Access
                     // Read before RemoveAt, so a value of 1 means this removal empties the list.
                     int helperCount = m_aEventSinkHelpers.Count;
                     for (int i = 0; helperCount != 0 &&
-                                                i < helperCount; i = ++i)
+                                                i < helperCount; i++)
                     {
                         _ImageEvents_SinkHelper sinkHelper = (_ImageEvents_SinkHelper)m_aEventSinkHelpers[i];
                         // Check to see if the delegate matches.
@@ -152,7 +152,7 @@ namespace Access
                 {
                     int helperCount = m_aEventSinkHelpers.Count;
                     for (int i = 0; helperCount != 0 &&
-                                                i < helperCount; i = ++i)
+                                                i < helperCount; i++)
                     {
                         _ImageEvents_SinkHelper sinkHelper = (_ImageEvents_SinkHelper)m_aEventSinkHelpers[i];
                         // Check to see if the delegate matches.
@@ -209,7 +209,7 @@ namespace Access
                 {
                     int helperCount = m_aEventSinkHelpers.Count;
                     for (int i = 0; helperCount != 0 &&
-                                                i < helperCount; i = ++i)
+                                                i < helperCount; i++)
                     {
                         _ImageEvents_SinkHelper sinkHelper = (_ImageEvents_SinkHelper)m_aEventSinkHelpers[i];
                         // Check to see if the delegate matches.
@@ -266,7 +266,7 @@ namespace Access
                 {
                     int helperCount = m_aEventSinkHelpers.Count;
                     for (int i = 0; helperCount != 0 &&
-                                                i < helperCount; i = ++i)
+                                                i < helperCount; i++)
                     {
                         _ImageEvents_SinkHelper sinkHelper = (_ImageEvents_SinkHelper)m_aEventSinkHelpers[i];
                         // Check to see if the delegate matches.
@@ -323,7 +323,7 @@ namespace Access
                 {
                     int helperCount = m_aEventSinkHelpers.Count;
                     for (int i = 0; helperCount != 0 &&
-                                                i < helperCount; i = ++i)
+                                                i < helperCount; i++)
                     {
                         _ImageEvents_SinkHelper sinkHelper = (_ImageEvents_SinkHelper)m_aEventSinkHelpers[i];
                         // Check to see if the delegate matches.
