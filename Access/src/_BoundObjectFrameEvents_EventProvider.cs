@@ -35,7 +35,7 @@ namespace Access {
 			// The ComTypes signature returns no HRESULT, so a container that lacks this interface
 			// makes the call throw rather than leave pCP null.
 			m_ConnectionPointContainer.FindConnectionPoint(ref aGUID, out pCP);
-			m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)pCP;
+			m_ConnectionPoint = pCP;
 			m_aEventSinkHelpers = new System.Collections.ArrayList();
 		}
 		/// <summary>

@@ -41,7 +41,7 @@ namespace Access
             // A failure here throws out of Init before either field is assigned, so
             // m_ConnectionPoint stays null and the next add tries again.
             this.m_ConnectionPointContainer.FindConnectionPoint(ref guid1, out point1);
-            this.m_ConnectionPoint = (IConnectionPoint)point1;
+            this.m_ConnectionPoint = point1;
             this.m_aEventSinkHelpers = new ArrayList();
         }
 

@@ -29,7 +29,7 @@ namespace Access
       // A failing HRESULT surfaces as an exception. In that case m_ConnectionPoint stays null and
       // no list is created, so the next add tries Init again.
       this.m_ConnectionPointContainer.FindConnectionPoint(ref riid, out pCP);
-      this.m_ConnectionPoint = (IConnectionPoint) pCP;
+      this.m_ConnectionPoint = pCP;
       this.m_aEventSinkHelpers = new ArrayList();
     }
 
@@ -47,14 +47,14 @@ namespace Access
         int pdwCookie = 0;
         // Advise runs before the sink is stored. If it throws, nothing is added, so the list only
         // ever holds sinks that have a valid cookie.
-        this.m_ConnectionPoint.Advise((object) optionEventsSinkHelper, out pdwCookie);
+        this.m_ConnectionPoint.Advise(optionEventsSinkHelper, out pdwCookie);
         optionEventsSinkHelper.m_dwCookie = pdwCookie;
         // The delegate is assigned after Advise. An event arriving in between meets the null check
         // and is dropped.
         optionEventsSinkHelper.m_GotFocusDelegate = handler;
         // Adding the same handler twice creates two sinks and two connections. Each remove
         // detaches only one of them.
-        this.m_aEventSinkHelpers.Add((object) optionEventsSinkHelper);
+        this.m_aEventSinkHelpers.Add(optionEventsSinkHelper);
       }
     }
 
@@ -76,7 +76,7 @@ namespace Access
           _CheckBoxInOptionEvents_SinkHelper eventSinkHelper = (_CheckBoxInOptionEvents_SinkHelper) this.m_aEventSinkHelpers[index];
           // Delegate Equals compares target and method. A freshly created delegate for the same
           // method and target therefore finds the sink.
-          if (eventSinkHelper.m_GotFocusDelegate != null && eventSinkHelper.m_GotFocusDelegate.Equals((object) handler))
+          if (eventSinkHelper.m_GotFocusDelegate != null && eventSinkHelper.m_GotFocusDelegate.Equals(handler))
           {
             // Only the first matching sink is removed. Sinks serving other events never match,
             // because their field for this event is null.
@@ -87,9 +87,9 @@ namespace Access
             // again.
             if (count <= 1)
             {
-              Marshal.ReleaseComObject((object) this.m_ConnectionPoint);
-              this.m_ConnectionPoint = (IConnectionPoint) null;
-              this.m_aEventSinkHelpers = (ArrayList) null;
+              Marshal.ReleaseComObject(this.m_ConnectionPoint);
+              this.m_ConnectionPoint = null;
+              this.m_aEventSinkHelpers = null;
             }
             // Stopping here keeps the loop from walking indexes that shifted after RemoveAt.
             break;
@@ -111,10 +111,10 @@ namespace Access
           this.Init();
         _CheckBoxInOptionEvents_SinkHelper optionEventsSinkHelper = new _CheckBoxInOptionEvents_SinkHelper();
         int pdwCookie = 0;
-        this.m_ConnectionPoint.Advise((object) optionEventsSinkHelper, out pdwCookie);
+        this.m_ConnectionPoint.Advise(optionEventsSinkHelper, out pdwCookie);
         optionEventsSinkHelper.m_dwCookie = pdwCookie;
         optionEventsSinkHelper.m_LostFocusDelegate = handler;
-        this.m_aEventSinkHelpers.Add((object) optionEventsSinkHelper);
+        this.m_aEventSinkHelpers.Add(optionEventsSinkHelper);
       }
     }
 
@@ -135,15 +135,15 @@ namespace Access
         do
         {
           _CheckBoxInOptionEvents_SinkHelper eventSinkHelper = (_CheckBoxInOptionEvents_SinkHelper) this.m_aEventSinkHelpers[index];
-          if (eventSinkHelper.m_LostFocusDelegate != null && eventSinkHelper.m_LostFocusDelegate.Equals((object) handler))
+          if (eventSinkHelper.m_LostFocusDelegate != null && eventSinkHelper.m_LostFocusDelegate.Equals(handler))
           {
             this.m_aEventSinkHelpers.RemoveAt(index);
             this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
             if (count <= 1)
             {
-              Marshal.ReleaseComObject((object) this.m_ConnectionPoint);
-              this.m_ConnectionPoint = (IConnectionPoint) null;
-              this.m_aEventSinkHelpers = (ArrayList) null;
+              Marshal.ReleaseComObject(this.m_ConnectionPoint);
+              this.m_ConnectionPoint = null;
+              this.m_aEventSinkHelpers = null;
             }
             break;
           }
@@ -164,10 +164,10 @@ namespace Access
           this.Init();
         _CheckBoxInOptionEvents_SinkHelper optionEventsSinkHelper = new _CheckBoxInOptionEvents_SinkHelper();
         int pdwCookie = 0;
-        this.m_ConnectionPoint.Advise((object) optionEventsSinkHelper, out pdwCookie);
+        this.m_ConnectionPoint.Advise(optionEventsSinkHelper, out pdwCookie);
         optionEventsSinkHelper.m_dwCookie = pdwCookie;
         optionEventsSinkHelper.m_MouseDownDelegate = handler;
-        this.m_aEventSinkHelpers.Add((object) optionEventsSinkHelper);
+        this.m_aEventSinkHelpers.Add(optionEventsSinkHelper);
       }
     }
 
@@ -187,15 +187,15 @@ namespace Access
         do
         {
           _CheckBoxInOptionEvents_SinkHelper eventSinkHelper = (_CheckBoxInOptionEvents_SinkHelper) this.m_aEventSinkHelpers[index];
-          if (eventSinkHelper.m_MouseDownDelegate != null && eventSinkHelper.m_MouseDownDelegate.Equals((object) handler))
+          if (eventSinkHelper.m_MouseDownDelegate != null && eventSinkHelper.m_MouseDownDelegate.Equals(handler))
           {
             this.m_aEventSinkHelpers.RemoveAt(index);
             this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
             if (count <= 1)
             {
-              Marshal.ReleaseComObject((object) this.m_ConnectionPoint);
-              this.m_ConnectionPoint = (IConnectionPoint) null;
-              this.m_aEventSinkHelpers = (ArrayList) null;
+              Marshal.ReleaseComObject(this.m_ConnectionPoint);
+              this.m_ConnectionPoint = null;
+              this.m_aEventSinkHelpers = null;
             }
             break;
           }
@@ -216,10 +216,10 @@ namespace Access
           this.Init();
         _CheckBoxInOptionEvents_SinkHelper optionEventsSinkHelper = new _CheckBoxInOptionEvents_SinkHelper();
         int pdwCookie = 0;
-        this.m_ConnectionPoint.Advise((object) optionEventsSinkHelper, out pdwCookie);
+        this.m_ConnectionPoint.Advise(optionEventsSinkHelper, out pdwCookie);
         optionEventsSinkHelper.m_dwCookie = pdwCookie;
         optionEventsSinkHelper.m_MouseMoveDelegate = handler;
-        this.m_aEventSinkHelpers.Add((object) optionEventsSinkHelper);
+        this.m_aEventSinkHelpers.Add(optionEventsSinkHelper);
       }
     }
 
@@ -239,15 +239,15 @@ namespace Access
         do
         {
           _CheckBoxInOptionEvents_SinkHelper eventSinkHelper = (_CheckBoxInOptionEvents_SinkHelper) this.m_aEventSinkHelpers[index];
-          if (eventSinkHelper.m_MouseMoveDelegate != null && eventSinkHelper.m_MouseMoveDelegate.Equals((object) handler))
+          if (eventSinkHelper.m_MouseMoveDelegate != null && eventSinkHelper.m_MouseMoveDelegate.Equals(handler))
           {
             this.m_aEventSinkHelpers.RemoveAt(index);
             this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
             if (count <= 1)
             {
-              Marshal.ReleaseComObject((object) this.m_ConnectionPoint);
-              this.m_ConnectionPoint = (IConnectionPoint) null;
-              this.m_aEventSinkHelpers = (ArrayList) null;
+              Marshal.ReleaseComObject(this.m_ConnectionPoint);
+              this.m_ConnectionPoint = null;
+              this.m_aEventSinkHelpers = null;
             }
             break;
           }
@@ -268,10 +268,10 @@ namespace Access
           this.Init();
         _CheckBoxInOptionEvents_SinkHelper optionEventsSinkHelper = new _CheckBoxInOptionEvents_SinkHelper();
         int pdwCookie = 0;
-        this.m_ConnectionPoint.Advise((object) optionEventsSinkHelper, out pdwCookie);
+        this.m_ConnectionPoint.Advise(optionEventsSinkHelper, out pdwCookie);
         optionEventsSinkHelper.m_dwCookie = pdwCookie;
         optionEventsSinkHelper.m_MouseUpDelegate = handler;
-        this.m_aEventSinkHelpers.Add((object) optionEventsSinkHelper);
+        this.m_aEventSinkHelpers.Add(optionEventsSinkHelper);
       }
     }
 
@@ -291,15 +291,15 @@ namespace Access
         do
         {
           _CheckBoxInOptionEvents_SinkHelper eventSinkHelper = (_CheckBoxInOptionEvents_SinkHelper) this.m_aEventSinkHelpers[index];
-          if (eventSinkHelper.m_MouseUpDelegate != null && eventSinkHelper.m_MouseUpDelegate.Equals((object) handler))
+          if (eventSinkHelper.m_MouseUpDelegate != null && eventSinkHelper.m_MouseUpDelegate.Equals(handler))
           {
             this.m_aEventSinkHelpers.RemoveAt(index);
             this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
             if (count <= 1)
             {
-              Marshal.ReleaseComObject((object) this.m_ConnectionPoint);
-              this.m_ConnectionPoint = (IConnectionPoint) null;
-              this.m_aEventSinkHelpers = (ArrayList) null;
+              Marshal.ReleaseComObject(this.m_ConnectionPoint);
+              this.m_ConnectionPoint = null;
+              this.m_aEventSinkHelpers = null;
             }
             break;
           }
@@ -320,10 +320,10 @@ namespace Access
           this.Init();
         _CheckBoxInOptionEvents_SinkHelper optionEventsSinkHelper = new _CheckBoxInOptionEvents_SinkHelper();
         int pdwCookie = 0;
-        this.m_ConnectionPoint.Advise((object) optionEventsSinkHelper, out pdwCookie);
+        this.m_ConnectionPoint.Advise(optionEventsSinkHelper, out pdwCookie);
         optionEventsSinkHelper.m_dwCookie = pdwCookie;
         optionEventsSinkHelper.m_KeyDownDelegate = handler;
-        this.m_aEventSinkHelpers.Add((object) optionEventsSinkHelper);
+        this.m_aEventSinkHelpers.Add(optionEventsSinkHelper);
       }
     }
 
@@ -343,15 +343,15 @@ namespace Access
         do
         {
           _CheckBoxInOptionEvents_SinkHelper eventSinkHelper = (_CheckBoxInOptionEvents_SinkHelper) this.m_aEventSinkHelpers[index];
-          if (eventSinkHelper.m_KeyDownDelegate != null && eventSinkHelper.m_KeyDownDelegate.Equals((object) handler))
+          if (eventSinkHelper.m_KeyDownDelegate != null && eventSinkHelper.m_KeyDownDelegate.Equals(handler))
           {
             this.m_aEventSinkHelpers.RemoveAt(index);
             this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
             if (count <= 1)
             {
-              Marshal.ReleaseComObject((object) this.m_ConnectionPoint);
-              this.m_ConnectionPoint = (IConnectionPoint) null;
-              this.m_aEventSinkHelpers = (ArrayList) null;
+              Marshal.ReleaseComObject(this.m_ConnectionPoint);
+              this.m_ConnectionPoint = null;
+              this.m_aEventSinkHelpers = null;
             }
             break;
           }
@@ -372,10 +372,10 @@ namespace Access
           this.Init();
         _CheckBoxInOptionEvents_SinkHelper optionEventsSinkHelper = new _CheckBoxInOptionEvents_SinkHelper();
         int pdwCookie = 0;
-        this.m_ConnectionPoint.Advise((object) optionEventsSinkHelper, out pdwCookie);
+        this.m_ConnectionPoint.Advise(optionEventsSinkHelper, out pdwCookie);
         optionEventsSinkHelper.m_dwCookie = pdwCookie;
         optionEventsSinkHelper.m_KeyPressDelegate = handler;
-        this.m_aEventSinkHelpers.Add((object) optionEventsSinkHelper);
+        this.m_aEventSinkHelpers.Add(optionEventsSinkHelper);
       }
     }
 
@@ -395,15 +395,15 @@ namespace Access
         do
         {
           _CheckBoxInOptionEvents_SinkHelper eventSinkHelper = (_CheckBoxInOptionEvents_SinkHelper) this.m_aEventSinkHelpers[index];
-          if (eventSinkHelper.m_KeyPressDelegate != null && eventSinkHelper.m_KeyPressDelegate.Equals((object) handler))
+          if (eventSinkHelper.m_KeyPressDelegate != null && eventSinkHelper.m_KeyPressDelegate.Equals(handler))
           {
             this.m_aEventSinkHelpers.RemoveAt(index);
             this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
             if (count <= 1)
             {
-              Marshal.ReleaseComObject((object) this.m_ConnectionPoint);
-              this.m_ConnectionPoint = (IConnectionPoint) null;
-              this.m_aEventSinkHelpers = (ArrayList) null;
+              Marshal.ReleaseComObject(this.m_ConnectionPoint);
+              this.m_ConnectionPoint = null;
+              this.m_aEventSinkHelpers = null;
             }
             break;
           }
@@ -424,10 +424,10 @@ namespace Access
           this.Init();
         _CheckBoxInOptionEvents_SinkHelper optionEventsSinkHelper = new _CheckBoxInOptionEvents_SinkHelper();
         int pdwCookie = 0;
-        this.m_ConnectionPoint.Advise((object) optionEventsSinkHelper, out pdwCookie);
+        this.m_ConnectionPoint.Advise(optionEventsSinkHelper, out pdwCookie);
         optionEventsSinkHelper.m_dwCookie = pdwCookie;
         optionEventsSinkHelper.m_KeyUpDelegate = handler;
-        this.m_aEventSinkHelpers.Add((object) optionEventsSinkHelper);
+        this.m_aEventSinkHelpers.Add(optionEventsSinkHelper);
       }
     }
 
@@ -447,15 +447,15 @@ namespace Access
         do
         {
           _CheckBoxInOptionEvents_SinkHelper eventSinkHelper = (_CheckBoxInOptionEvents_SinkHelper) this.m_aEventSinkHelpers[index];
-          if (eventSinkHelper.m_KeyUpDelegate != null && eventSinkHelper.m_KeyUpDelegate.Equals((object) handler))
+          if (eventSinkHelper.m_KeyUpDelegate != null && eventSinkHelper.m_KeyUpDelegate.Equals(handler))
           {
             this.m_aEventSinkHelpers.RemoveAt(index);
             this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
             if (count <= 1)
             {
-              Marshal.ReleaseComObject((object) this.m_ConnectionPoint);
-              this.m_ConnectionPoint = (IConnectionPoint) null;
-              this.m_aEventSinkHelpers = (ArrayList) null;
+              Marshal.ReleaseComObject(this.m_ConnectionPoint);
+              this.m_ConnectionPoint = null;
+              this.m_aEventSinkHelpers = null;
             }
             break;
           }
@@ -487,8 +487,8 @@ namespace Access
           this.m_aEventSinkHelpers = null;
         }
       }
-      typeof(object).GetMethod("Finalize", BindingFlags.Instance | BindingFlags.NonPublic).Invoke((object) this, null);
-      GC.SuppressFinalize((object) this);
+      typeof(object).GetMethod("Finalize", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(this, null);
+      GC.SuppressFinalize(this);
     }
   }
 }

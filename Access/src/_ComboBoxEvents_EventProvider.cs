@@ -45,7 +45,7 @@ namespace Access
             // stay null, and the next add_ call tries the lookup again.
             m_ConnectionPointContainer.FindConnectionPoint(ref tmp, out instance);
 
-            m_ConnectionPoint = (IConnectionPoint)instance;
+            m_ConnectionPoint = instance;
             // The list is created only after the lookup succeeded, which keeps the
             // both-null-or-both-set rule.
             m_aEventSinkHelpers = new ArrayList();

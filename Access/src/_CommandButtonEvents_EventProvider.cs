@@ -50,7 +50,7 @@ namespace Access {
             // A failed lookup throws here, before m_ConnectionPoint or the list is set. The
             // calling add then fails before Advise, and the next add tries Init again.
             this.m_ConnectionPointContainer.FindConnectionPoint(ref iid, out pConnectionPoint);
-            this.m_ConnectionPoint = ((System.Runtime.InteropServices.ComTypes.IConnectionPoint)(pConnectionPoint));
+            this.m_ConnectionPoint = pConnectionPoint;
             // The list starts empty on each Init. Init runs only while m_ConnectionPoint is null,
             // and both fields are cleared together, so a list still holding helpers is never
             // replaced.

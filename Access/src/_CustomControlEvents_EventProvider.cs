@@ -46,7 +46,7 @@ namespace Access {
             this.m_ConnectionPointContainer.FindConnectionPoint(ref g, out tmp);
             // Any failure of the lookup surfaces from FindConnectionPoint before this assignment,
             // so the fields keep their previous null state.
-            this.m_ConnectionPoint = ((IConnectionPoint)(tmp));
+            this.m_ConnectionPoint = tmp;
             this.m_aEventSinkHelpers = new ArrayList();
         }
         
@@ -69,13 +69,13 @@ namespace Access {
                     // Advise runs before the delegate is stored. An event raised in between
                     // reaches a helper whose fields are all null and is ignored. If Advise throws,
                     // the helper is never added to the list.
-                    this.m_ConnectionPoint.Advise(((Object)(tmp_sinkHelper)), out tmp_dwCookie);
+                    this.m_ConnectionPoint.Advise(tmp_sinkHelper, out tmp_dwCookie);
                     // The cookie is kept so remove can Unadvise exactly this helper.
                     tmp_sinkHelper.m_dwCookie = tmp_dwCookie;
                     tmp_sinkHelper.m_UpdatedDelegate = value;
                     // The list holds helpers for all five events together, so its count decides
                     // when the shared connection point is released.
-                    this.m_aEventSinkHelpers.Add(((Object)(tmp_sinkHelper)));
+                    this.m_aEventSinkHelpers.Add(tmp_sinkHelper);
                 }
                 finally {
                     if (tmp_lockTaken) {
@@ -106,7 +106,7 @@ namespace Access {
                                 // two removes. Helpers for other events have this field null and
                                 // are skipped.
                                 if (((tmp_sinkHelper.m_UpdatedDelegate != null) 
-                                            && ((Delegate)(tmp_sinkHelper.m_UpdatedDelegate)).Equals(value))) {
+                                            && tmp_sinkHelper.m_UpdatedDelegate.Equals(value))) {
                                     this.m_aEventSinkHelpers.RemoveAt(tmp_index);
                                     this.m_ConnectionPoint.Unadvise(tmp_sinkHelper.m_dwCookie);
                                     // tmp_count was read before RemoveAt, so a value above 1 means
@@ -118,7 +118,7 @@ namespace Access {
                                     // The removed helper was the last one. Releasing the
                                     // connection point and nulling both fields makes the next add
                                     // run Init again and get a fresh connection point and list.
-                                    Marshal.ReleaseComObject(((Object)(this.m_ConnectionPoint)));
+                                    Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                     this.m_ConnectionPoint = null;
                                     this.m_aEventSinkHelpers = null;
                                     break;
@@ -152,10 +152,10 @@ namespace Access {
                     }
                     tmp_sinkHelper = new _CustomControlEvents_SinkHelper();
                     tmp_dwCookie = 0;
-                    this.m_ConnectionPoint.Advise(((Object)(tmp_sinkHelper)), out tmp_dwCookie);
+                    this.m_ConnectionPoint.Advise(tmp_sinkHelper, out tmp_dwCookie);
                     tmp_sinkHelper.m_dwCookie = tmp_dwCookie;
                     tmp_sinkHelper.m_EnterDelegate = value;
-                    this.m_aEventSinkHelpers.Add(((Object)(tmp_sinkHelper)));
+                    this.m_aEventSinkHelpers.Add(tmp_sinkHelper);
                 }
                 finally {
                     if (tmp_lockTaken) {
@@ -177,7 +177,7 @@ namespace Access {
                             do  {
                                 tmp_sinkHelper = ((_CustomControlEvents_SinkHelper)(this.m_aEventSinkHelpers[tmp_index]));
                                 if (((tmp_sinkHelper.m_EnterDelegate != null) 
-                                            && ((Delegate)(tmp_sinkHelper.m_EnterDelegate)).Equals(value))) {
+                                            && tmp_sinkHelper.m_EnterDelegate.Equals(value))) {
                                     this.m_aEventSinkHelpers.RemoveAt(tmp_index);
                                     this.m_ConnectionPoint.Unadvise(tmp_sinkHelper.m_dwCookie);
                                     // Other helpers, possibly for other events, remain advised, so
@@ -187,7 +187,7 @@ namespace Access {
                                     }
                                     // Last helper removed. Release and reset so a later add calls
                                     // Init.
-                                    Marshal.ReleaseComObject(((Object)(this.m_ConnectionPoint)));
+                                    Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                     this.m_ConnectionPoint = null;
                                     this.m_aEventSinkHelpers = null;
                                     break;
@@ -221,10 +221,10 @@ namespace Access {
                     }
                     tmp_sinkHelper = new _CustomControlEvents_SinkHelper();
                     tmp_dwCookie = 0;
-                    this.m_ConnectionPoint.Advise(((Object)(tmp_sinkHelper)), out tmp_dwCookie);
+                    this.m_ConnectionPoint.Advise(tmp_sinkHelper, out tmp_dwCookie);
                     tmp_sinkHelper.m_dwCookie = tmp_dwCookie;
                     tmp_sinkHelper.m_ExitDelegate = value;
-                    this.m_aEventSinkHelpers.Add(((Object)(tmp_sinkHelper)));
+                    this.m_aEventSinkHelpers.Add(tmp_sinkHelper);
                 }
                 finally {
                     if (tmp_lockTaken) {
@@ -246,7 +246,7 @@ namespace Access {
                             do  {
                                 tmp_sinkHelper = ((_CustomControlEvents_SinkHelper)(this.m_aEventSinkHelpers[tmp_index]));
                                 if (((tmp_sinkHelper.m_ExitDelegate != null) 
-                                            && ((Delegate)(tmp_sinkHelper.m_ExitDelegate)).Equals(value))) {
+                                            && tmp_sinkHelper.m_ExitDelegate.Equals(value))) {
                                     this.m_aEventSinkHelpers.RemoveAt(tmp_index);
                                     this.m_ConnectionPoint.Unadvise(tmp_sinkHelper.m_dwCookie);
                                     // Other helpers remain advised, so the connection point is
@@ -256,7 +256,7 @@ namespace Access {
                                     }
                                     // Last helper removed. Release and reset so a later add calls
                                     // Init.
-                                    Marshal.ReleaseComObject(((Object)(this.m_ConnectionPoint)));
+                                    Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                     this.m_ConnectionPoint = null;
                                     this.m_aEventSinkHelpers = null;
                                     break;
@@ -290,10 +290,10 @@ namespace Access {
                     }
                     tmp_sinkHelper = new _CustomControlEvents_SinkHelper();
                     tmp_dwCookie = 0;
-                    this.m_ConnectionPoint.Advise(((Object)(tmp_sinkHelper)), out tmp_dwCookie);
+                    this.m_ConnectionPoint.Advise(tmp_sinkHelper, out tmp_dwCookie);
                     tmp_sinkHelper.m_dwCookie = tmp_dwCookie;
                     tmp_sinkHelper.m_GotFocusDelegate = value;
-                    this.m_aEventSinkHelpers.Add(((Object)(tmp_sinkHelper)));
+                    this.m_aEventSinkHelpers.Add(tmp_sinkHelper);
                 }
                 finally {
                     if (tmp_lockTaken) {
@@ -315,7 +315,7 @@ namespace Access {
                             do  {
                                 tmp_sinkHelper = ((_CustomControlEvents_SinkHelper)(this.m_aEventSinkHelpers[tmp_index]));
                                 if (((tmp_sinkHelper.m_GotFocusDelegate != null) 
-                                            && ((Delegate)(tmp_sinkHelper.m_GotFocusDelegate)).Equals(value))) {
+                                            && tmp_sinkHelper.m_GotFocusDelegate.Equals(value))) {
                                     this.m_aEventSinkHelpers.RemoveAt(tmp_index);
                                     this.m_ConnectionPoint.Unadvise(tmp_sinkHelper.m_dwCookie);
                                     // Other helpers remain advised, so the connection point is
@@ -325,7 +325,7 @@ namespace Access {
                                     }
                                     // Last helper removed. Release and reset so a later add calls
                                     // Init.
-                                    Marshal.ReleaseComObject(((Object)(this.m_ConnectionPoint)));
+                                    Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                     this.m_ConnectionPoint = null;
                                     this.m_aEventSinkHelpers = null;
                                     break;
@@ -359,10 +359,10 @@ namespace Access {
                     }
                     tmp_sinkHelper = new _CustomControlEvents_SinkHelper();
                     tmp_dwCookie = 0;
-                    this.m_ConnectionPoint.Advise(((Object)(tmp_sinkHelper)), out tmp_dwCookie);
+                    this.m_ConnectionPoint.Advise(tmp_sinkHelper, out tmp_dwCookie);
                     tmp_sinkHelper.m_dwCookie = tmp_dwCookie;
                     tmp_sinkHelper.m_LostFocusDelegate = value;
-                    this.m_aEventSinkHelpers.Add(((Object)(tmp_sinkHelper)));
+                    this.m_aEventSinkHelpers.Add(tmp_sinkHelper);
                 }
                 finally {
                     if (tmp_lockTaken) {
@@ -384,7 +384,7 @@ namespace Access {
                             do  {
                                 tmp_sinkHelper = ((_CustomControlEvents_SinkHelper)(this.m_aEventSinkHelpers[tmp_index]));
                                 if (((tmp_sinkHelper.m_LostFocusDelegate != null) 
-                                            && ((Delegate)(tmp_sinkHelper.m_LostFocusDelegate)).Equals(value))) {
+                                            && tmp_sinkHelper.m_LostFocusDelegate.Equals(value))) {
                                     this.m_aEventSinkHelpers.RemoveAt(tmp_index);
                                     this.m_ConnectionPoint.Unadvise(tmp_sinkHelper.m_dwCookie);
                                     // Other helpers remain advised, so the connection point is
@@ -394,7 +394,7 @@ namespace Access {
                                     }
                                     // Last helper removed. Release and reset so a later add calls
                                     // Init.
-                                    Marshal.ReleaseComObject(((Object)(this.m_ConnectionPoint)));
+                                    Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                     this.m_ConnectionPoint = null;
                                     this.m_aEventSinkHelpers = null;
                                     break;

@@ -16,7 +16,7 @@ namespace Access {
             // The interface ID of the custom-control event interface looked up on the container.
             System.Guid g = new System.Guid(new byte[] {226, 113, 4, 48, 38, 116, 206, 17, 171, 100, 0, 170, 0, 66, 183, 206});
             m_ConnectionPointContainer.FindConnectionPoint(ref g, out pCP);
-            m_ConnectionPoint = ((IConnectionPoint)(pCP));
+            m_ConnectionPoint = pCP;
             m_aEventSinkHelpers = new System.Collections.ArrayList();
         }
         

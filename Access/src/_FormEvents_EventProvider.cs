@@ -68,7 +68,7 @@ namespace Access
             // bytes selects a different connection point or makes the lookup fail.
             Guid riid = new Guid(new byte[] { 0xfb, 220, 0x1f, 0x33, 0x31, 0xcf, 0xcd, 0x11, 0x87, 1, 0, 170, 0, 0x3f, 15, 7 });
             m_ConnectionPointContainer.FindConnectionPoint(ref riid, out pConnectionPoint);
-            m_ConnectionPoint = (IConnectionPoint)pConnectionPoint;
+            m_ConnectionPoint = pConnectionPoint;
             // Created together with the connection point, not in the constructor, so that both are
             // null or both are set after every add and last remove.
             m_aEventSinkHelpers = new ArrayList();

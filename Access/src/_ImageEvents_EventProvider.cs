@@ -38,7 +38,7 @@ namespace Access
             // The GUID names the source interface whose events reach the sink helpers.
             // FindConnectionPoint fails if the container does not expose it.
             m_ConnectionPointContainer.FindConnectionPoint(ref guid, out tmp);
-            m_ConnectionPoint = (IConnectionPoint)tmp;
+            m_ConnectionPoint = tmp;
 
             // Create the ArrayList for the m_aEventSinkHelpers
             m_aEventSinkHelpers = new ArrayList();

@@ -36,7 +36,7 @@ namespace Access
             // A failing HRESULT surfaces as an exception, leaving m_ConnectionPoint null so the
             // next add tries the lookup again.
             m_ConnectionPointContainer.FindConnectionPoint(ref eventsGuid, out connectionPoint);
-            m_ConnectionPoint = (IConnectionPoint)connectionPoint;
+            m_ConnectionPoint = connectionPoint;
             // The list is created only after a connection point is found, so it is non-null
             // exactly while m_ConnectionPoint is.
             m_aEventSinkHelpers = new ArrayList();

@@ -7,7 +7,7 @@ namespace Access {
     /// With ClassInterfaceType.None, COM sees only the _OptionGroupEvents interface this sink
     /// implements.
     /// </summary>
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((System.Int16)(16)))]
+    [System.Runtime.InteropServices.TypeLibTypeAttribute(System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
     [System.Runtime.InteropServices.ClassInterfaceAttribute(System.Runtime.InteropServices.ClassInterfaceType.None)]
     public sealed class _OptionGroupEvents_SinkHelper : _OptionGroupEvents {
         

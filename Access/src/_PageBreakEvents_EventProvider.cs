@@ -24,7 +24,7 @@ namespace Access
             Guid eventsGuid = new Guid(new byte[] { 78, 67, 158, 188, 55, 240, 205, 17, 135, 1, 0, 170, 0, 63, 15, 7 });
 
             m_ConnectionPointContainer.FindConnectionPoint(ref eventsGuid, out connectionPoint);
-            m_ConnectionPoint = (IConnectionPoint)connectionPoint;
+            m_ConnectionPoint = connectionPoint;
             // Created last, so the list exists only once the connection point has been found.
             m_aEventSinkHelpers = new ArrayList();
         }

@@ -41,7 +41,7 @@ namespace Access
             // The GUID selects the outgoing interface this provider listens on. A failing HRESULT
             // from the lookup surfaces as an exception, and m_ConnectionPoint stays null.
             this.m_ConnectionPointContainer.FindConnectionPoint(ref tmp_guid, out pConnectionPoint);
-            this.m_ConnectionPoint = ((System.Runtime.InteropServices.ComTypes.IConnectionPoint)(pConnectionPoint));
+            this.m_ConnectionPoint = pConnectionPoint;
             this.m_aEventSinkHelpers = new System.Collections.ArrayList();
         }
         

@@ -33,7 +33,7 @@ namespace Access
             // The ComTypes declaration has no PreserveSig, so a container without this interface
             // raises a COMException here instead of returning a failure code.
             m_ConnectionPointContainer.FindConnectionPoint(ref tempGuid, out tempConnectionPoint);
-            m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)tempConnectionPoint;
+            m_ConnectionPoint = tempConnectionPoint;
             m_aEventSinkHelpers = new ArrayList();
         }
         /// <summary>

@@ -127,7 +127,7 @@ namespace Access {
             // uses it to find the matching connection point on the container.
             System.Guid g = new System.Guid(new byte[] {1, 242, 99, 241, 162, 173, 207, 17, 137, 169, 0, 160, 201, 5, 65, 41});
             m_ConnectionPointContainer.FindConnectionPoint(ref g, out pCP);
-            m_ConnectionPoint = ((IConnectionPoint)(pCP));
+            m_ConnectionPoint = pCP;
             m_aEventSinkHelpers = new System.Collections.ArrayList();
         }
         

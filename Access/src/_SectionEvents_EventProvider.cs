@@ -42,7 +42,7 @@ namespace Access
             // Same lookup as the page header provider, here for the section events' outgoing
             // interface. A failure leaves m_ConnectionPoint null, so the next add retries.
             this.m_ConnectionPointContainer.FindConnectionPoint(ref tmp_guid, out pConnectionPoint);
-            this.m_ConnectionPoint = ((System.Runtime.InteropServices.ComTypes.IConnectionPoint)(pConnectionPoint));
+            this.m_ConnectionPoint = pConnectionPoint;
             this.m_aEventSinkHelpers = new System.Collections.ArrayList();
         }
         

@@ -26,7 +26,7 @@ namespace Access {
 			// has none for it, FindConnectionPoint throws and neither field is set.
 			System.Guid targetGuid = new System.Guid(new byte[] { 114, 233, 6, 59, 124, 228, 205, 17, 135, 1, 0, 170, 0, 63, 15, 7 });
 			this.m_ConnectionPointContainer.FindConnectionPoint(ref targetGuid, out targetConnectionPoint);
-			this.m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint) targetConnectionPoint;
+			this.m_ConnectionPoint = targetConnectionPoint;
 			// Always a fresh list. Init only runs while m_ConnectionPoint is null, and the remove
 			// methods null this list at the same time.
 			this.m_aEventSinkHelpers = new System.Collections.ArrayList();

@@ -39,7 +39,7 @@ namespace Access
             // A failing HRESULT surfaces as an exception before the fields are assigned.
             // m_ConnectionPoint then stays null, so the next add tries Init again.
             this.m_ConnectionPointContainer.FindConnectionPoint(ref riid, out point);
-            this.m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint) point;
+            this.m_ConnectionPoint = point;
             this.m_aEventSinkHelpers = new ArrayList();
         }
 

@@ -37,7 +37,7 @@ namespace Access
             byte[] GuidBytes = new byte[] { 95, 67, 158, 188, 55, 240, 205, 17, 135, 1, 0, 170, 0, 63, 15, 7 };
             Guid TmpGuid = new Guid(GuidBytes);
             m_ConnectionPointContainer.FindConnectionPoint(ref TmpGuid, out ConnectionPoint);
-            m_ConnectionPoint = (IConnectionPoint)ConnectionPoint;
+            m_ConnectionPoint = ConnectionPoint;
             m_aEventSinkHelpers = new ArrayList();
         }
 

@@ -22,7 +22,7 @@ namespace Access
       // Interface ID of the outgoing event interface that is requested from the container.
       Guid riid = new Guid(new byte[] { (byte) 165, (byte) 34, (byte) 179, (byte) 144, (byte) 217, (byte) 241, (byte) 205, (byte) 17, (byte) 135, (byte) 1, (byte) 0, (byte) 170, (byte) 0, (byte) 63, (byte) 15, (byte) 7 });
       this.m_ConnectionPointContainer.FindConnectionPoint(ref riid, out pCP);
-      this.m_ConnectionPoint = (IConnectionPoint) pCP;
+      this.m_ConnectionPoint = pCP;
       this.m_aEventSinkHelpers = new ArrayList();
     }
 
@@ -35,8 +35,8 @@ namespace Access
     {
       // Finalize is invoked through reflection, so it dispatches virtually. The finalizer is then
       // suppressed so the garbage collector does not run it a second time.
-      typeof(object).GetMethod("Finalize", BindingFlags.Instance | BindingFlags.NonPublic).Invoke((object) this, null);
-      GC.SuppressFinalize((object) this);
+      typeof(object).GetMethod("Finalize", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(this, null);
+      GC.SuppressFinalize(this);
     }
   }
 }
