@@ -84,7 +84,7 @@ namespace Access
                                 // is removed, and then the loop stops. A handler added twice stays
                                 // subscribed until it is removed a second time. Helpers added for
                                 // Terminate have a null Initialize delegate and are skipped.
-                                if (((tmpSinkHelper.m_InitializeDelegate != null) && (tmpSinkHelper.m_InitializeDelegate.Equals(value) == true)))
+                                if (((tmpSinkHelper.m_InitializeDelegate != null) && (tmpSinkHelper.m_InitializeDelegate.Equals(value))))
                                 {
                                     this.m_aEventSinkHelpers.RemoveAt(tmpCurrentEventSinkHelper);
                                     this.m_ConnectionPoint.Unadvise(tmpSinkHelper.m_dwCookie);
@@ -155,7 +155,7 @@ namespace Access
                             do
                             {
                                 _DummyEvents_SinkHelper tmpSinkHelper = ((_DummyEvents_SinkHelper)(this.m_aEventSinkHelpers[tmpCurrentEventSinkHelper]));
-                                if (((tmpSinkHelper.m_TerminateDelegate != null) && (tmpSinkHelper.m_TerminateDelegate.Equals(value) == true)))
+                                if (((tmpSinkHelper.m_TerminateDelegate != null) && (tmpSinkHelper.m_TerminateDelegate.Equals(value))))
                                 {
                                     this.m_aEventSinkHelpers.RemoveAt(tmpCurrentEventSinkHelper);
                                     this.m_ConnectionPoint.Unadvise(tmpSinkHelper.m_dwCookie);

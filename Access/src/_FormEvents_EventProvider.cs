@@ -126,7 +126,7 @@ namespace Access
                             // Matches by Delegate.Equals, meaning the same method and target, so a
                             // null value matches nothing. Helpers added for other events have this
                             // field null and are skipped.
-                            if ((helper.m_ApplyFilterDelegate != null) && (helper.m_ApplyFilterDelegate.Equals(value) != false))
+                            if ((helper.m_ApplyFilterDelegate != null) && (helper.m_ApplyFilterDelegate.Equals(value)))
                             {
                                 // Only the first match is removed because of the break below, so
                                 // shrinking the list never disturbs the scan.
@@ -193,7 +193,7 @@ namespace Access
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Only an equal Dirty delegate matches;
                             // helpers of other events never match.
-                            if ((helper.m_DirtyDelegate != null) && (helper.m_DirtyDelegate.Equals(value) != false))
+                            if ((helper.m_DirtyDelegate != null) && (helper.m_DirtyDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -248,7 +248,7 @@ namespace Access
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Equal Load delegate only;
                             // only one helper goes per call.
-                            if ((helper.m_LoadDelegate != null) && (helper.m_LoadDelegate.Equals(value) != false))
+                            if ((helper.m_LoadDelegate != null) && (helper.m_LoadDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -303,7 +303,7 @@ namespace Access
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Helpers for other events have m_CurrentDelegate null and are
                             // skipped.
-                            if ((helper.m_CurrentDelegate != null) && (helper.m_CurrentDelegate.Equals(value) != false))
+                            if ((helper.m_CurrentDelegate != null) && (helper.m_CurrentDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -358,7 +358,7 @@ namespace Access
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // The first equal BeforeInsert helper found, in the order they were
                             // added, is taken.
-                            if ((helper.m_BeforeInsertDelegate != null) && (helper.m_BeforeInsertDelegate.Equals(value) != false))
+                            if ((helper.m_BeforeInsertDelegate != null) && (helper.m_BeforeInsertDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -413,7 +413,7 @@ namespace Access
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Only the first equal delegate is removed; a second copy added
                             // earlier or later stays connected.
-                            if ((helper.m_AfterInsertDelegate != null) && (helper.m_AfterInsertDelegate.Equals(value) != false))
+                            if ((helper.m_AfterInsertDelegate != null) && (helper.m_AfterInsertDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -468,7 +468,7 @@ namespace Access
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Skips helpers of other events, whose BeforeUpdate field is null.
-                            if ((helper.m_BeforeUpdateDelegate != null) && (helper.m_BeforeUpdateDelegate.Equals(value) != false))
+                            if ((helper.m_BeforeUpdateDelegate != null) && (helper.m_BeforeUpdateDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -522,7 +522,7 @@ namespace Access
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Equal AfterUpdate delegate only.
-                            if ((helper.m_AfterUpdateDelegate != null) && (helper.m_AfterUpdateDelegate.Equals(value) != false))
+                            if ((helper.m_AfterUpdateDelegate != null) && (helper.m_AfterUpdateDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -576,7 +576,7 @@ namespace Access
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Only an equal Delete delegate matches.
-                            if ((helper.m_DeleteDelegate != null) && (helper.m_DeleteDelegate.Equals(value) != false))
+                            if ((helper.m_DeleteDelegate != null) && (helper.m_DeleteDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -629,7 +629,7 @@ namespace Access
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Only helpers whose BeforeDelConfirm field is set can match.
-                            if ((helper.m_BeforeDelConfirmDelegate != null) && (helper.m_BeforeDelConfirmDelegate.Equals(value) != false))
+                            if ((helper.m_BeforeDelConfirmDelegate != null) && (helper.m_BeforeDelConfirmDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -684,7 +684,7 @@ namespace Access
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Equal AfterDelConfirm delegate only; one
                             // removal per call.
-                            if ((helper.m_AfterDelConfirmDelegate != null) && (helper.m_AfterDelConfirmDelegate.Equals(value) != false))
+                            if ((helper.m_AfterDelConfirmDelegate != null) && (helper.m_AfterDelConfirmDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -738,7 +738,7 @@ namespace Access
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Helpers for other events have m_OpenDelegate null and are skipped.
-                            if ((helper.m_OpenDelegate != null) && (helper.m_OpenDelegate.Equals(value) != false))
+                            if ((helper.m_OpenDelegate != null) && (helper.m_OpenDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -791,7 +791,7 @@ namespace Access
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Only an equal Resize delegate matches.
-                            if ((helper.m_ResizeDelegate != null) && (helper.m_ResizeDelegate.Equals(value) != false))
+                            if ((helper.m_ResizeDelegate != null) && (helper.m_ResizeDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -844,7 +844,7 @@ namespace Access
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Only the first equal delegate is removed per call.
-                            if ((helper.m_UnloadDelegate != null) && (helper.m_UnloadDelegate.Equals(value) != false))
+                            if ((helper.m_UnloadDelegate != null) && (helper.m_UnloadDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -897,7 +897,7 @@ namespace Access
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Equal Close delegate only.
-                            if ((helper.m_CloseDelegate != null) && (helper.m_CloseDelegate.Equals(value) != false))
+                            if ((helper.m_CloseDelegate != null) && (helper.m_CloseDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -951,7 +951,7 @@ namespace Access
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Helpers of other events never match here.
-                            if ((helper.m_ActivateDelegate != null) && (helper.m_ActivateDelegate.Equals(value) != false))
+                            if ((helper.m_ActivateDelegate != null) && (helper.m_ActivateDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -1004,7 +1004,7 @@ namespace Access
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // The first equal Deactivate helper in the order added is removed.
-                            if ((helper.m_DeactivateDelegate != null) && (helper.m_DeactivateDelegate.Equals(value) != false))
+                            if ((helper.m_DeactivateDelegate != null) && (helper.m_DeactivateDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -1057,7 +1057,7 @@ namespace Access
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Equal GotFocus delegate only.
-                            if ((helper.m_GotFocusDelegate != null) && (helper.m_GotFocusDelegate.Equals(value) != false))
+                            if ((helper.m_GotFocusDelegate != null) && (helper.m_GotFocusDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -1110,7 +1110,7 @@ namespace Access
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Only helpers with a LostFocus delegate are candidates.
-                            if ((helper.m_LostFocusDelegate != null) && (helper.m_LostFocusDelegate.Equals(value) != false))
+                            if ((helper.m_LostFocusDelegate != null) && (helper.m_LostFocusDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -1163,7 +1163,7 @@ namespace Access
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // One removal per call; a handler added twice needs two removes.
-                            if ((helper.m_ClickDelegate != null) && (helper.m_ClickDelegate.Equals(value) != false))
+                            if ((helper.m_ClickDelegate != null) && (helper.m_ClickDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -1216,7 +1216,7 @@ namespace Access
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Only an equal DblClick delegate matches.
-                            if ((helper.m_DblClickDelegate != null) && (helper.m_DblClickDelegate.Equals(value) != false))
+                            if ((helper.m_DblClickDelegate != null) && (helper.m_DblClickDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -1269,7 +1269,7 @@ namespace Access
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Helpers of other events have this field null and are skipped.
-                            if ((helper.m_MouseDownDelegate != null) && (helper.m_MouseDownDelegate.Equals(value) != false))
+                            if ((helper.m_MouseDownDelegate != null) && (helper.m_MouseDownDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -1322,7 +1322,7 @@ namespace Access
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Equal MouseMove delegate only.
-                            if ((helper.m_MouseMoveDelegate != null) && (helper.m_MouseMoveDelegate.Equals(value) != false))
+                            if ((helper.m_MouseMoveDelegate != null) && (helper.m_MouseMoveDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -1375,7 +1375,7 @@ namespace Access
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Only the first match is removed.
-                            if ((helper.m_MouseUpDelegate != null) && (helper.m_MouseUpDelegate.Equals(value) != false))
+                            if ((helper.m_MouseUpDelegate != null) && (helper.m_MouseUpDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -1428,7 +1428,7 @@ namespace Access
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Only an equal KeyDown delegate matches.
-                            if ((helper.m_KeyDownDelegate != null) && (helper.m_KeyDownDelegate.Equals(value) != false))
+                            if ((helper.m_KeyDownDelegate != null) && (helper.m_KeyDownDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -1481,7 +1481,7 @@ namespace Access
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Helpers for other events never match here.
-                            if ((helper.m_KeyPressDelegate != null) && (helper.m_KeyPressDelegate.Equals(value) != false))
+                            if ((helper.m_KeyPressDelegate != null) && (helper.m_KeyPressDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -1534,7 +1534,7 @@ namespace Access
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Equal KeyUp delegate only.
-                            if ((helper.m_KeyUpDelegate != null) && (helper.m_KeyUpDelegate.Equals(value) != false))
+                            if ((helper.m_KeyUpDelegate != null) && (helper.m_KeyUpDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -1587,7 +1587,7 @@ namespace Access
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Only helpers with an Error delegate can match.
-                            if ((helper.m_ErrorDelegate != null) && (helper.m_ErrorDelegate.Equals(value) != false))
+                            if ((helper.m_ErrorDelegate != null) && (helper.m_ErrorDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -1640,7 +1640,7 @@ namespace Access
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // The first equal Timer helper in the order added is removed.
-                            if ((helper.m_TimerDelegate != null) && (helper.m_TimerDelegate.Equals(value) != false))
+                            if ((helper.m_TimerDelegate != null) && (helper.m_TimerDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -1695,7 +1695,7 @@ namespace Access
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Helpers added for ApplyFilter have m_FilterDelegate null and never
                             // match here.
-                            if ((helper.m_FilterDelegate != null) && (helper.m_FilterDelegate.Equals(value) != false))
+                            if ((helper.m_FilterDelegate != null) && (helper.m_FilterDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);

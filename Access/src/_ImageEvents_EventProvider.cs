@@ -92,7 +92,7 @@ namespace Access
                     {
                         _ImageEvents_SinkHelper sinkHelper = (_ImageEvents_SinkHelper)m_aEventSinkHelpers[i];
                         // Check to see if the delegate matches.
-                        if (sinkHelper.m_ClickDelegate != null && sinkHelper.m_ClickDelegate.Equals(handler) == true)
+                        if (sinkHelper.m_ClickDelegate != null && sinkHelper.m_ClickDelegate.Equals(handler))
                         {
                             // Un-advise the event.
                             m_aEventSinkHelpers.RemoveAt(i);
@@ -156,7 +156,7 @@ namespace Access
                     {
                         _ImageEvents_SinkHelper sinkHelper = (_ImageEvents_SinkHelper)m_aEventSinkHelpers[i];
                         // Check to see if the delegate matches.
-                        if (sinkHelper.m_DblClickDelegate != null && sinkHelper.m_DblClickDelegate.Equals(handler) == true)
+                        if (sinkHelper.m_DblClickDelegate != null && sinkHelper.m_DblClickDelegate.Equals(handler))
                         {
                             // Un-advise the event.
                             m_aEventSinkHelpers.RemoveAt(i);
@@ -213,7 +213,7 @@ namespace Access
                     {
                         _ImageEvents_SinkHelper sinkHelper = (_ImageEvents_SinkHelper)m_aEventSinkHelpers[i];
                         // Check to see if the delegate matches.
-                        if (sinkHelper.m_MouseDownDelegate != null && sinkHelper.m_MouseDownDelegate.Equals(handler) == true)
+                        if (sinkHelper.m_MouseDownDelegate != null && sinkHelper.m_MouseDownDelegate.Equals(handler))
                         {
                             // Un-advise the event.
                             m_aEventSinkHelpers.RemoveAt(i);
@@ -270,7 +270,7 @@ namespace Access
                     {
                         _ImageEvents_SinkHelper sinkHelper = (_ImageEvents_SinkHelper)m_aEventSinkHelpers[i];
                         // Check to see if the delegate matches.
-                        if (sinkHelper.m_MouseMoveDelegate != null && sinkHelper.m_MouseMoveDelegate.Equals(handler) == true)
+                        if (sinkHelper.m_MouseMoveDelegate != null && sinkHelper.m_MouseMoveDelegate.Equals(handler))
                         {
                             // Un-advise the event.
                             m_aEventSinkHelpers.RemoveAt(i);
@@ -327,7 +327,7 @@ namespace Access
                     {
                         _ImageEvents_SinkHelper sinkHelper = (_ImageEvents_SinkHelper)m_aEventSinkHelpers[i];
                         // Check to see if the delegate matches.
-                        if (sinkHelper.m_MouseUpDelegate != null && sinkHelper.m_MouseUpDelegate.Equals(handler) == true)
+                        if (sinkHelper.m_MouseUpDelegate != null && sinkHelper.m_MouseUpDelegate.Equals(handler))
                         {
                             // Un-advise the event.
                             m_aEventSinkHelpers.RemoveAt(i);

@@ -99,7 +99,7 @@ namespace Access
                                 // Count was read before RemoveAt and includes helpers for every
                                 // event, so this is true only when the removed helper was the last
                                 // one of any kind.
-                                if ((count > 1) == false)
+                                if (count <= 1)
                                 {
                                     // Once no handlers remain, the connection point is released
                                     // and both fields are nulled, so the next add of any event
@@ -156,7 +156,7 @@ namespace Access
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                                 // True only when this was the last helper of any event; the
                                 // connection point is then released.
-                                if ((count > 1) == false)
+                                if (count <= 1)
                                 {
                                     System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
@@ -207,7 +207,7 @@ namespace Access
                             {
                                 m_aEventSinkHelpers.RemoveAt(i);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
-                                if ((count > 1) == false)
+                                if (count <= 1)
                                 {
                                     System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
@@ -258,7 +258,7 @@ namespace Access
                             {
                                 m_aEventSinkHelpers.RemoveAt(i);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
-                                if ((count > 1) == false)
+                                if (count <= 1)
                                 {
                                     System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
@@ -309,7 +309,7 @@ namespace Access
                             {
                                 m_aEventSinkHelpers.RemoveAt(i);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
-                                if ((count > 1) == false)
+                                if (count <= 1)
                                 {
                                     System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
@@ -360,7 +360,7 @@ namespace Access
                             {
                                 m_aEventSinkHelpers.RemoveAt(i);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
-                                if ((count > 1) == false)
+                                if (count <= 1)
                                 {
                                     System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
@@ -411,7 +411,7 @@ namespace Access
                             {
                                 m_aEventSinkHelpers.RemoveAt(i);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
-                                if ((count > 1) == false)
+                                if (count <= 1)
                                 {
                                     System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
@@ -462,7 +462,7 @@ namespace Access
                             {
                                 m_aEventSinkHelpers.RemoveAt(i);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
-                                if ((count > 1) == false)
+                                if (count <= 1)
                                 {
                                     System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
@@ -513,7 +513,7 @@ namespace Access
                             {
                                 m_aEventSinkHelpers.RemoveAt(i);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
-                                if ((count > 1) == false)
+                                if (count <= 1)
                                 {
                                     System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
@@ -564,7 +564,7 @@ namespace Access
                             {
                                 m_aEventSinkHelpers.RemoveAt(i);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
-                                if ((count > 1) == false)
+                                if (count <= 1)
                                 {
                                     System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;

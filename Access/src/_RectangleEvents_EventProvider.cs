@@ -64,7 +64,7 @@ namespace Access
                                 // Only the first helper whose Click delegate matches is removed.
                                 // Helpers added for other rectangle events have a null Click
                                 // delegate and are skipped.
-                                if (((tmpSinkHelper.m_ClickDelegate != null) && (tmpSinkHelper.m_ClickDelegate.Equals(value) == true)))
+                                if (((tmpSinkHelper.m_ClickDelegate != null) && (tmpSinkHelper.m_ClickDelegate.Equals(value))))
                                 {
                                     this.m_aEventSinkHelpers.RemoveAt(tmpCurrentEventSinkHelper);
                                     this.m_ConnectionPoint.Unadvise(tmpSinkHelper.m_dwCookie);
@@ -134,7 +134,7 @@ namespace Access
                             do
                             {
                                 _RectangleEvents_SinkHelper tmpSinkHelper = ((_RectangleEvents_SinkHelper)(this.m_aEventSinkHelpers[tmpCurrentEventSinkHelper]));
-                                if (((tmpSinkHelper.m_DblClickDelegate != null) && (tmpSinkHelper.m_DblClickDelegate.Equals(value) == true)))
+                                if (((tmpSinkHelper.m_DblClickDelegate != null) && (tmpSinkHelper.m_DblClickDelegate.Equals(value))))
                                 {
                                     this.m_aEventSinkHelpers.RemoveAt(tmpCurrentEventSinkHelper);
                                     this.m_ConnectionPoint.Unadvise(tmpSinkHelper.m_dwCookie);
@@ -200,7 +200,7 @@ namespace Access
                             do
                             {
                                 _RectangleEvents_SinkHelper tmpSinkHelper = ((_RectangleEvents_SinkHelper)(this.m_aEventSinkHelpers[tmpCurrentEventSinkHelper]));
-                                if (((tmpSinkHelper.m_MouseDownDelegate != null) && (tmpSinkHelper.m_MouseDownDelegate.Equals(value) == true)))
+                                if (((tmpSinkHelper.m_MouseDownDelegate != null) && (tmpSinkHelper.m_MouseDownDelegate.Equals(value))))
                                 {
                                     this.m_aEventSinkHelpers.RemoveAt(tmpCurrentEventSinkHelper);
                                     this.m_ConnectionPoint.Unadvise(tmpSinkHelper.m_dwCookie);
@@ -267,7 +267,7 @@ namespace Access
                             do
                             {
                                 _RectangleEvents_SinkHelper tmpSinkHelper = ((_RectangleEvents_SinkHelper)(this.m_aEventSinkHelpers[tmpCurrentEventSinkHelper]));
-                                if (((tmpSinkHelper.m_MouseMoveDelegate != null) && (tmpSinkHelper.m_MouseMoveDelegate.Equals(value) == true)))
+                                if (((tmpSinkHelper.m_MouseMoveDelegate != null) && (tmpSinkHelper.m_MouseMoveDelegate.Equals(value))))
                                 {
                                     this.m_aEventSinkHelpers.RemoveAt(tmpCurrentEventSinkHelper);
                                     this.m_ConnectionPoint.Unadvise(tmpSinkHelper.m_dwCookie);
@@ -333,7 +333,7 @@ namespace Access
                             do
                             {
                                 _RectangleEvents_SinkHelper tmpSinkHelper = ((_RectangleEvents_SinkHelper)(this.m_aEventSinkHelpers[tmpCurrentEventSinkHelper]));
-                                if (((tmpSinkHelper.m_MouseUpDelegate != null) && (tmpSinkHelper.m_MouseUpDelegate.Equals(value) == true)))
+                                if (((tmpSinkHelper.m_MouseUpDelegate != null) && (tmpSinkHelper.m_MouseUpDelegate.Equals(value))))
                                 {
                                     this.m_aEventSinkHelpers.RemoveAt(tmpCurrentEventSinkHelper);
                                     this.m_ConnectionPoint.Unadvise(tmpSinkHelper.m_dwCookie);
