@@ -487,7 +487,6 @@ namespace Access
           this.m_aEventSinkHelpers = null;
         }
       }
-      typeof(object).GetMethod("Finalize", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(this, null);
       GC.SuppressFinalize(this);
     }
   }

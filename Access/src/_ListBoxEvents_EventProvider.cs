@@ -1277,8 +1277,7 @@ namespace Access {
             m_ConnectionPointContainer = (IConnectionPointContainer)container;
         }
         /// <summary>
-        /// Runs the finalize logic now, then keeps the garbage collector from running it a second
-        /// time.
+        /// Unadvises every sink helper and releases the connection point.
         /// </summary>
         public void Dispose() {
             lock (this) {
@@ -1291,10 +1290,6 @@ namespace Access {
                     m_aEventSinkHelpers = null;
                 }
             }
-            // Finalize is reached through reflection because C# does not allow calling it
-            // directly.
-            GetType().GetMethod("Finalize", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(this, null);
-            // This comes after the invoke, so if Finalize throws, finalization stays registered.
             GC.SuppressFinalize(this);
         }
     }

@@ -632,9 +632,6 @@ namespace Access
 					m_aEventSinkHelpers = null;
 				}
 			}
-			typeof(object).GetMethod("Finalize", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(this, null);
-			// Finalization is suppressed after the explicit call, so it does not run again when
-			// the object is collected.
 			GC.SuppressFinalize(this);
 		}
 	}

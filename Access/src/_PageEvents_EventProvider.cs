@@ -372,9 +372,6 @@ namespace Access
                     m_aEventSinkHelpers = null;
                 }
             }
-            // Runs the Finalize method found by reflection, then suppresses finalization so it
-            // does not run again.
-            GetType().GetMethod("Finalize", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(this, null);
             System.GC.SuppressFinalize(this);
         }
     }

@@ -578,9 +578,6 @@ namespace Access {
 					this.m_aEventSinkHelpers = null;
 				}
 			}
-			// Invokes Finalize on this instance through reflection, then stops the collector from
-			// running the finalizer a second time.
-			typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
 			System.GC.SuppressFinalize(this);
 		}
 

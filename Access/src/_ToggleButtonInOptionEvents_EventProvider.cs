@@ -561,9 +561,6 @@ namespace Access
                     m_aEventSinkHelpers = null;
                 }
             }
-            // Runs the Finalize method found by reflection, then suppresses finalization so it
-            // does not run a second time.
-            GetType().GetMethod("Finalize", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(this, null);
             System.GC.SuppressFinalize(this);
         }
     }

@@ -33,9 +33,6 @@ namespace Access
 
     public void Dispose()
     {
-      // Finalize is invoked through reflection, so it dispatches virtually. The finalizer is then
-      // suppressed so the garbage collector does not run it a second time.
-      typeof(object).GetMethod("Finalize", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(this, null);
       GC.SuppressFinalize(this);
     }
   }
