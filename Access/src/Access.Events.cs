@@ -2,22 +2,12 @@ using System.Runtime.InteropServices;
 
 namespace Access
 {
-    // Types the providers and sink helpers name but no file of the first commit declares:
-    // for each event source its sink interface (_XxxEvents, the methods the source calls, with
-    // Access's IID and DISPIDs), its _XxxEvents_Event interface (in the form its provider
-    // implements: events or add_/remove_ methods; its ComEventInterface names the provider) and
-    // one delegate per event, with the ref/out parameters its sink helper passes on.
+    // The event types of Access's event sources: for each its sink interface (_XxxEvents, the
+    // methods the source calls, with Access's IID and DISPIDs), its _XxxEvents_Event interface (in
+    // the form its provider implements: events or add_/remove_ methods; its ComEventInterface
+    // names the provider) and one delegate per event, with the ref/out parameters its sink helper
+    // passes on. Reference is the argument of the References events.
     public interface Reference { }
-    public interface AllForms : AllObjects { }
-    public interface AllReports : AllObjects { }
-    public interface AllMacros : AllObjects { }
-    public interface AllModules : AllObjects { }
-    public interface AllQueries : AllObjects { }
-    public interface AllTables : AllObjects { }
-    public interface AllViews : AllObjects { }
-    public interface AllStoredProcedures : AllObjects { }
-    public interface AllDatabaseDiagrams : AllObjects { }
-    public interface AllDataAccessPages : AllObjects { }
 
     [ComImport, Guid("7AD9E905-BAF8-11CE-A68A-00AA003F0F07"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface _PageHdrFtrInReportEvents

@@ -132,6 +132,19 @@ namespace Access {
         new System.Collections.IEnumerator GetEnumerator();
     }
     
+    // The interface of each collection class in this file (AllFormsClass implements AllForms, and
+    // so on); each is AllObjects and adds no member.
+    public interface AllForms : AllObjects { }
+    public interface AllReports : AllObjects { }
+    public interface AllMacros : AllObjects { }
+    public interface AllModules : AllObjects { }
+    public interface AllQueries : AllObjects { }
+    public interface AllTables : AllObjects { }
+    public interface AllViews : AllObjects { }
+    public interface AllStoredProcedures : AllObjects { }
+    public interface AllDatabaseDiagrams : AllObjects { }
+    public interface AllDataAccessPages : AllObjects { }
+    
     /// <summary>
     /// Creatable wrapper for the queries collection. The CLSID must match the registered class.
     /// </summary>
