@@ -71,7 +71,7 @@ namespace Access {
 			}
 			remove
 			{
-				int aCookie;
+				int aIndex;
 				int aCount;
 				int aCountMinusOne;
 				Access._BoundObjectFrameEvents_SinkHelper aSink;
@@ -83,11 +83,9 @@ namespace Access {
 					{
 						aCount = m_aEventSinkHelpers.Count;
 						aCountMinusOne = aCount - 1;
-						// aCookie here is a list index, not an Advise cookie; the cookie is read
-						// from the helper.
-						for (aCookie = 0; aCookie <= aCountMinusOne; aCookie++)
+						for (aIndex = 0; aIndex <= aCountMinusOne; aIndex++)
 						{
-							aSink = (Access._BoundObjectFrameEvents_SinkHelper) m_aEventSinkHelpers[aCookie];
+							aSink = (Access._BoundObjectFrameEvents_SinkHelper) m_aEventSinkHelpers[aIndex];
 							// Helpers made by other events leave this slot null and are skipped,
 							// so only an Updated subscription can match. The first equal delegate
 							// wins.
@@ -96,7 +94,7 @@ namespace Access {
 								// The helper is dropped from the list before its sink is detached,
 								// and the loop stops at once because indices have shifted and the
 								// list may be set to null below.
-								m_aEventSinkHelpers.RemoveAt(aCookie);
+								m_aEventSinkHelpers.RemoveAt(aIndex);
 								m_ConnectionPoint.Unadvise(aSink.m_dwCookie);
 								// aCount was taken before RemoveAt, so 1 means the list is now
 								// empty. For example, with a Click and a KeyUp handler, removing
@@ -145,7 +143,7 @@ namespace Access {
 			}
 			remove
 			{
-				int aCookie;
+				int aIndex;
 				int aCount;
 				int aCountMinusOne;
 				Access._BoundObjectFrameEvents_SinkHelper aSink;
@@ -155,12 +153,12 @@ namespace Access {
 					{
 						aCount = m_aEventSinkHelpers.Count;
 						aCountMinusOne = aCount - 1;
-						for (aCookie = 0; aCookie <= aCountMinusOne; aCookie++)
+						for (aIndex = 0; aIndex <= aCountMinusOne; aIndex++)
 						{
-							aSink = (Access._BoundObjectFrameEvents_SinkHelper) m_aEventSinkHelpers[aCookie];
+							aSink = (Access._BoundObjectFrameEvents_SinkHelper) m_aEventSinkHelpers[aIndex];
 							if (aSink.m_BeforeUpdateDelegate != null && aSink.m_BeforeUpdateDelegate.Equals(value))
 							{
-								m_aEventSinkHelpers.RemoveAt(aCookie);
+								m_aEventSinkHelpers.RemoveAt(aIndex);
 								m_ConnectionPoint.Unadvise(aSink.m_dwCookie);
 								if (aCount <= 1)
 								{
@@ -201,7 +199,7 @@ namespace Access {
 			}
 			remove
 			{
-				int aCookie;
+				int aIndex;
 				int aCount;
 				int aCountMinusOne;
 				Access._BoundObjectFrameEvents_SinkHelper aSink;
@@ -211,12 +209,12 @@ namespace Access {
 					{
 						aCount = m_aEventSinkHelpers.Count;
 						aCountMinusOne = aCount - 1;
-						for (aCookie = 0; aCookie <= aCountMinusOne; aCookie++)
+						for (aIndex = 0; aIndex <= aCountMinusOne; aIndex++)
 						{
-							aSink = (Access._BoundObjectFrameEvents_SinkHelper) m_aEventSinkHelpers[aCookie];
+							aSink = (Access._BoundObjectFrameEvents_SinkHelper) m_aEventSinkHelpers[aIndex];
 							if (aSink.m_AfterUpdateDelegate != null && aSink.m_AfterUpdateDelegate.Equals(value))
 							{
-								m_aEventSinkHelpers.RemoveAt(aCookie);
+								m_aEventSinkHelpers.RemoveAt(aIndex);
 								m_ConnectionPoint.Unadvise(aSink.m_dwCookie);
 								if (aCount <= 1)
 								{
@@ -257,7 +255,7 @@ namespace Access {
 			}
 			remove
 			{
-				int aCookie;
+				int aIndex;
 				int aCount;
 				int aCountMinusOne;
 				Access._BoundObjectFrameEvents_SinkHelper aSink;
@@ -267,12 +265,12 @@ namespace Access {
 					{
 						aCount = m_aEventSinkHelpers.Count;
 						aCountMinusOne = aCount - 1;
-						for (aCookie = 0; aCookie <= aCountMinusOne; aCookie++)
+						for (aIndex = 0; aIndex <= aCountMinusOne; aIndex++)
 						{
-							aSink = (Access._BoundObjectFrameEvents_SinkHelper) m_aEventSinkHelpers[aCookie];
+							aSink = (Access._BoundObjectFrameEvents_SinkHelper) m_aEventSinkHelpers[aIndex];
 							if (aSink.m_EnterDelegate != null && aSink.m_EnterDelegate.Equals(value))
 							{
-								m_aEventSinkHelpers.RemoveAt(aCookie);
+								m_aEventSinkHelpers.RemoveAt(aIndex);
 								m_ConnectionPoint.Unadvise(aSink.m_dwCookie);
 								if (aCount <= 1)
 								{
@@ -313,7 +311,7 @@ namespace Access {
 			}
 			remove
 			{
-				int aCookie;
+				int aIndex;
 				int aCount;
 				int aCountMinusOne;
 				Access._BoundObjectFrameEvents_SinkHelper aSink;
@@ -323,12 +321,12 @@ namespace Access {
 					{
 						aCount = m_aEventSinkHelpers.Count;
 						aCountMinusOne = aCount - 1;
-						for (aCookie = 0; aCookie <= aCountMinusOne; aCookie++)
+						for (aIndex = 0; aIndex <= aCountMinusOne; aIndex++)
 						{
-							aSink = (Access._BoundObjectFrameEvents_SinkHelper) m_aEventSinkHelpers[aCookie];
+							aSink = (Access._BoundObjectFrameEvents_SinkHelper) m_aEventSinkHelpers[aIndex];
 							if (aSink.m_ExitDelegate != null && aSink.m_ExitDelegate.Equals(value))
 							{
-								m_aEventSinkHelpers.RemoveAt(aCookie);
+								m_aEventSinkHelpers.RemoveAt(aIndex);
 								m_ConnectionPoint.Unadvise(aSink.m_dwCookie);
 								if (aCount <= 1)
 								{
@@ -369,7 +367,7 @@ namespace Access {
 			}
 			remove
 			{
-				int aCookie;
+				int aIndex;
 				int aCount;
 				int aCountMinusOne;
 				Access._BoundObjectFrameEvents_SinkHelper aSink;
@@ -379,12 +377,12 @@ namespace Access {
 					{
 						aCount = m_aEventSinkHelpers.Count;
 						aCountMinusOne = aCount - 1;
-						for (aCookie = 0; aCookie <= aCountMinusOne; aCookie++)
+						for (aIndex = 0; aIndex <= aCountMinusOne; aIndex++)
 						{
-							aSink = (Access._BoundObjectFrameEvents_SinkHelper) m_aEventSinkHelpers[aCookie];
+							aSink = (Access._BoundObjectFrameEvents_SinkHelper) m_aEventSinkHelpers[aIndex];
 							if (aSink.m_GotFocusDelegate != null && aSink.m_GotFocusDelegate.Equals(value))
 							{
-								m_aEventSinkHelpers.RemoveAt(aCookie);
+								m_aEventSinkHelpers.RemoveAt(aIndex);
 								m_ConnectionPoint.Unadvise(aSink.m_dwCookie);
 								if (aCount <= 1)
 								{
@@ -425,7 +423,7 @@ namespace Access {
 			}
 			remove
 			{
-				int aCookie;
+				int aIndex;
 				int aCount;
 				int aCountMinusOne;
 				Access._BoundObjectFrameEvents_SinkHelper aSink;
@@ -435,12 +433,12 @@ namespace Access {
 					{
 						aCount = m_aEventSinkHelpers.Count;
 						aCountMinusOne = aCount - 1;
-						for (aCookie = 0; aCookie <= aCountMinusOne; aCookie++)
+						for (aIndex = 0; aIndex <= aCountMinusOne; aIndex++)
 						{
-							aSink = (Access._BoundObjectFrameEvents_SinkHelper) m_aEventSinkHelpers[aCookie];
+							aSink = (Access._BoundObjectFrameEvents_SinkHelper) m_aEventSinkHelpers[aIndex];
 							if (aSink.m_LostFocusDelegate != null && aSink.m_LostFocusDelegate.Equals(value))
 							{
-								m_aEventSinkHelpers.RemoveAt(aCookie);
+								m_aEventSinkHelpers.RemoveAt(aIndex);
 								m_ConnectionPoint.Unadvise(aSink.m_dwCookie);
 								if (aCount <= 1)
 								{
@@ -481,7 +479,7 @@ namespace Access {
 			}
 			remove
 			{
-				int aCookie;
+				int aIndex;
 				int aCount;
 				int aCountMinusOne;
 				Access._BoundObjectFrameEvents_SinkHelper aSink;
@@ -491,12 +489,12 @@ namespace Access {
 					{
 						aCount = m_aEventSinkHelpers.Count;
 						aCountMinusOne = aCount - 1;
-						for (aCookie = 0; aCookie <= aCountMinusOne; aCookie++)
+						for (aIndex = 0; aIndex <= aCountMinusOne; aIndex++)
 						{
-							aSink = (Access._BoundObjectFrameEvents_SinkHelper) m_aEventSinkHelpers[aCookie];
+							aSink = (Access._BoundObjectFrameEvents_SinkHelper) m_aEventSinkHelpers[aIndex];
 							if (aSink.m_ClickDelegate != null && aSink.m_ClickDelegate.Equals(value))
 							{
-								m_aEventSinkHelpers.RemoveAt(aCookie);
+								m_aEventSinkHelpers.RemoveAt(aIndex);
 								m_ConnectionPoint.Unadvise(aSink.m_dwCookie);
 								if (aCount <= 1)
 								{
@@ -537,7 +535,7 @@ namespace Access {
 			}
 			remove
 			{
-				int aCookie;
+				int aIndex;
 				int aCount;
 				int aCountMinusOne;
 				Access._BoundObjectFrameEvents_SinkHelper aSink;
@@ -547,12 +545,12 @@ namespace Access {
 					{
 						aCount = m_aEventSinkHelpers.Count;
 						aCountMinusOne = aCount - 1;
-						for (aCookie = 0; aCookie <= aCountMinusOne; aCookie++)
+						for (aIndex = 0; aIndex <= aCountMinusOne; aIndex++)
 						{
-							aSink = (Access._BoundObjectFrameEvents_SinkHelper) m_aEventSinkHelpers[aCookie];
+							aSink = (Access._BoundObjectFrameEvents_SinkHelper) m_aEventSinkHelpers[aIndex];
 							if (aSink.m_DblClickDelegate != null && aSink.m_DblClickDelegate.Equals(value))
 							{
-								m_aEventSinkHelpers.RemoveAt(aCookie);
+								m_aEventSinkHelpers.RemoveAt(aIndex);
 								m_ConnectionPoint.Unadvise(aSink.m_dwCookie);
 								if (aCount <= 1)
 								{
@@ -593,7 +591,7 @@ namespace Access {
 			}
 			remove
 			{
-				int aCookie;
+				int aIndex;
 				int aCount;
 				int aCountMinusOne;
 				Access._BoundObjectFrameEvents_SinkHelper aSink;
@@ -603,12 +601,12 @@ namespace Access {
 					{
 						aCount = m_aEventSinkHelpers.Count;
 						aCountMinusOne = aCount - 1;
-						for (aCookie = 0; aCookie <= aCountMinusOne; aCookie++)
+						for (aIndex = 0; aIndex <= aCountMinusOne; aIndex++)
 						{
-							aSink = (Access._BoundObjectFrameEvents_SinkHelper) m_aEventSinkHelpers[aCookie];
+							aSink = (Access._BoundObjectFrameEvents_SinkHelper) m_aEventSinkHelpers[aIndex];
 							if (aSink.m_MouseDownDelegate != null && aSink.m_MouseDownDelegate.Equals(value))
 							{
-								m_aEventSinkHelpers.RemoveAt(aCookie);
+								m_aEventSinkHelpers.RemoveAt(aIndex);
 								m_ConnectionPoint.Unadvise(aSink.m_dwCookie);
 								if (aCount <= 1)
 								{
@@ -649,7 +647,7 @@ namespace Access {
 			}
 			remove
 			{
-				int aCookie;
+				int aIndex;
 				int aCount;
 				int aCountMinusOne;
 				Access._BoundObjectFrameEvents_SinkHelper aSink;
@@ -659,12 +657,12 @@ namespace Access {
 					{
 						aCount = m_aEventSinkHelpers.Count;
 						aCountMinusOne = aCount - 1;
-						for (aCookie = 0; aCookie <= aCountMinusOne; aCookie++)
+						for (aIndex = 0; aIndex <= aCountMinusOne; aIndex++)
 						{
-							aSink = (Access._BoundObjectFrameEvents_SinkHelper) m_aEventSinkHelpers[aCookie];
+							aSink = (Access._BoundObjectFrameEvents_SinkHelper) m_aEventSinkHelpers[aIndex];
 							if (aSink.m_MouseMoveDelegate != null && aSink.m_MouseMoveDelegate.Equals(value))
 							{
-								m_aEventSinkHelpers.RemoveAt(aCookie);
+								m_aEventSinkHelpers.RemoveAt(aIndex);
 								m_ConnectionPoint.Unadvise(aSink.m_dwCookie);
 								if (aCount <= 1)
 								{
@@ -705,7 +703,7 @@ namespace Access {
 			}
 			remove
 			{
-				int aCookie;
+				int aIndex;
 				int aCount;
 				int aCountMinusOne;
 				Access._BoundObjectFrameEvents_SinkHelper aSink;
@@ -715,12 +713,12 @@ namespace Access {
 					{
 						aCount = m_aEventSinkHelpers.Count;
 						aCountMinusOne = aCount - 1;
-						for (aCookie = 0; aCookie <= aCountMinusOne; aCookie++)
+						for (aIndex = 0; aIndex <= aCountMinusOne; aIndex++)
 						{
-							aSink = (Access._BoundObjectFrameEvents_SinkHelper) m_aEventSinkHelpers[aCookie];
+							aSink = (Access._BoundObjectFrameEvents_SinkHelper) m_aEventSinkHelpers[aIndex];
 							if (aSink.m_MouseUpDelegate != null && aSink.m_MouseUpDelegate.Equals(value))
 							{
-								m_aEventSinkHelpers.RemoveAt(aCookie);
+								m_aEventSinkHelpers.RemoveAt(aIndex);
 								m_ConnectionPoint.Unadvise(aSink.m_dwCookie);
 								if (aCount <= 1)
 								{
@@ -761,7 +759,7 @@ namespace Access {
 			}
 			remove
 			{
-				int aCookie;
+				int aIndex;
 				int aCount;
 				int aCountMinusOne;
 				Access._BoundObjectFrameEvents_SinkHelper aSink;
@@ -771,12 +769,12 @@ namespace Access {
 					{
 						aCount = m_aEventSinkHelpers.Count;
 						aCountMinusOne = aCount - 1;
-						for (aCookie = 0; aCookie <= aCountMinusOne; aCookie++)
+						for (aIndex = 0; aIndex <= aCountMinusOne; aIndex++)
 						{
-							aSink = (Access._BoundObjectFrameEvents_SinkHelper) m_aEventSinkHelpers[aCookie];
+							aSink = (Access._BoundObjectFrameEvents_SinkHelper) m_aEventSinkHelpers[aIndex];
 							if (aSink.m_KeyDownDelegate != null && aSink.m_KeyDownDelegate.Equals(value))
 							{
-								m_aEventSinkHelpers.RemoveAt(aCookie);
+								m_aEventSinkHelpers.RemoveAt(aIndex);
 								m_ConnectionPoint.Unadvise(aSink.m_dwCookie);
 								if (aCount <= 1)
 								{
@@ -817,7 +815,7 @@ namespace Access {
 			}
 			remove
 			{
-				int aCookie;
+				int aIndex;
 				int aCount;
 				int aCountMinusOne;
 				Access._BoundObjectFrameEvents_SinkHelper aSink;
@@ -827,12 +825,12 @@ namespace Access {
 					{
 						aCount = m_aEventSinkHelpers.Count;
 						aCountMinusOne = aCount - 1;
-						for (aCookie = 0; aCookie <= aCountMinusOne; aCookie++)
+						for (aIndex = 0; aIndex <= aCountMinusOne; aIndex++)
 						{
-							aSink = (Access._BoundObjectFrameEvents_SinkHelper) m_aEventSinkHelpers[aCookie];
+							aSink = (Access._BoundObjectFrameEvents_SinkHelper) m_aEventSinkHelpers[aIndex];
 							if (aSink.m_KeyPressDelegate != null && aSink.m_KeyPressDelegate.Equals(value))
 							{
-								m_aEventSinkHelpers.RemoveAt(aCookie);
+								m_aEventSinkHelpers.RemoveAt(aIndex);
 								m_ConnectionPoint.Unadvise(aSink.m_dwCookie);
 								if (aCount <= 1)
 								{
@@ -873,7 +871,7 @@ namespace Access {
 			}
 			remove
 			{
-				int aCookie;
+				int aIndex;
 				int aCount;
 				int aCountMinusOne;
 				Access._BoundObjectFrameEvents_SinkHelper aSink;
@@ -883,12 +881,12 @@ namespace Access {
 					{
 						aCount = m_aEventSinkHelpers.Count;
 						aCountMinusOne = aCount - 1;
-						for (aCookie = 0; aCookie <= aCountMinusOne; aCookie++)
+						for (aIndex = 0; aIndex <= aCountMinusOne; aIndex++)
 						{
-							aSink = (Access._BoundObjectFrameEvents_SinkHelper) m_aEventSinkHelpers[aCookie];
+							aSink = (Access._BoundObjectFrameEvents_SinkHelper) m_aEventSinkHelpers[aIndex];
 							if (aSink.m_KeyUpDelegate != null && aSink.m_KeyUpDelegate.Equals(value))
 							{
-								m_aEventSinkHelpers.RemoveAt(aCookie);
+								m_aEventSinkHelpers.RemoveAt(aIndex);
 								m_ConnectionPoint.Unadvise(aSink.m_dwCookie);
 								if (aCount <= 1)
 								{
