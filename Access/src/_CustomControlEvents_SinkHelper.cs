@@ -20,12 +20,12 @@ namespace Access {
         public int m_dwCookie;
         
         /// <summary>
-        /// The argument is passed on by reference, so a value the handler assigns to a is what the
+        /// The argument is passed on by reference, so a value the handler assigns to Code is what the
         /// caller sees on return.
         /// </summary>
-        public void Updated (ref short a) {
+        public void Updated (ref short Code) {
             if ((this.m_UpdatedDelegate != null)) {
-                this.m_UpdatedDelegate(ref a);
+                this.m_UpdatedDelegate(ref Code);
                 return;
             }
         }
@@ -37,9 +37,9 @@ namespace Access {
             }
         }
         
-        public void Exit (ref short a) {
+        public void Exit (ref short Cancel) {
             if ((this.m_ExitDelegate != null)) {
-                this.m_ExitDelegate(out a);
+                this.m_ExitDelegate(out Cancel);
                 return;
             }
         }

@@ -30,9 +30,9 @@ namespace Access {
             }
         }
         
-        public void DblClick (ref short a) {
+        public void DblClick (ref short Cancel) {
             if ((this.m_DblClickDelegate != null)) {
-                this.m_DblClickDelegate(out a);
+                this.m_DblClickDelegate(out Cancel);
                 return;
             }
         }
@@ -42,55 +42,55 @@ namespace Access {
         /// back to the caller. The same holds for MouseMove, MouseUp, KeyDown, KeyPress and KeyUp.
         /// </summary>
         public void MouseDown (
-                ref short a, 
-                ref short b, 
-                ref float c, 
-                ref float d) {
+                ref short Button, 
+                ref short Shift, 
+                ref float X, 
+                ref float Y) {
             if ((this.m_MouseDownDelegate != null)) {
-                this.m_MouseDownDelegate(ref a, ref b, ref c, ref d);
+                this.m_MouseDownDelegate(ref Button, ref Shift, ref X, ref Y);
                 return;
             }
         }
         
         public void MouseMove (
-                ref short a, 
-                ref short b, 
-                ref float c, 
-                ref float d) {
+                ref short Button, 
+                ref short Shift, 
+                ref float X, 
+                ref float Y) {
             if ((this.m_MouseMoveDelegate != null)) {
-                this.m_MouseMoveDelegate(ref a, ref b, ref c, ref d);
+                this.m_MouseMoveDelegate(ref Button, ref Shift, ref X, ref Y);
                 return;
             }
         }
         
         public void MouseUp (
-                ref short a, 
-                ref short b, 
-                ref float c, 
-                ref float d) {
+                ref short Button, 
+                ref short Shift, 
+                ref float X, 
+                ref float Y) {
             if ((this.m_MouseUpDelegate != null)) {
-                this.m_MouseUpDelegate(ref a, ref b, ref c, ref d);
+                this.m_MouseUpDelegate(ref Button, ref Shift, ref X, ref Y);
                 return;
             }
         }
         
-        public void KeyDown (ref short a, ref short b) {
+        public void KeyDown (ref short KeyCode, ref short Shift) {
             if ((this.m_KeyDownDelegate != null)) {
-                this.m_KeyDownDelegate(ref a, ref b);
+                this.m_KeyDownDelegate(ref KeyCode, ref Shift);
                 return;
             }
         }
         
-        public void KeyPress (ref short a) {
+        public void KeyPress (ref short KeyAscii) {
             if ((this.m_KeyPressDelegate != null)) {
-                this.m_KeyPressDelegate(ref a);
+                this.m_KeyPressDelegate(ref KeyAscii);
                 return;
             }
         }
         
-        public void KeyUp (ref short a, ref short b) {
+        public void KeyUp (ref short KeyCode, ref short Shift) {
             if ((this.m_KeyUpDelegate != null)) {
-                this.m_KeyUpDelegate(ref a, ref b);
+                this.m_KeyUpDelegate(ref KeyCode, ref Shift);
                 return;
             }
         }
