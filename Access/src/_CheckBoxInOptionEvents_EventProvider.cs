@@ -25,7 +25,7 @@ namespace Access
     {
       IConnectionPoint pCP = null;
       // Interface ID of the check-box-in-option event interface looked up in the container.
-      Guid riid = new Guid(new byte[] { (byte) 93, (byte) 67, (byte) 158, (byte) 188, (byte) 55, (byte) 240, (byte) 205, (byte) 17, (byte) 135, (byte) 1, (byte) 0, (byte) 170, (byte) 0, (byte) 63, (byte) 15, (byte) 7 });
+      Guid riid = new Guid(new byte[] { 93, 67, 158, 188, 55, 240, 205, 17, 135, 1, 0, 170, 0, 63, 15, 7 });
       // A failing HRESULT surfaces as an exception. In that case m_ConnectionPoint stays null and
       // no list is created, so the next add tries Init again.
       this.m_ConnectionPointContainer.FindConnectionPoint(ref riid, out pCP);

@@ -26,22 +26,22 @@ namespace Access {
             // These 16 bytes are the interface identifier passed to FindConnectionPoint to select
             // the event interface.
             byte[] tmp_arr = new byte[16];
-            tmp_arr[0] = ((byte)(82));
-            tmp_arr[1] = ((byte)(67));
-            tmp_arr[2] = ((byte)(158));
-            tmp_arr[3] = ((byte)(188));
-            tmp_arr[4] = ((byte)(55));
-            tmp_arr[5] = ((byte)(240));
-            tmp_arr[6] = ((byte)(205));
-            tmp_arr[7] = ((byte)(17));
-            tmp_arr[8] = ((byte)(135));
-            tmp_arr[9] = ((byte)(1));
-            tmp_arr[10] = ((byte)(0));
-            tmp_arr[11] = ((byte)(170));
-            tmp_arr[12] = ((byte)(0));
-            tmp_arr[13] = ((byte)(63));
-            tmp_arr[14] = ((byte)(15));
-            tmp_arr[15] = ((byte)(7));
+            tmp_arr[0] = 82;
+            tmp_arr[1] = 67;
+            tmp_arr[2] = 158;
+            tmp_arr[3] = 188;
+            tmp_arr[4] = 55;
+            tmp_arr[5] = 240;
+            tmp_arr[6] = 205;
+            tmp_arr[7] = 17;
+            tmp_arr[8] = 135;
+            tmp_arr[9] = 1;
+            tmp_arr[10] = 0;
+            tmp_arr[11] = 170;
+            tmp_arr[12] = 0;
+            tmp_arr[13] = 63;
+            tmp_arr[14] = 15;
+            tmp_arr[15] = 7;
             g = new Guid(tmp_arr);
             this.m_ConnectionPointContainer.FindConnectionPoint(ref g, out tmp);
             // Any failure of the lookup surfaces from FindConnectionPoint before this assignment,

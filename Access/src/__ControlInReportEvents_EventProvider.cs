@@ -20,7 +20,7 @@ namespace Access
     {
       IConnectionPoint pCP = null;
       // Interface ID of the outgoing event interface that is requested from the container.
-      Guid riid = new Guid(new byte[] { (byte) 165, (byte) 34, (byte) 179, (byte) 144, (byte) 217, (byte) 241, (byte) 205, (byte) 17, (byte) 135, (byte) 1, (byte) 0, (byte) 170, (byte) 0, (byte) 63, (byte) 15, (byte) 7 });
+      Guid riid = new Guid(new byte[] { 165, 34, 179, 144, 217, 241, 205, 17, 135, 1, 0, 170, 0, 63, 15, 7 });
       this.m_ConnectionPointContainer.FindConnectionPoint(ref riid, out pCP);
       this.m_ConnectionPoint = pCP;
       this.m_aEventSinkHelpers = new ArrayList();
