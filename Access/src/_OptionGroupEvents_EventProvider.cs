@@ -86,7 +86,7 @@ namespace Access
 				int count = m_aEventSinkHelpers.Count;
 				// RemoveAt shifts later items, but the loop breaks right after it, so the index
 				// never goes stale.
-				for (int i = 0; i < count; i = checked(i + 1))
+				for (int i = 0; i < count; i++)
 				{
 					_OptionGroupEvents_SinkHelper sinkHelper = (_OptionGroupEvents_SinkHelper)m_aEventSinkHelpers[i];
 					// Only sinks holding this event's delegate match. A handler not in the list is
@@ -152,7 +152,7 @@ namespace Access
 					return;
 				}
 				int count = m_aEventSinkHelpers.Count;
-				for (int i = 0; i < count; i = checked(i + 1))
+				for (int i = 0; i < count; i++)
 				{
 					_OptionGroupEvents_SinkHelper sinkHelper = (_OptionGroupEvents_SinkHelper)m_aEventSinkHelpers[i];
 					if (sinkHelper.m_AfterUpdateDelegate == null || !sinkHelper.m_AfterUpdateDelegate.Equals(handler))
@@ -214,7 +214,7 @@ namespace Access
 					return;
 				}
 				int count = m_aEventSinkHelpers.Count;
-				for (int i = 0; i < count; i = checked(i + 1))
+				for (int i = 0; i < count; i++)
 				{
 					_OptionGroupEvents_SinkHelper sinkHelper = (_OptionGroupEvents_SinkHelper)m_aEventSinkHelpers[i];
 					if (sinkHelper.m_EnterDelegate == null || !sinkHelper.m_EnterDelegate.Equals(handler))
@@ -276,7 +276,7 @@ namespace Access
 					return;
 				}
 				int count = m_aEventSinkHelpers.Count;
-				for (int i = 0; i < count; i = checked(i + 1))
+				for (int i = 0; i < count; i++)
 				{
 					_OptionGroupEvents_SinkHelper sinkHelper = (_OptionGroupEvents_SinkHelper)m_aEventSinkHelpers[i];
 					if (sinkHelper.m_ExitDelegate == null || !sinkHelper.m_ExitDelegate.Equals(handler))
@@ -338,7 +338,7 @@ namespace Access
 					return;
 				}
 				int count = m_aEventSinkHelpers.Count;
-				for (int i = 0; i < count; i = checked(i + 1))
+				for (int i = 0; i < count; i++)
 				{
 					_OptionGroupEvents_SinkHelper sinkHelper = (_OptionGroupEvents_SinkHelper)m_aEventSinkHelpers[i];
 					if (sinkHelper.m_ClickDelegate == null || !sinkHelper.m_ClickDelegate.Equals(handler))
@@ -400,7 +400,7 @@ namespace Access
 					return;
 				}
 				int count = m_aEventSinkHelpers.Count;
-				for (int i = 0; i < count; i = checked(i + 1))
+				for (int i = 0; i < count; i++)
 				{
 					_OptionGroupEvents_SinkHelper sinkHelper = (_OptionGroupEvents_SinkHelper)m_aEventSinkHelpers[i];
 					if (sinkHelper.m_DblClickDelegate == null || !sinkHelper.m_DblClickDelegate.Equals(handler))
@@ -462,7 +462,7 @@ namespace Access
 					return;
 				}
 				int count = m_aEventSinkHelpers.Count;
-				for (int i = 0; i < count; i = checked(i + 1))
+				for (int i = 0; i < count; i++)
 				{
 					_OptionGroupEvents_SinkHelper sinkHelper = (_OptionGroupEvents_SinkHelper)m_aEventSinkHelpers[i];
 					if (sinkHelper.m_MouseDownDelegate == null || !sinkHelper.m_MouseDownDelegate.Equals(handler))
@@ -524,7 +524,7 @@ namespace Access
 					return;
 				}
 				int count = m_aEventSinkHelpers.Count;
-				for (int i = 0; i < count; i = checked(i + 1))
+				for (int i = 0; i < count; i++)
 				{
 					_OptionGroupEvents_SinkHelper sinkHelper = (_OptionGroupEvents_SinkHelper)m_aEventSinkHelpers[i];
 					if (sinkHelper.m_MouseMoveDelegate == null || !sinkHelper.m_MouseMoveDelegate.Equals(handler))
@@ -586,7 +586,7 @@ namespace Access
 					return;
 				}
 				int count = m_aEventSinkHelpers.Count;
-				for (int i = 0; i < count; i = checked(i + 1))
+				for (int i = 0; i < count; i++)
 				{
 					_OptionGroupEvents_SinkHelper sinkHelper = (_OptionGroupEvents_SinkHelper)m_aEventSinkHelpers[i];
 					if (sinkHelper.m_MouseUpDelegate == null || !sinkHelper.m_MouseUpDelegate.Equals(handler))
