@@ -64,13 +64,13 @@ namespace Access {
         public void add_Click(_CommandButtonEvents_ClickEventHandler handler) {
             _CommandButtonEvents_SinkHelper helper;
             int cookie = 0;
-            bool unsubscribeNeeded = false;
+            bool lockTaken = false;
             try {
                 // Locks on the provider itself, which serialises every add and remove across all
                 // events. The flag is set only after Enter returns, so finally never calls Exit
                 // for a lock that was not taken.
                 System.Threading.Monitor.Enter(this);
-                unsubscribeNeeded = true;
+                lockTaken = true;
                 // On the first subscription, or the first after the last one was removed, the
                 // connection point and the list are created lazily under the lock.
                 if ((this.m_ConnectionPoint == null)) {
@@ -92,7 +92,7 @@ namespace Access {
             finally {
                 // Runs even when Init or Advise throws, so a failed subscription never leaves the
                 // provider locked.
-                if (unsubscribeNeeded) {
+                if (lockTaken) {
                     System.Threading.Monitor.Exit(this);
                 }
             }
@@ -106,10 +106,10 @@ namespace Access {
             int count;
             int i;
             _CommandButtonEvents_SinkHelper helper;
-            bool unsubscribeNeeded = false;
+            bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(this);
-                unsubscribeNeeded = true;
+                lockTaken = true;
                 // Null when nothing was ever added or the last subscription was removed. Removing
                 // then does nothing, as does removing a handler that was never subscribed.
                 if ((this.m_aEventSinkHelpers != null)) {
@@ -149,7 +149,7 @@ namespace Access {
                 }
             }
             finally {
-                if (unsubscribeNeeded) {
+                if (lockTaken) {
                     System.Threading.Monitor.Exit(this);
                 }
             }
@@ -161,10 +161,10 @@ namespace Access {
         public void add_Enter(_CommandButtonEvents_EnterEventHandler handler) {
             _CommandButtonEvents_SinkHelper helper;
             int cookie = 0;
-            bool unsubscribeNeeded = false;
+            bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(this);
-                unsubscribeNeeded = true;
+                lockTaken = true;
                 if ((this.m_ConnectionPoint == null)) {
                     this.Init();
                 }
@@ -175,7 +175,7 @@ namespace Access {
                 this.m_aEventSinkHelpers.Add(helper);
             }
             finally {
-                if (unsubscribeNeeded) {
+                if (lockTaken) {
                     System.Threading.Monitor.Exit(this);
                 }
             }
@@ -188,10 +188,10 @@ namespace Access {
             int count;
             int i;
             _CommandButtonEvents_SinkHelper helper;
-            bool unsubscribeNeeded = false;
+            bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(this);
-                unsubscribeNeeded = true;
+                lockTaken = true;
                 if ((this.m_aEventSinkHelpers != null)) {
                     count = this.m_aEventSinkHelpers.Count;
                     for (i = 0; (i < count); i = (i + 1)) {
@@ -212,7 +212,7 @@ namespace Access {
                 }
             }
             finally {
-                if (unsubscribeNeeded) {
+                if (lockTaken) {
                     System.Threading.Monitor.Exit(this);
                 }
             }
@@ -224,10 +224,10 @@ namespace Access {
         public void add_Exit(_CommandButtonEvents_ExitEventHandler handler) {
             _CommandButtonEvents_SinkHelper helper;
             int cookie = 0;
-            bool unsubscribeNeeded = false;
+            bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(this);
-                unsubscribeNeeded = true;
+                lockTaken = true;
                 if ((this.m_ConnectionPoint == null)) {
                     this.Init();
                 }
@@ -238,7 +238,7 @@ namespace Access {
                 this.m_aEventSinkHelpers.Add(helper);
             }
             finally {
-                if (unsubscribeNeeded) {
+                if (lockTaken) {
                     System.Threading.Monitor.Exit(this);
                 }
             }
@@ -251,10 +251,10 @@ namespace Access {
             int count;
             int i;
             _CommandButtonEvents_SinkHelper helper;
-            bool unsubscribeNeeded = false;
+            bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(this);
-                unsubscribeNeeded = true;
+                lockTaken = true;
                 if ((this.m_aEventSinkHelpers != null)) {
                     count = this.m_aEventSinkHelpers.Count;
                     for (i = 0; (i < count); i = (i + 1)) {
@@ -275,7 +275,7 @@ namespace Access {
                 }
             }
             finally {
-                if (unsubscribeNeeded) {
+                if (lockTaken) {
                     System.Threading.Monitor.Exit(this);
                 }
             }
@@ -287,10 +287,10 @@ namespace Access {
         public void add_GotFocus(_CommandButtonEvents_GotFocusEventHandler handler) {
             _CommandButtonEvents_SinkHelper helper;
             int cookie = 0;
-            bool unsubscribeNeeded = false;
+            bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(this);
-                unsubscribeNeeded = true;
+                lockTaken = true;
                 if ((this.m_ConnectionPoint == null)) {
                     this.Init();
                 }
@@ -301,7 +301,7 @@ namespace Access {
                 this.m_aEventSinkHelpers.Add(helper);
             }
             finally {
-                if (unsubscribeNeeded) {
+                if (lockTaken) {
                     System.Threading.Monitor.Exit(this);
                 }
             }
@@ -314,10 +314,10 @@ namespace Access {
             int count;
             int i;
             _CommandButtonEvents_SinkHelper helper;
-            bool unsubscribeNeeded = false;
+            bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(this);
-                unsubscribeNeeded = true;
+                lockTaken = true;
                 if ((this.m_aEventSinkHelpers != null)) {
                     count = this.m_aEventSinkHelpers.Count;
                     for (i = 0; (i < count); i = (i + 1)) {
@@ -338,7 +338,7 @@ namespace Access {
                 }
             }
             finally {
-                if (unsubscribeNeeded) {
+                if (lockTaken) {
                     System.Threading.Monitor.Exit(this);
                 }
             }
@@ -350,10 +350,10 @@ namespace Access {
         public void add_LostFocus(_CommandButtonEvents_LostFocusEventHandler handler) {
             _CommandButtonEvents_SinkHelper helper;
             int cookie = 0;
-            bool unsubscribeNeeded = false;
+            bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(this);
-                unsubscribeNeeded = true;
+                lockTaken = true;
                 if ((this.m_ConnectionPoint == null)) {
                     this.Init();
                 }
@@ -364,7 +364,7 @@ namespace Access {
                 this.m_aEventSinkHelpers.Add(helper);
             }
             finally {
-                if (unsubscribeNeeded) {
+                if (lockTaken) {
                     System.Threading.Monitor.Exit(this);
                 }
             }
@@ -377,10 +377,10 @@ namespace Access {
             int count;
             int i;
             _CommandButtonEvents_SinkHelper helper;
-            bool unsubscribeNeeded = false;
+            bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(this);
-                unsubscribeNeeded = true;
+                lockTaken = true;
                 if ((this.m_aEventSinkHelpers != null)) {
                     count = this.m_aEventSinkHelpers.Count;
                     for (i = 0; (i < count); i = (i + 1)) {
@@ -401,7 +401,7 @@ namespace Access {
                 }
             }
             finally {
-                if (unsubscribeNeeded) {
+                if (lockTaken) {
                     System.Threading.Monitor.Exit(this);
                 }
             }
@@ -413,10 +413,10 @@ namespace Access {
         public void add_DblClick(_CommandButtonEvents_DblClickEventHandler handler) {
             _CommandButtonEvents_SinkHelper helper;
             int cookie = 0;
-            bool unsubscribeNeeded = false;
+            bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(this);
-                unsubscribeNeeded = true;
+                lockTaken = true;
                 if ((this.m_ConnectionPoint == null)) {
                     this.Init();
                 }
@@ -427,7 +427,7 @@ namespace Access {
                 this.m_aEventSinkHelpers.Add(helper);
             }
             finally {
-                if (unsubscribeNeeded) {
+                if (lockTaken) {
                     System.Threading.Monitor.Exit(this);
                 }
             }
@@ -440,10 +440,10 @@ namespace Access {
             int count;
             int i;
             _CommandButtonEvents_SinkHelper helper;
-            bool unsubscribeNeeded = false;
+            bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(this);
-                unsubscribeNeeded = true;
+                lockTaken = true;
                 if ((this.m_aEventSinkHelpers != null)) {
                     count = this.m_aEventSinkHelpers.Count;
                     for (i = 0; (i < count); i = (i + 1)) {
@@ -464,7 +464,7 @@ namespace Access {
                 }
             }
             finally {
-                if (unsubscribeNeeded) {
+                if (lockTaken) {
                     System.Threading.Monitor.Exit(this);
                 }
             }
@@ -476,10 +476,10 @@ namespace Access {
         public void add_MouseDown(_CommandButtonEvents_MouseDownEventHandler handler) {
             _CommandButtonEvents_SinkHelper helper;
             int cookie = 0;
-            bool unsubscribeNeeded = false;
+            bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(this);
-                unsubscribeNeeded = true;
+                lockTaken = true;
                 if ((this.m_ConnectionPoint == null)) {
                     this.Init();
                 }
@@ -490,7 +490,7 @@ namespace Access {
                 this.m_aEventSinkHelpers.Add(helper);
             }
             finally {
-                if (unsubscribeNeeded) {
+                if (lockTaken) {
                     System.Threading.Monitor.Exit(this);
                 }
             }
@@ -503,10 +503,10 @@ namespace Access {
             int count;
             int i;
             _CommandButtonEvents_SinkHelper helper;
-            bool unsubscribeNeeded = false;
+            bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(this);
-                unsubscribeNeeded = true;
+                lockTaken = true;
                 if ((this.m_aEventSinkHelpers != null)) {
                     count = this.m_aEventSinkHelpers.Count;
                     for (i = 0; (i < count); i = (i + 1)) {
@@ -527,7 +527,7 @@ namespace Access {
                 }
             }
             finally {
-                if (unsubscribeNeeded) {
+                if (lockTaken) {
                     System.Threading.Monitor.Exit(this);
                 }
             }
@@ -539,10 +539,10 @@ namespace Access {
         public void add_MouseMove(_CommandButtonEvents_MouseMoveEventHandler handler) {
             _CommandButtonEvents_SinkHelper helper;
             int cookie = 0;
-            bool unsubscribeNeeded = false;
+            bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(this);
-                unsubscribeNeeded = true;
+                lockTaken = true;
                 if ((this.m_ConnectionPoint == null)) {
                     this.Init();
                 }
@@ -553,7 +553,7 @@ namespace Access {
                 this.m_aEventSinkHelpers.Add(helper);
             }
             finally {
-                if (unsubscribeNeeded) {
+                if (lockTaken) {
                     System.Threading.Monitor.Exit(this);
                 }
             }
@@ -566,10 +566,10 @@ namespace Access {
             int count;
             int i;
             _CommandButtonEvents_SinkHelper helper;
-            bool unsubscribeNeeded = false;
+            bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(this);
-                unsubscribeNeeded = true;
+                lockTaken = true;
                 if ((this.m_aEventSinkHelpers != null)) {
                     count = this.m_aEventSinkHelpers.Count;
                     for (i = 0; (i < count); i = (i + 1)) {
@@ -590,7 +590,7 @@ namespace Access {
                 }
             }
             finally {
-                if (unsubscribeNeeded) {
+                if (lockTaken) {
                     System.Threading.Monitor.Exit(this);
                 }
             }
@@ -602,10 +602,10 @@ namespace Access {
         public void add_MouseUp(_CommandButtonEvents_MouseUpEventHandler handler) {
             _CommandButtonEvents_SinkHelper helper;
             int cookie = 0;
-            bool unsubscribeNeeded = false;
+            bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(this);
-                unsubscribeNeeded = true;
+                lockTaken = true;
                 if ((this.m_ConnectionPoint == null)) {
                     this.Init();
                 }
@@ -616,7 +616,7 @@ namespace Access {
                 this.m_aEventSinkHelpers.Add(helper);
             }
             finally {
-                if (unsubscribeNeeded) {
+                if (lockTaken) {
                     System.Threading.Monitor.Exit(this);
                 }
             }
@@ -629,10 +629,10 @@ namespace Access {
             int count;
             int i;
             _CommandButtonEvents_SinkHelper helper;
-            bool unsubscribeNeeded = false;
+            bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(this);
-                unsubscribeNeeded = true;
+                lockTaken = true;
                 if ((this.m_aEventSinkHelpers != null)) {
                     count = this.m_aEventSinkHelpers.Count;
                     for (i = 0; (i < count); i = (i + 1)) {
@@ -653,7 +653,7 @@ namespace Access {
                 }
             }
             finally {
-                if (unsubscribeNeeded) {
+                if (lockTaken) {
                     System.Threading.Monitor.Exit(this);
                 }
             }
@@ -665,10 +665,10 @@ namespace Access {
         public void add_KeyDown(_CommandButtonEvents_KeyDownEventHandler handler) {
             _CommandButtonEvents_SinkHelper helper;
             int cookie = 0;
-            bool unsubscribeNeeded = false;
+            bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(this);
-                unsubscribeNeeded = true;
+                lockTaken = true;
                 if ((this.m_ConnectionPoint == null)) {
                     this.Init();
                 }
@@ -679,7 +679,7 @@ namespace Access {
                 this.m_aEventSinkHelpers.Add(helper);
             }
             finally {
-                if (unsubscribeNeeded) {
+                if (lockTaken) {
                     System.Threading.Monitor.Exit(this);
                 }
             }
@@ -692,10 +692,10 @@ namespace Access {
             int count;
             int i;
             _CommandButtonEvents_SinkHelper helper;
-            bool unsubscribeNeeded = false;
+            bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(this);
-                unsubscribeNeeded = true;
+                lockTaken = true;
                 if ((this.m_aEventSinkHelpers != null)) {
                     count = this.m_aEventSinkHelpers.Count;
                     for (i = 0; (i < count); i = (i + 1)) {
@@ -716,7 +716,7 @@ namespace Access {
                 }
             }
             finally {
-                if (unsubscribeNeeded) {
+                if (lockTaken) {
                     System.Threading.Monitor.Exit(this);
                 }
             }
@@ -728,10 +728,10 @@ namespace Access {
         public void add_KeyPress(_CommandButtonEvents_KeyPressEventHandler handler) {
             _CommandButtonEvents_SinkHelper helper;
             int cookie = 0;
-            bool unsubscribeNeeded = false;
+            bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(this);
-                unsubscribeNeeded = true;
+                lockTaken = true;
                 if ((this.m_ConnectionPoint == null)) {
                     this.Init();
                 }
@@ -742,7 +742,7 @@ namespace Access {
                 this.m_aEventSinkHelpers.Add(helper);
             }
             finally {
-                if (unsubscribeNeeded) {
+                if (lockTaken) {
                     System.Threading.Monitor.Exit(this);
                 }
             }
@@ -755,10 +755,10 @@ namespace Access {
             int count;
             int i;
             _CommandButtonEvents_SinkHelper helper;
-            bool unsubscribeNeeded = false;
+            bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(this);
-                unsubscribeNeeded = true;
+                lockTaken = true;
                 if ((this.m_aEventSinkHelpers != null)) {
                     count = this.m_aEventSinkHelpers.Count;
                     for (i = 0; (i < count); i = (i + 1)) {
@@ -779,7 +779,7 @@ namespace Access {
                 }
             }
             finally {
-                if (unsubscribeNeeded) {
+                if (lockTaken) {
                     System.Threading.Monitor.Exit(this);
                 }
             }
@@ -791,10 +791,10 @@ namespace Access {
         public void add_KeyUp(_CommandButtonEvents_KeyUpEventHandler handler) {
             _CommandButtonEvents_SinkHelper helper;
             int cookie = 0;
-            bool unsubscribeNeeded = false;
+            bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(this);
-                unsubscribeNeeded = true;
+                lockTaken = true;
                 if ((this.m_ConnectionPoint == null)) {
                     this.Init();
                 }
@@ -805,7 +805,7 @@ namespace Access {
                 this.m_aEventSinkHelpers.Add(helper);
             }
             finally {
-                if (unsubscribeNeeded) {
+                if (lockTaken) {
                     System.Threading.Monitor.Exit(this);
                 }
             }
@@ -818,10 +818,10 @@ namespace Access {
             int count;
             int i;
             _CommandButtonEvents_SinkHelper helper;
-            bool unsubscribeNeeded = false;
+            bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(this);
-                unsubscribeNeeded = true;
+                lockTaken = true;
                 if ((this.m_aEventSinkHelpers != null)) {
                     count = this.m_aEventSinkHelpers.Count;
                     for (i = 0; (i < count); i = (i + 1)) {
@@ -842,7 +842,7 @@ namespace Access {
                 }
             }
             finally {
-                if (unsubscribeNeeded) {
+                if (lockTaken) {
                     System.Threading.Monitor.Exit(this);
                 }
             }
