@@ -2,9 +2,6 @@
 
 namespace Access
 {
-    using System.Collections;
-    using System.Runtime.InteropServices;
-
     /// <summary>
     /// Fixed at 0, 1 and 2. Renumbering changes what a stored or passed value means.
     /// </summary>

@@ -2,9 +2,6 @@
 
 namespace Access
 {
-    using System.Collections;
-    using System.Runtime.InteropServices;
-
     /// <summary>
     /// Sixteen indexes from 0 to 15. Code works with the number, so renumbering or reordering
     /// changes which colour a value means.

@@ -1,12 +1,7 @@
-using System;
-using System.Collections;
-using System.Reflection;
 using System.Runtime.InteropServices;
-using System.Runtime.InteropServices.ComTypes;
 
 namespace Access
 {
-
   /// <summary>
   /// Sink object handed to the connection point. The provider creates one instance per attached
   /// handler, so each instance has only one delegate field set.

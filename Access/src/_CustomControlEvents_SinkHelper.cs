@@ -1,9 +1,5 @@
 namespace Access {
-    using System;
-    using System.Collections;
     using System.Runtime.InteropServices;
-    using System.Runtime.InteropServices.ComTypes;
-    using System.Threading;
 
     /// <summary>
     /// One instance is advised per added handler. Exactly one delegate field is set, and the rest

@@ -1,7 +1,5 @@
 namespace Access {
-    using System;
     using System.Runtime.InteropServices;
-    using System.Runtime.InteropServices.ComTypes;
 
     /// <summary>
     /// This helper carries only the cookie and no delegates, so it forwards no events to managed

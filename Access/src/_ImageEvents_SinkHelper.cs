@@ -1,7 +1,5 @@
 namespace Access {
-    using System;
     using System.Runtime.InteropServices;
-    using System.Runtime.InteropServices.ComTypes;
 
     /// <summary>
     /// Hidden from type library browsers. COM sees only the image event interface.

@@ -1,6 +1,5 @@
 namespace Access {
     using System;
-    using System.Runtime.InteropServices;
     using System.Runtime.InteropServices.ComTypes;
 
     internal sealed partial class _OptionButtonInOptionEvents_EventProvider : _OptionButtonInOptionEvents_Event, IDisposable {

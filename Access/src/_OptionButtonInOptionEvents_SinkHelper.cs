@@ -1,7 +1,5 @@
 namespace Access {
-    using System;
     using System.Runtime.InteropServices;
-    using System.Runtime.InteropServices.ComTypes;
 
     /// <summary>
     /// Hidden from type library browsers. With no class interface generated, COM sees only the

@@ -2,7 +2,6 @@ namespace Access
 {
     using System;
     using System.Collections;
-    using System.Runtime.InteropServices;
     using System.Runtime.InteropServices.ComTypes;
 
     /// <summary>

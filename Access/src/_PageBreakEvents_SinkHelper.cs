@@ -1,10 +1,5 @@
 namespace Access
 {
-    using System;
-    using System.Collections;
-    using System.Runtime.InteropServices;
-    using System.Runtime.InteropServices.ComTypes;
-
     /// <summary>
     /// Sink helper class for members of interface _PageBreakEvents
     /// </summary>

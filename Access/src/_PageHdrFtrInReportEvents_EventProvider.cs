@@ -2,9 +2,6 @@
 
 namespace Access
 {
-    using System.Collections;
-    using System.Runtime.InteropServices;
-
     /// <summary>
     /// Maps .NET event add and remove onto COM Advise and Unadvise for report page header and
     /// footer events. There is one helper per handler, and all helpers share one connection point.

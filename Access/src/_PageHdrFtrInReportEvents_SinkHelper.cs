@@ -2,9 +2,6 @@
 
 namespace Access
 {
-    using System.Collections;
-    using System.Runtime.InteropServices;
-
     /// <summary>
     /// FHidden keeps the helper out of type library browsing. ClassInterfaceType.None exposes only
     /// the event interface it implements, so COM reaches Format and Print through that interface.

@@ -1,7 +1,5 @@
 namespace Access
 {
-    using System;
-    using System.Collections;
     using System.Runtime.InteropServices;
 
     /// <summary>

@@ -1,9 +1,5 @@
 namespace Access {
-    using System;
-    using System.Collections;
     using System.Runtime.InteropServices;
-    using System.Runtime.InteropServices.ComTypes;
-    using System.Threading;
 
     /// <summary>
     /// Same scheme as the custom control sink: one instance per handler, and only one delegate

@@ -1,12 +1,10 @@
 using System;
 using System.Collections;
-using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Runtime.InteropServices.ComTypes;
 
 namespace Access
 {
-
     internal sealed partial class _ToggleButtonInOptionEvents_EventProvider : System.IDisposable, Access._ToggleButtonInOptionEvents_Event
     {
         /// <summary>
