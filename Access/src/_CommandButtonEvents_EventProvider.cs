@@ -4,7 +4,6 @@ namespace Access {
     using System;
     using System.Collections;
     using System.Threading;
-    using Access;
     internal sealed partial class _CommandButtonEvents_EventProvider : _CommandButtonEvents_Event, System.IDisposable {
         
         /// <summary>
