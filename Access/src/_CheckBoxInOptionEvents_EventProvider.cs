@@ -6,108 +6,6 @@ using System.Runtime.InteropServices.ComTypes;
 
 namespace Access
 {
-  /// <summary>
-  /// Sink object handed to the connection point. The provider creates one instance per attached
-  /// handler, so each instance has only one delegate field set.
-  /// </summary>
-  [ClassInterface(ClassInterfaceType.None)]
-  [TypeLibType(TypeLibTypeFlags.FHidden)]
-  public sealed class _CheckBoxInOptionEvents_SinkHelper : _CheckBoxInOptionEvents
-  {
-    /// <summary>
-    /// Cookie returned by Advise. It identifies this sink when it is later passed to Unadvise.
-    /// </summary>
-    public int m_dwCookie;
-    public _CheckBoxInOptionEvents_GotFocusEventHandler m_GotFocusDelegate;
-    public _CheckBoxInOptionEvents_LostFocusEventHandler m_LostFocusDelegate;
-    public _CheckBoxInOptionEvents_MouseDownEventHandler m_MouseDownDelegate;
-    public _CheckBoxInOptionEvents_MouseMoveEventHandler m_MouseMoveDelegate;
-    public _CheckBoxInOptionEvents_MouseUpEventHandler m_MouseUpDelegate;
-    public _CheckBoxInOptionEvents_KeyDownEventHandler m_KeyDownDelegate;
-    public _CheckBoxInOptionEvents_KeyPressEventHandler m_KeyPressDelegate;
-    public _CheckBoxInOptionEvents_KeyUpEventHandler m_KeyUpDelegate;
-
-    /// <summary>
-    /// The connection point calls every method on every sink, whatever event the sink was created
-    /// for. A null delegate therefore has to be a silent no-op.
-    /// </summary>
-    public void GotFocus()
-    {
-      if (this.m_GotFocusDelegate == null)
-        return;
-      this.m_GotFocusDelegate();
-    }
-
-    public void LostFocus()
-    {
-      if (this.m_LostFocusDelegate == null)
-        return;
-      this.m_LostFocusDelegate();
-    }
-
-    /// <summary>
-    /// Arguments are passed by ref, so changes a handler makes to them flow back to the caller
-    /// raising the event.
-    /// </summary>
-    public void MouseDown(ref short Button, ref short Shift, ref float X, ref float Y)
-    {
-      if (this.m_MouseDownDelegate == null)
-        return;
-      this.m_MouseDownDelegate(ref Button, ref Shift, ref X, ref Y);
-    }
-
-    public void MouseMove(ref short Button, ref short Shift, ref float X, ref float Y)
-    {
-      if (this.m_MouseMoveDelegate == null)
-        return;
-      this.m_MouseMoveDelegate(ref Button, ref Shift, ref X, ref Y);
-    }
-
-    public void MouseUp(ref short Button, ref short Shift, ref float X, ref float Y)
-    {
-      if (this.m_MouseUpDelegate == null)
-        return;
-      this.m_MouseUpDelegate(ref Button, ref Shift, ref X, ref Y);
-    }
-
-    public void KeyDown(ref short KeyCode, ref short Shift)
-    {
-      if (this.m_KeyDownDelegate == null)
-        return;
-      this.m_KeyDownDelegate(ref KeyCode, ref Shift);
-    }
-
-    public void KeyPress(ref short KeyAscii)
-    {
-      if (this.m_KeyPressDelegate == null)
-        return;
-      this.m_KeyPressDelegate(ref KeyAscii);
-    }
-
-    public void KeyUp(ref short KeyCode, ref short Shift)
-    {
-      if (this.m_KeyUpDelegate == null)
-        return;
-      this.m_KeyUpDelegate(ref KeyCode, ref Shift);
-    }
-
-    /// <summary>
-    /// Only the provider creates sinks. Every delegate starts null, so all callbacks do nothing
-    /// until the provider assigns the one this sink serves.
-    /// </summary>
-    internal _CheckBoxInOptionEvents_SinkHelper()
-    {
-      this.m_dwCookie = 0;
-      this.m_GotFocusDelegate = (_CheckBoxInOptionEvents_GotFocusEventHandler) null;
-      this.m_LostFocusDelegate = (_CheckBoxInOptionEvents_LostFocusEventHandler) null;
-      this.m_MouseDownDelegate = (_CheckBoxInOptionEvents_MouseDownEventHandler) null;
-      this.m_MouseMoveDelegate = (_CheckBoxInOptionEvents_MouseMoveEventHandler) null;
-      this.m_MouseUpDelegate = (_CheckBoxInOptionEvents_MouseUpEventHandler) null;
-      this.m_KeyDownDelegate = (_CheckBoxInOptionEvents_KeyDownEventHandler) null;
-      this.m_KeyPressDelegate = (_CheckBoxInOptionEvents_KeyPressEventHandler) null;
-      this.m_KeyUpDelegate = (_CheckBoxInOptionEvents_KeyUpEventHandler) null;
-    }
-  }
 
   /// <summary>
   /// Keeps one sink per added handler in m_aEventSinkHelpers. The list and the connection point are
@@ -127,11 +25,11 @@ namespace Access
     {
       IConnectionPoint pCP = null;
       // Interface ID of the check-box-in-option event interface looked up in the container.
-      Guid riid = new Guid(new byte[] { (byte) 93, (byte) 67, (byte) 158, (byte) 188, (byte) 55, (byte) 240, (byte) 205, (byte) 17, (byte) 135, (byte) 1, (byte) 0, (byte) 170, (byte) 0, (byte) 63, (byte) 15, (byte) 7 });
+      Guid riid = new Guid(new byte[] { 93, 67, 158, 188, 55, 240, 205, 17, 135, 1, 0, 170, 0, 63, 15, 7 });
       // A failing HRESULT surfaces as an exception. In that case m_ConnectionPoint stays null and
       // no list is created, so the next add tries Init again.
       this.m_ConnectionPointContainer.FindConnectionPoint(ref riid, out pCP);
-      this.m_ConnectionPoint = (IConnectionPoint) pCP;
+      this.m_ConnectionPoint = pCP;
       this.m_aEventSinkHelpers = new ArrayList();
     }
 
@@ -149,14 +47,14 @@ namespace Access
         int pdwCookie = 0;
         // Advise runs before the sink is stored. If it throws, nothing is added, so the list only
         // ever holds sinks that have a valid cookie.
-        this.m_ConnectionPoint.Advise((object) optionEventsSinkHelper, out pdwCookie);
+        this.m_ConnectionPoint.Advise(optionEventsSinkHelper, out pdwCookie);
         optionEventsSinkHelper.m_dwCookie = pdwCookie;
         // The delegate is assigned after Advise. An event arriving in between meets the null check
         // and is dropped.
         optionEventsSinkHelper.m_GotFocusDelegate = handler;
         // Adding the same handler twice creates two sinks and two connections. Each remove
         // detaches only one of them.
-        this.m_aEventSinkHelpers.Add((object) optionEventsSinkHelper);
+        this.m_aEventSinkHelpers.Add(optionEventsSinkHelper);
       }
     }
 
@@ -178,7 +76,7 @@ namespace Access
           _CheckBoxInOptionEvents_SinkHelper eventSinkHelper = (_CheckBoxInOptionEvents_SinkHelper) this.m_aEventSinkHelpers[index];
           // Delegate Equals compares target and method. A freshly created delegate for the same
           // method and target therefore finds the sink.
-          if (eventSinkHelper.m_GotFocusDelegate != null && eventSinkHelper.m_GotFocusDelegate.Equals((object) handler))
+          if (eventSinkHelper.m_GotFocusDelegate != null && eventSinkHelper.m_GotFocusDelegate.Equals(handler))
           {
             // Only the first matching sink is removed. Sinks serving other events never match,
             // because their field for this event is null.
@@ -189,9 +87,9 @@ namespace Access
             // again.
             if (count <= 1)
             {
-              Marshal.ReleaseComObject((object) this.m_ConnectionPoint);
-              this.m_ConnectionPoint = (IConnectionPoint) null;
-              this.m_aEventSinkHelpers = (ArrayList) null;
+              Marshal.ReleaseComObject(this.m_ConnectionPoint);
+              this.m_ConnectionPoint = null;
+              this.m_aEventSinkHelpers = null;
             }
             // Stopping here keeps the loop from walking indexes that shifted after RemoveAt.
             break;
@@ -213,10 +111,10 @@ namespace Access
           this.Init();
         _CheckBoxInOptionEvents_SinkHelper optionEventsSinkHelper = new _CheckBoxInOptionEvents_SinkHelper();
         int pdwCookie = 0;
-        this.m_ConnectionPoint.Advise((object) optionEventsSinkHelper, out pdwCookie);
+        this.m_ConnectionPoint.Advise(optionEventsSinkHelper, out pdwCookie);
         optionEventsSinkHelper.m_dwCookie = pdwCookie;
         optionEventsSinkHelper.m_LostFocusDelegate = handler;
-        this.m_aEventSinkHelpers.Add((object) optionEventsSinkHelper);
+        this.m_aEventSinkHelpers.Add(optionEventsSinkHelper);
       }
     }
 
@@ -237,15 +135,15 @@ namespace Access
         do
         {
           _CheckBoxInOptionEvents_SinkHelper eventSinkHelper = (_CheckBoxInOptionEvents_SinkHelper) this.m_aEventSinkHelpers[index];
-          if (eventSinkHelper.m_LostFocusDelegate != null && eventSinkHelper.m_LostFocusDelegate.Equals((object) handler))
+          if (eventSinkHelper.m_LostFocusDelegate != null && eventSinkHelper.m_LostFocusDelegate.Equals(handler))
           {
             this.m_aEventSinkHelpers.RemoveAt(index);
             this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
             if (count <= 1)
             {
-              Marshal.ReleaseComObject((object) this.m_ConnectionPoint);
-              this.m_ConnectionPoint = (IConnectionPoint) null;
-              this.m_aEventSinkHelpers = (ArrayList) null;
+              Marshal.ReleaseComObject(this.m_ConnectionPoint);
+              this.m_ConnectionPoint = null;
+              this.m_aEventSinkHelpers = null;
             }
             break;
           }
@@ -266,10 +164,10 @@ namespace Access
           this.Init();
         _CheckBoxInOptionEvents_SinkHelper optionEventsSinkHelper = new _CheckBoxInOptionEvents_SinkHelper();
         int pdwCookie = 0;
-        this.m_ConnectionPoint.Advise((object) optionEventsSinkHelper, out pdwCookie);
+        this.m_ConnectionPoint.Advise(optionEventsSinkHelper, out pdwCookie);
         optionEventsSinkHelper.m_dwCookie = pdwCookie;
         optionEventsSinkHelper.m_MouseDownDelegate = handler;
-        this.m_aEventSinkHelpers.Add((object) optionEventsSinkHelper);
+        this.m_aEventSinkHelpers.Add(optionEventsSinkHelper);
       }
     }
 
@@ -289,15 +187,15 @@ namespace Access
         do
         {
           _CheckBoxInOptionEvents_SinkHelper eventSinkHelper = (_CheckBoxInOptionEvents_SinkHelper) this.m_aEventSinkHelpers[index];
-          if (eventSinkHelper.m_MouseDownDelegate != null && eventSinkHelper.m_MouseDownDelegate.Equals((object) handler))
+          if (eventSinkHelper.m_MouseDownDelegate != null && eventSinkHelper.m_MouseDownDelegate.Equals(handler))
           {
             this.m_aEventSinkHelpers.RemoveAt(index);
             this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
             if (count <= 1)
             {
-              Marshal.ReleaseComObject((object) this.m_ConnectionPoint);
-              this.m_ConnectionPoint = (IConnectionPoint) null;
-              this.m_aEventSinkHelpers = (ArrayList) null;
+              Marshal.ReleaseComObject(this.m_ConnectionPoint);
+              this.m_ConnectionPoint = null;
+              this.m_aEventSinkHelpers = null;
             }
             break;
           }
@@ -318,10 +216,10 @@ namespace Access
           this.Init();
         _CheckBoxInOptionEvents_SinkHelper optionEventsSinkHelper = new _CheckBoxInOptionEvents_SinkHelper();
         int pdwCookie = 0;
-        this.m_ConnectionPoint.Advise((object) optionEventsSinkHelper, out pdwCookie);
+        this.m_ConnectionPoint.Advise(optionEventsSinkHelper, out pdwCookie);
         optionEventsSinkHelper.m_dwCookie = pdwCookie;
         optionEventsSinkHelper.m_MouseMoveDelegate = handler;
-        this.m_aEventSinkHelpers.Add((object) optionEventsSinkHelper);
+        this.m_aEventSinkHelpers.Add(optionEventsSinkHelper);
       }
     }
 
@@ -341,15 +239,15 @@ namespace Access
         do
         {
           _CheckBoxInOptionEvents_SinkHelper eventSinkHelper = (_CheckBoxInOptionEvents_SinkHelper) this.m_aEventSinkHelpers[index];
-          if (eventSinkHelper.m_MouseMoveDelegate != null && eventSinkHelper.m_MouseMoveDelegate.Equals((object) handler))
+          if (eventSinkHelper.m_MouseMoveDelegate != null && eventSinkHelper.m_MouseMoveDelegate.Equals(handler))
           {
             this.m_aEventSinkHelpers.RemoveAt(index);
             this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
             if (count <= 1)
             {
-              Marshal.ReleaseComObject((object) this.m_ConnectionPoint);
-              this.m_ConnectionPoint = (IConnectionPoint) null;
-              this.m_aEventSinkHelpers = (ArrayList) null;
+              Marshal.ReleaseComObject(this.m_ConnectionPoint);
+              this.m_ConnectionPoint = null;
+              this.m_aEventSinkHelpers = null;
             }
             break;
           }
@@ -370,10 +268,10 @@ namespace Access
           this.Init();
         _CheckBoxInOptionEvents_SinkHelper optionEventsSinkHelper = new _CheckBoxInOptionEvents_SinkHelper();
         int pdwCookie = 0;
-        this.m_ConnectionPoint.Advise((object) optionEventsSinkHelper, out pdwCookie);
+        this.m_ConnectionPoint.Advise(optionEventsSinkHelper, out pdwCookie);
         optionEventsSinkHelper.m_dwCookie = pdwCookie;
         optionEventsSinkHelper.m_MouseUpDelegate = handler;
-        this.m_aEventSinkHelpers.Add((object) optionEventsSinkHelper);
+        this.m_aEventSinkHelpers.Add(optionEventsSinkHelper);
       }
     }
 
@@ -393,15 +291,15 @@ namespace Access
         do
         {
           _CheckBoxInOptionEvents_SinkHelper eventSinkHelper = (_CheckBoxInOptionEvents_SinkHelper) this.m_aEventSinkHelpers[index];
-          if (eventSinkHelper.m_MouseUpDelegate != null && eventSinkHelper.m_MouseUpDelegate.Equals((object) handler))
+          if (eventSinkHelper.m_MouseUpDelegate != null && eventSinkHelper.m_MouseUpDelegate.Equals(handler))
           {
             this.m_aEventSinkHelpers.RemoveAt(index);
             this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
             if (count <= 1)
             {
-              Marshal.ReleaseComObject((object) this.m_ConnectionPoint);
-              this.m_ConnectionPoint = (IConnectionPoint) null;
-              this.m_aEventSinkHelpers = (ArrayList) null;
+              Marshal.ReleaseComObject(this.m_ConnectionPoint);
+              this.m_ConnectionPoint = null;
+              this.m_aEventSinkHelpers = null;
             }
             break;
           }
@@ -422,10 +320,10 @@ namespace Access
           this.Init();
         _CheckBoxInOptionEvents_SinkHelper optionEventsSinkHelper = new _CheckBoxInOptionEvents_SinkHelper();
         int pdwCookie = 0;
-        this.m_ConnectionPoint.Advise((object) optionEventsSinkHelper, out pdwCookie);
+        this.m_ConnectionPoint.Advise(optionEventsSinkHelper, out pdwCookie);
         optionEventsSinkHelper.m_dwCookie = pdwCookie;
         optionEventsSinkHelper.m_KeyDownDelegate = handler;
-        this.m_aEventSinkHelpers.Add((object) optionEventsSinkHelper);
+        this.m_aEventSinkHelpers.Add(optionEventsSinkHelper);
       }
     }
 
@@ -445,15 +343,15 @@ namespace Access
         do
         {
           _CheckBoxInOptionEvents_SinkHelper eventSinkHelper = (_CheckBoxInOptionEvents_SinkHelper) this.m_aEventSinkHelpers[index];
-          if (eventSinkHelper.m_KeyDownDelegate != null && eventSinkHelper.m_KeyDownDelegate.Equals((object) handler))
+          if (eventSinkHelper.m_KeyDownDelegate != null && eventSinkHelper.m_KeyDownDelegate.Equals(handler))
           {
             this.m_aEventSinkHelpers.RemoveAt(index);
             this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
             if (count <= 1)
             {
-              Marshal.ReleaseComObject((object) this.m_ConnectionPoint);
-              this.m_ConnectionPoint = (IConnectionPoint) null;
-              this.m_aEventSinkHelpers = (ArrayList) null;
+              Marshal.ReleaseComObject(this.m_ConnectionPoint);
+              this.m_ConnectionPoint = null;
+              this.m_aEventSinkHelpers = null;
             }
             break;
           }
@@ -474,10 +372,10 @@ namespace Access
           this.Init();
         _CheckBoxInOptionEvents_SinkHelper optionEventsSinkHelper = new _CheckBoxInOptionEvents_SinkHelper();
         int pdwCookie = 0;
-        this.m_ConnectionPoint.Advise((object) optionEventsSinkHelper, out pdwCookie);
+        this.m_ConnectionPoint.Advise(optionEventsSinkHelper, out pdwCookie);
         optionEventsSinkHelper.m_dwCookie = pdwCookie;
         optionEventsSinkHelper.m_KeyPressDelegate = handler;
-        this.m_aEventSinkHelpers.Add((object) optionEventsSinkHelper);
+        this.m_aEventSinkHelpers.Add(optionEventsSinkHelper);
       }
     }
 
@@ -497,15 +395,15 @@ namespace Access
         do
         {
           _CheckBoxInOptionEvents_SinkHelper eventSinkHelper = (_CheckBoxInOptionEvents_SinkHelper) this.m_aEventSinkHelpers[index];
-          if (eventSinkHelper.m_KeyPressDelegate != null && eventSinkHelper.m_KeyPressDelegate.Equals((object) handler))
+          if (eventSinkHelper.m_KeyPressDelegate != null && eventSinkHelper.m_KeyPressDelegate.Equals(handler))
           {
             this.m_aEventSinkHelpers.RemoveAt(index);
             this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
             if (count <= 1)
             {
-              Marshal.ReleaseComObject((object) this.m_ConnectionPoint);
-              this.m_ConnectionPoint = (IConnectionPoint) null;
-              this.m_aEventSinkHelpers = (ArrayList) null;
+              Marshal.ReleaseComObject(this.m_ConnectionPoint);
+              this.m_ConnectionPoint = null;
+              this.m_aEventSinkHelpers = null;
             }
             break;
           }
@@ -526,10 +424,10 @@ namespace Access
           this.Init();
         _CheckBoxInOptionEvents_SinkHelper optionEventsSinkHelper = new _CheckBoxInOptionEvents_SinkHelper();
         int pdwCookie = 0;
-        this.m_ConnectionPoint.Advise((object) optionEventsSinkHelper, out pdwCookie);
+        this.m_ConnectionPoint.Advise(optionEventsSinkHelper, out pdwCookie);
         optionEventsSinkHelper.m_dwCookie = pdwCookie;
         optionEventsSinkHelper.m_KeyUpDelegate = handler;
-        this.m_aEventSinkHelpers.Add((object) optionEventsSinkHelper);
+        this.m_aEventSinkHelpers.Add(optionEventsSinkHelper);
       }
     }
 
@@ -549,15 +447,15 @@ namespace Access
         do
         {
           _CheckBoxInOptionEvents_SinkHelper eventSinkHelper = (_CheckBoxInOptionEvents_SinkHelper) this.m_aEventSinkHelpers[index];
-          if (eventSinkHelper.m_KeyUpDelegate != null && eventSinkHelper.m_KeyUpDelegate.Equals((object) handler))
+          if (eventSinkHelper.m_KeyUpDelegate != null && eventSinkHelper.m_KeyUpDelegate.Equals(handler))
           {
             this.m_aEventSinkHelpers.RemoveAt(index);
             this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
             if (count <= 1)
             {
-              Marshal.ReleaseComObject((object) this.m_ConnectionPoint);
-              this.m_ConnectionPoint = (IConnectionPoint) null;
-              this.m_aEventSinkHelpers = (ArrayList) null;
+              Marshal.ReleaseComObject(this.m_ConnectionPoint);
+              this.m_ConnectionPoint = null;
+              this.m_aEventSinkHelpers = null;
             }
             break;
           }
@@ -589,8 +487,7 @@ namespace Access
           this.m_aEventSinkHelpers = null;
         }
       }
-      typeof(object).GetMethod("Finalize", BindingFlags.Instance | BindingFlags.NonPublic).Invoke((object) this, null);
-      GC.SuppressFinalize((object) this);
+      GC.SuppressFinalize(this);
     }
   }
 }

@@ -4,7 +4,6 @@ namespace Access {
     using System;
     using System.Collections;
     using System.Threading;
-    using Access;
     internal sealed partial class _CommandButtonEvents_EventProvider : _CommandButtonEvents_Event, System.IDisposable {
         
         /// <summary>
@@ -50,7 +49,7 @@ namespace Access {
             // A failed lookup throws here, before m_ConnectionPoint or the list is set. The
             // calling add then fails before Advise, and the next add tries Init again.
             this.m_ConnectionPointContainer.FindConnectionPoint(ref iid, out pConnectionPoint);
-            this.m_ConnectionPoint = ((System.Runtime.InteropServices.ComTypes.IConnectionPoint)(pConnectionPoint));
+            this.m_ConnectionPoint = pConnectionPoint;
             // The list starts empty on each Init. Init runs only while m_ConnectionPoint is null,
             // and both fields are cleared together, so a list still holding helpers is never
             // replaced.
@@ -64,13 +63,13 @@ namespace Access {
         public void add_Click(_CommandButtonEvents_ClickEventHandler handler) {
             _CommandButtonEvents_SinkHelper helper;
             int cookie = 0;
-            bool unsubscribeNeeded = false;
+            bool lockTaken = false;
             try {
                 // Locks on the provider itself, which serialises every add and remove across all
                 // events. The flag is set only after Enter returns, so finally never calls Exit
                 // for a lock that was not taken.
                 System.Threading.Monitor.Enter(this);
-                unsubscribeNeeded = true;
+                lockTaken = true;
                 // On the first subscription, or the first after the last one was removed, the
                 // connection point and the list are created lazily under the lock.
                 if ((this.m_ConnectionPoint == null)) {
@@ -92,7 +91,7 @@ namespace Access {
             finally {
                 // Runs even when Init or Advise throws, so a failed subscription never leaves the
                 // provider locked.
-                if (unsubscribeNeeded) {
+                if (lockTaken) {
                     System.Threading.Monitor.Exit(this);
                 }
             }
@@ -106,10 +105,10 @@ namespace Access {
             int count;
             int i;
             _CommandButtonEvents_SinkHelper helper;
-            bool unsubscribeNeeded = false;
+            bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(this);
-                unsubscribeNeeded = true;
+                lockTaken = true;
                 // Null when nothing was ever added or the last subscription was removed. Removing
                 // then does nothing, as does removing a handler that was never subscribed.
                 if ((this.m_aEventSinkHelpers != null)) {
@@ -149,7 +148,7 @@ namespace Access {
                 }
             }
             finally {
-                if (unsubscribeNeeded) {
+                if (lockTaken) {
                     System.Threading.Monitor.Exit(this);
                 }
             }
@@ -161,10 +160,10 @@ namespace Access {
         public void add_Enter(_CommandButtonEvents_EnterEventHandler handler) {
             _CommandButtonEvents_SinkHelper helper;
             int cookie = 0;
-            bool unsubscribeNeeded = false;
+            bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(this);
-                unsubscribeNeeded = true;
+                lockTaken = true;
                 if ((this.m_ConnectionPoint == null)) {
                     this.Init();
                 }
@@ -175,7 +174,7 @@ namespace Access {
                 this.m_aEventSinkHelpers.Add(helper);
             }
             finally {
-                if (unsubscribeNeeded) {
+                if (lockTaken) {
                     System.Threading.Monitor.Exit(this);
                 }
             }
@@ -188,10 +187,10 @@ namespace Access {
             int count;
             int i;
             _CommandButtonEvents_SinkHelper helper;
-            bool unsubscribeNeeded = false;
+            bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(this);
-                unsubscribeNeeded = true;
+                lockTaken = true;
                 if ((this.m_aEventSinkHelpers != null)) {
                     count = this.m_aEventSinkHelpers.Count;
                     for (i = 0; (i < count); i = (i + 1)) {
@@ -212,7 +211,7 @@ namespace Access {
                 }
             }
             finally {
-                if (unsubscribeNeeded) {
+                if (lockTaken) {
                     System.Threading.Monitor.Exit(this);
                 }
             }
@@ -224,10 +223,10 @@ namespace Access {
         public void add_Exit(_CommandButtonEvents_ExitEventHandler handler) {
             _CommandButtonEvents_SinkHelper helper;
             int cookie = 0;
-            bool unsubscribeNeeded = false;
+            bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(this);
-                unsubscribeNeeded = true;
+                lockTaken = true;
                 if ((this.m_ConnectionPoint == null)) {
                     this.Init();
                 }
@@ -238,7 +237,7 @@ namespace Access {
                 this.m_aEventSinkHelpers.Add(helper);
             }
             finally {
-                if (unsubscribeNeeded) {
+                if (lockTaken) {
                     System.Threading.Monitor.Exit(this);
                 }
             }
@@ -251,10 +250,10 @@ namespace Access {
             int count;
             int i;
             _CommandButtonEvents_SinkHelper helper;
-            bool unsubscribeNeeded = false;
+            bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(this);
-                unsubscribeNeeded = true;
+                lockTaken = true;
                 if ((this.m_aEventSinkHelpers != null)) {
                     count = this.m_aEventSinkHelpers.Count;
                     for (i = 0; (i < count); i = (i + 1)) {
@@ -275,7 +274,7 @@ namespace Access {
                 }
             }
             finally {
-                if (unsubscribeNeeded) {
+                if (lockTaken) {
                     System.Threading.Monitor.Exit(this);
                 }
             }
@@ -287,10 +286,10 @@ namespace Access {
         public void add_GotFocus(_CommandButtonEvents_GotFocusEventHandler handler) {
             _CommandButtonEvents_SinkHelper helper;
             int cookie = 0;
-            bool unsubscribeNeeded = false;
+            bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(this);
-                unsubscribeNeeded = true;
+                lockTaken = true;
                 if ((this.m_ConnectionPoint == null)) {
                     this.Init();
                 }
@@ -301,7 +300,7 @@ namespace Access {
                 this.m_aEventSinkHelpers.Add(helper);
             }
             finally {
-                if (unsubscribeNeeded) {
+                if (lockTaken) {
                     System.Threading.Monitor.Exit(this);
                 }
             }
@@ -314,10 +313,10 @@ namespace Access {
             int count;
             int i;
             _CommandButtonEvents_SinkHelper helper;
-            bool unsubscribeNeeded = false;
+            bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(this);
-                unsubscribeNeeded = true;
+                lockTaken = true;
                 if ((this.m_aEventSinkHelpers != null)) {
                     count = this.m_aEventSinkHelpers.Count;
                     for (i = 0; (i < count); i = (i + 1)) {
@@ -338,7 +337,7 @@ namespace Access {
                 }
             }
             finally {
-                if (unsubscribeNeeded) {
+                if (lockTaken) {
                     System.Threading.Monitor.Exit(this);
                 }
             }
@@ -350,10 +349,10 @@ namespace Access {
         public void add_LostFocus(_CommandButtonEvents_LostFocusEventHandler handler) {
             _CommandButtonEvents_SinkHelper helper;
             int cookie = 0;
-            bool unsubscribeNeeded = false;
+            bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(this);
-                unsubscribeNeeded = true;
+                lockTaken = true;
                 if ((this.m_ConnectionPoint == null)) {
                     this.Init();
                 }
@@ -364,7 +363,7 @@ namespace Access {
                 this.m_aEventSinkHelpers.Add(helper);
             }
             finally {
-                if (unsubscribeNeeded) {
+                if (lockTaken) {
                     System.Threading.Monitor.Exit(this);
                 }
             }
@@ -377,10 +376,10 @@ namespace Access {
             int count;
             int i;
             _CommandButtonEvents_SinkHelper helper;
-            bool unsubscribeNeeded = false;
+            bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(this);
-                unsubscribeNeeded = true;
+                lockTaken = true;
                 if ((this.m_aEventSinkHelpers != null)) {
                     count = this.m_aEventSinkHelpers.Count;
                     for (i = 0; (i < count); i = (i + 1)) {
@@ -401,7 +400,7 @@ namespace Access {
                 }
             }
             finally {
-                if (unsubscribeNeeded) {
+                if (lockTaken) {
                     System.Threading.Monitor.Exit(this);
                 }
             }
@@ -413,10 +412,10 @@ namespace Access {
         public void add_DblClick(_CommandButtonEvents_DblClickEventHandler handler) {
             _CommandButtonEvents_SinkHelper helper;
             int cookie = 0;
-            bool unsubscribeNeeded = false;
+            bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(this);
-                unsubscribeNeeded = true;
+                lockTaken = true;
                 if ((this.m_ConnectionPoint == null)) {
                     this.Init();
                 }
@@ -427,7 +426,7 @@ namespace Access {
                 this.m_aEventSinkHelpers.Add(helper);
             }
             finally {
-                if (unsubscribeNeeded) {
+                if (lockTaken) {
                     System.Threading.Monitor.Exit(this);
                 }
             }
@@ -440,10 +439,10 @@ namespace Access {
             int count;
             int i;
             _CommandButtonEvents_SinkHelper helper;
-            bool unsubscribeNeeded = false;
+            bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(this);
-                unsubscribeNeeded = true;
+                lockTaken = true;
                 if ((this.m_aEventSinkHelpers != null)) {
                     count = this.m_aEventSinkHelpers.Count;
                     for (i = 0; (i < count); i = (i + 1)) {
@@ -464,7 +463,7 @@ namespace Access {
                 }
             }
             finally {
-                if (unsubscribeNeeded) {
+                if (lockTaken) {
                     System.Threading.Monitor.Exit(this);
                 }
             }
@@ -476,10 +475,10 @@ namespace Access {
         public void add_MouseDown(_CommandButtonEvents_MouseDownEventHandler handler) {
             _CommandButtonEvents_SinkHelper helper;
             int cookie = 0;
-            bool unsubscribeNeeded = false;
+            bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(this);
-                unsubscribeNeeded = true;
+                lockTaken = true;
                 if ((this.m_ConnectionPoint == null)) {
                     this.Init();
                 }
@@ -490,7 +489,7 @@ namespace Access {
                 this.m_aEventSinkHelpers.Add(helper);
             }
             finally {
-                if (unsubscribeNeeded) {
+                if (lockTaken) {
                     System.Threading.Monitor.Exit(this);
                 }
             }
@@ -503,10 +502,10 @@ namespace Access {
             int count;
             int i;
             _CommandButtonEvents_SinkHelper helper;
-            bool unsubscribeNeeded = false;
+            bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(this);
-                unsubscribeNeeded = true;
+                lockTaken = true;
                 if ((this.m_aEventSinkHelpers != null)) {
                     count = this.m_aEventSinkHelpers.Count;
                     for (i = 0; (i < count); i = (i + 1)) {
@@ -527,7 +526,7 @@ namespace Access {
                 }
             }
             finally {
-                if (unsubscribeNeeded) {
+                if (lockTaken) {
                     System.Threading.Monitor.Exit(this);
                 }
             }
@@ -539,10 +538,10 @@ namespace Access {
         public void add_MouseMove(_CommandButtonEvents_MouseMoveEventHandler handler) {
             _CommandButtonEvents_SinkHelper helper;
             int cookie = 0;
-            bool unsubscribeNeeded = false;
+            bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(this);
-                unsubscribeNeeded = true;
+                lockTaken = true;
                 if ((this.m_ConnectionPoint == null)) {
                     this.Init();
                 }
@@ -553,7 +552,7 @@ namespace Access {
                 this.m_aEventSinkHelpers.Add(helper);
             }
             finally {
-                if (unsubscribeNeeded) {
+                if (lockTaken) {
                     System.Threading.Monitor.Exit(this);
                 }
             }
@@ -566,10 +565,10 @@ namespace Access {
             int count;
             int i;
             _CommandButtonEvents_SinkHelper helper;
-            bool unsubscribeNeeded = false;
+            bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(this);
-                unsubscribeNeeded = true;
+                lockTaken = true;
                 if ((this.m_aEventSinkHelpers != null)) {
                     count = this.m_aEventSinkHelpers.Count;
                     for (i = 0; (i < count); i = (i + 1)) {
@@ -590,7 +589,7 @@ namespace Access {
                 }
             }
             finally {
-                if (unsubscribeNeeded) {
+                if (lockTaken) {
                     System.Threading.Monitor.Exit(this);
                 }
             }
@@ -602,10 +601,10 @@ namespace Access {
         public void add_MouseUp(_CommandButtonEvents_MouseUpEventHandler handler) {
             _CommandButtonEvents_SinkHelper helper;
             int cookie = 0;
-            bool unsubscribeNeeded = false;
+            bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(this);
-                unsubscribeNeeded = true;
+                lockTaken = true;
                 if ((this.m_ConnectionPoint == null)) {
                     this.Init();
                 }
@@ -616,7 +615,7 @@ namespace Access {
                 this.m_aEventSinkHelpers.Add(helper);
             }
             finally {
-                if (unsubscribeNeeded) {
+                if (lockTaken) {
                     System.Threading.Monitor.Exit(this);
                 }
             }
@@ -629,10 +628,10 @@ namespace Access {
             int count;
             int i;
             _CommandButtonEvents_SinkHelper helper;
-            bool unsubscribeNeeded = false;
+            bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(this);
-                unsubscribeNeeded = true;
+                lockTaken = true;
                 if ((this.m_aEventSinkHelpers != null)) {
                     count = this.m_aEventSinkHelpers.Count;
                     for (i = 0; (i < count); i = (i + 1)) {
@@ -653,7 +652,7 @@ namespace Access {
                 }
             }
             finally {
-                if (unsubscribeNeeded) {
+                if (lockTaken) {
                     System.Threading.Monitor.Exit(this);
                 }
             }
@@ -665,10 +664,10 @@ namespace Access {
         public void add_KeyDown(_CommandButtonEvents_KeyDownEventHandler handler) {
             _CommandButtonEvents_SinkHelper helper;
             int cookie = 0;
-            bool unsubscribeNeeded = false;
+            bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(this);
-                unsubscribeNeeded = true;
+                lockTaken = true;
                 if ((this.m_ConnectionPoint == null)) {
                     this.Init();
                 }
@@ -679,7 +678,7 @@ namespace Access {
                 this.m_aEventSinkHelpers.Add(helper);
             }
             finally {
-                if (unsubscribeNeeded) {
+                if (lockTaken) {
                     System.Threading.Monitor.Exit(this);
                 }
             }
@@ -692,10 +691,10 @@ namespace Access {
             int count;
             int i;
             _CommandButtonEvents_SinkHelper helper;
-            bool unsubscribeNeeded = false;
+            bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(this);
-                unsubscribeNeeded = true;
+                lockTaken = true;
                 if ((this.m_aEventSinkHelpers != null)) {
                     count = this.m_aEventSinkHelpers.Count;
                     for (i = 0; (i < count); i = (i + 1)) {
@@ -716,7 +715,7 @@ namespace Access {
                 }
             }
             finally {
-                if (unsubscribeNeeded) {
+                if (lockTaken) {
                     System.Threading.Monitor.Exit(this);
                 }
             }
@@ -728,10 +727,10 @@ namespace Access {
         public void add_KeyPress(_CommandButtonEvents_KeyPressEventHandler handler) {
             _CommandButtonEvents_SinkHelper helper;
             int cookie = 0;
-            bool unsubscribeNeeded = false;
+            bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(this);
-                unsubscribeNeeded = true;
+                lockTaken = true;
                 if ((this.m_ConnectionPoint == null)) {
                     this.Init();
                 }
@@ -742,7 +741,7 @@ namespace Access {
                 this.m_aEventSinkHelpers.Add(helper);
             }
             finally {
-                if (unsubscribeNeeded) {
+                if (lockTaken) {
                     System.Threading.Monitor.Exit(this);
                 }
             }
@@ -755,10 +754,10 @@ namespace Access {
             int count;
             int i;
             _CommandButtonEvents_SinkHelper helper;
-            bool unsubscribeNeeded = false;
+            bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(this);
-                unsubscribeNeeded = true;
+                lockTaken = true;
                 if ((this.m_aEventSinkHelpers != null)) {
                     count = this.m_aEventSinkHelpers.Count;
                     for (i = 0; (i < count); i = (i + 1)) {
@@ -779,7 +778,7 @@ namespace Access {
                 }
             }
             finally {
-                if (unsubscribeNeeded) {
+                if (lockTaken) {
                     System.Threading.Monitor.Exit(this);
                 }
             }
@@ -791,10 +790,10 @@ namespace Access {
         public void add_KeyUp(_CommandButtonEvents_KeyUpEventHandler handler) {
             _CommandButtonEvents_SinkHelper helper;
             int cookie = 0;
-            bool unsubscribeNeeded = false;
+            bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(this);
-                unsubscribeNeeded = true;
+                lockTaken = true;
                 if ((this.m_ConnectionPoint == null)) {
                     this.Init();
                 }
@@ -805,7 +804,7 @@ namespace Access {
                 this.m_aEventSinkHelpers.Add(helper);
             }
             finally {
-                if (unsubscribeNeeded) {
+                if (lockTaken) {
                     System.Threading.Monitor.Exit(this);
                 }
             }
@@ -818,10 +817,10 @@ namespace Access {
             int count;
             int i;
             _CommandButtonEvents_SinkHelper helper;
-            bool unsubscribeNeeded = false;
+            bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(this);
-                unsubscribeNeeded = true;
+                lockTaken = true;
                 if ((this.m_aEventSinkHelpers != null)) {
                     count = this.m_aEventSinkHelpers.Count;
                     for (i = 0; (i < count); i = (i + 1)) {
@@ -842,7 +841,7 @@ namespace Access {
                 }
             }
             finally {
-                if (unsubscribeNeeded) {
+                if (lockTaken) {
                     System.Threading.Monitor.Exit(this);
                 }
             }

@@ -68,7 +68,7 @@ namespace Access
             // bytes selects a different connection point or makes the lookup fail.
             Guid riid = new Guid(new byte[] { 0xfb, 220, 0x1f, 0x33, 0x31, 0xcf, 0xcd, 0x11, 0x87, 1, 0, 170, 0, 0x3f, 15, 7 });
             m_ConnectionPointContainer.FindConnectionPoint(ref riid, out pConnectionPoint);
-            m_ConnectionPoint = (IConnectionPoint)pConnectionPoint;
+            m_ConnectionPoint = pConnectionPoint;
             // Created together with the connection point, not in the constructor, so that both are
             // null or both are set after every add and last remove.
             m_aEventSinkHelpers = new ArrayList();
@@ -86,7 +86,7 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 // A new helper per subscription, even for a delegate that was already added.
                 // Adding the same handler twice gives two connections and two calls per event, and
                 // each remove takes out only one of them.
@@ -98,10 +98,10 @@ namespace Access
                 // Advise runs before the helper is stored. If it throws, nothing enters the list,
                 // though a connection point found by Init just before stays held with an empty
                 // list.
-                m_ConnectionPoint.Advise(helper, out num2);
+                m_ConnectionPoint.Advise(helper, out cookie);
                 // The cookie is the only handle Unadvise accepts for this connection, so it has to
                 // travel with the helper.
-                helper.m_dwCookie = num2;
+                helper.m_dwCookie = cookie;
                 // A null value is stored as is. Remove only matches helpers whose field is
                 // non-null, so such a helper is never found by remove.
                 helper.m_ApplyFilterDelegate = value;
@@ -126,7 +126,7 @@ namespace Access
                             // Matches by Delegate.Equals, meaning the same method and target, so a
                             // null value matches nothing. Helpers added for other events have this
                             // field null and are skipped.
-                            if ((helper.m_ApplyFilterDelegate != null) && (helper.m_ApplyFilterDelegate.Equals(value) != false))
+                            if ((helper.m_ApplyFilterDelegate != null) && (helper.m_ApplyFilterDelegate.Equals(value)))
                             {
                                 // Only the first match is removed because of the break below, so
                                 // shrinking the list never disturbs the scan.
@@ -168,14 +168,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_DirtyDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -193,7 +193,7 @@ namespace Access
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Only an equal Dirty delegate matches;
                             // helpers of other events never match.
-                            if ((helper.m_DirtyDelegate != null) && (helper.m_DirtyDelegate.Equals(value) != false))
+                            if ((helper.m_DirtyDelegate != null) && (helper.m_DirtyDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -223,14 +223,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_LoadDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -248,7 +248,7 @@ namespace Access
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Equal Load delegate only;
                             // only one helper goes per call.
-                            if ((helper.m_LoadDelegate != null) && (helper.m_LoadDelegate.Equals(value) != false))
+                            if ((helper.m_LoadDelegate != null) && (helper.m_LoadDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -278,14 +278,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_CurrentDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -303,7 +303,7 @@ namespace Access
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Helpers for other events have m_CurrentDelegate null and are
                             // skipped.
-                            if ((helper.m_CurrentDelegate != null) && (helper.m_CurrentDelegate.Equals(value) != false))
+                            if ((helper.m_CurrentDelegate != null) && (helper.m_CurrentDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -333,14 +333,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_BeforeInsertDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -358,7 +358,7 @@ namespace Access
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // The first equal BeforeInsert helper found, in the order they were
                             // added, is taken.
-                            if ((helper.m_BeforeInsertDelegate != null) && (helper.m_BeforeInsertDelegate.Equals(value) != false))
+                            if ((helper.m_BeforeInsertDelegate != null) && (helper.m_BeforeInsertDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -388,14 +388,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_AfterInsertDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -413,7 +413,7 @@ namespace Access
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Only the first equal delegate is removed; a second copy added
                             // earlier or later stays connected.
-                            if ((helper.m_AfterInsertDelegate != null) && (helper.m_AfterInsertDelegate.Equals(value) != false))
+                            if ((helper.m_AfterInsertDelegate != null) && (helper.m_AfterInsertDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -444,14 +444,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_BeforeUpdateDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -468,7 +468,7 @@ namespace Access
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Skips helpers of other events, whose BeforeUpdate field is null.
-                            if ((helper.m_BeforeUpdateDelegate != null) && (helper.m_BeforeUpdateDelegate.Equals(value) != false))
+                            if ((helper.m_BeforeUpdateDelegate != null) && (helper.m_BeforeUpdateDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -498,14 +498,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_AfterUpdateDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -522,7 +522,7 @@ namespace Access
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Equal AfterUpdate delegate only.
-                            if ((helper.m_AfterUpdateDelegate != null) && (helper.m_AfterUpdateDelegate.Equals(value) != false))
+                            if ((helper.m_AfterUpdateDelegate != null) && (helper.m_AfterUpdateDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -552,14 +552,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_DeleteDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -576,7 +576,7 @@ namespace Access
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Only an equal Delete delegate matches.
-                            if ((helper.m_DeleteDelegate != null) && (helper.m_DeleteDelegate.Equals(value) != false))
+                            if ((helper.m_DeleteDelegate != null) && (helper.m_DeleteDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -605,14 +605,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_BeforeDelConfirmDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -629,7 +629,7 @@ namespace Access
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Only helpers whose BeforeDelConfirm field is set can match.
-                            if ((helper.m_BeforeDelConfirmDelegate != null) && (helper.m_BeforeDelConfirmDelegate.Equals(value) != false))
+                            if ((helper.m_BeforeDelConfirmDelegate != null) && (helper.m_BeforeDelConfirmDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -659,14 +659,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_AfterDelConfirmDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -684,7 +684,7 @@ namespace Access
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Equal AfterDelConfirm delegate only; one
                             // removal per call.
-                            if ((helper.m_AfterDelConfirmDelegate != null) && (helper.m_AfterDelConfirmDelegate.Equals(value) != false))
+                            if ((helper.m_AfterDelConfirmDelegate != null) && (helper.m_AfterDelConfirmDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -714,14 +714,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_OpenDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -738,7 +738,7 @@ namespace Access
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Helpers for other events have m_OpenDelegate null and are skipped.
-                            if ((helper.m_OpenDelegate != null) && (helper.m_OpenDelegate.Equals(value) != false))
+                            if ((helper.m_OpenDelegate != null) && (helper.m_OpenDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -767,14 +767,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_ResizeDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -791,7 +791,7 @@ namespace Access
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Only an equal Resize delegate matches.
-                            if ((helper.m_ResizeDelegate != null) && (helper.m_ResizeDelegate.Equals(value) != false))
+                            if ((helper.m_ResizeDelegate != null) && (helper.m_ResizeDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -820,14 +820,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_UnloadDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -844,7 +844,7 @@ namespace Access
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Only the first equal delegate is removed per call.
-                            if ((helper.m_UnloadDelegate != null) && (helper.m_UnloadDelegate.Equals(value) != false))
+                            if ((helper.m_UnloadDelegate != null) && (helper.m_UnloadDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -873,14 +873,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_CloseDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -897,7 +897,7 @@ namespace Access
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Equal Close delegate only.
-                            if ((helper.m_CloseDelegate != null) && (helper.m_CloseDelegate.Equals(value) != false))
+                            if ((helper.m_CloseDelegate != null) && (helper.m_CloseDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -927,14 +927,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_ActivateDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -951,7 +951,7 @@ namespace Access
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Helpers of other events never match here.
-                            if ((helper.m_ActivateDelegate != null) && (helper.m_ActivateDelegate.Equals(value) != false))
+                            if ((helper.m_ActivateDelegate != null) && (helper.m_ActivateDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -980,14 +980,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_DeactivateDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -1004,7 +1004,7 @@ namespace Access
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // The first equal Deactivate helper in the order added is removed.
-                            if ((helper.m_DeactivateDelegate != null) && (helper.m_DeactivateDelegate.Equals(value) != false))
+                            if ((helper.m_DeactivateDelegate != null) && (helper.m_DeactivateDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -1033,14 +1033,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_GotFocusDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -1057,7 +1057,7 @@ namespace Access
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Equal GotFocus delegate only.
-                            if ((helper.m_GotFocusDelegate != null) && (helper.m_GotFocusDelegate.Equals(value) != false))
+                            if ((helper.m_GotFocusDelegate != null) && (helper.m_GotFocusDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -1086,14 +1086,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_LostFocusDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -1110,7 +1110,7 @@ namespace Access
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Only helpers with a LostFocus delegate are candidates.
-                            if ((helper.m_LostFocusDelegate != null) && (helper.m_LostFocusDelegate.Equals(value) != false))
+                            if ((helper.m_LostFocusDelegate != null) && (helper.m_LostFocusDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -1139,14 +1139,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_ClickDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -1163,7 +1163,7 @@ namespace Access
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // One removal per call; a handler added twice needs two removes.
-                            if ((helper.m_ClickDelegate != null) && (helper.m_ClickDelegate.Equals(value) != false))
+                            if ((helper.m_ClickDelegate != null) && (helper.m_ClickDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -1192,14 +1192,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_DblClickDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -1216,7 +1216,7 @@ namespace Access
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Only an equal DblClick delegate matches.
-                            if ((helper.m_DblClickDelegate != null) && (helper.m_DblClickDelegate.Equals(value) != false))
+                            if ((helper.m_DblClickDelegate != null) && (helper.m_DblClickDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -1245,14 +1245,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_MouseDownDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -1269,7 +1269,7 @@ namespace Access
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Helpers of other events have this field null and are skipped.
-                            if ((helper.m_MouseDownDelegate != null) && (helper.m_MouseDownDelegate.Equals(value) != false))
+                            if ((helper.m_MouseDownDelegate != null) && (helper.m_MouseDownDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -1298,14 +1298,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_MouseMoveDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -1322,7 +1322,7 @@ namespace Access
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Equal MouseMove delegate only.
-                            if ((helper.m_MouseMoveDelegate != null) && (helper.m_MouseMoveDelegate.Equals(value) != false))
+                            if ((helper.m_MouseMoveDelegate != null) && (helper.m_MouseMoveDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -1351,14 +1351,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_MouseUpDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -1375,7 +1375,7 @@ namespace Access
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Only the first match is removed.
-                            if ((helper.m_MouseUpDelegate != null) && (helper.m_MouseUpDelegate.Equals(value) != false))
+                            if ((helper.m_MouseUpDelegate != null) && (helper.m_MouseUpDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -1404,14 +1404,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_KeyDownDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -1428,7 +1428,7 @@ namespace Access
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Only an equal KeyDown delegate matches.
-                            if ((helper.m_KeyDownDelegate != null) && (helper.m_KeyDownDelegate.Equals(value) != false))
+                            if ((helper.m_KeyDownDelegate != null) && (helper.m_KeyDownDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -1457,14 +1457,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_KeyPressDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -1481,7 +1481,7 @@ namespace Access
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Helpers for other events never match here.
-                            if ((helper.m_KeyPressDelegate != null) && (helper.m_KeyPressDelegate.Equals(value) != false))
+                            if ((helper.m_KeyPressDelegate != null) && (helper.m_KeyPressDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -1510,14 +1510,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_KeyUpDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -1534,7 +1534,7 @@ namespace Access
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Equal KeyUp delegate only.
-                            if ((helper.m_KeyUpDelegate != null) && (helper.m_KeyUpDelegate.Equals(value) != false))
+                            if ((helper.m_KeyUpDelegate != null) && (helper.m_KeyUpDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -1563,14 +1563,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_ErrorDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -1587,7 +1587,7 @@ namespace Access
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Only helpers with an Error delegate can match.
-                            if ((helper.m_ErrorDelegate != null) && (helper.m_ErrorDelegate.Equals(value) != false))
+                            if ((helper.m_ErrorDelegate != null) && (helper.m_ErrorDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -1616,14 +1616,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_TimerDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -1640,7 +1640,7 @@ namespace Access
                         {
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // The first equal Timer helper in the order added is removed.
-                            if ((helper.m_TimerDelegate != null) && (helper.m_TimerDelegate.Equals(value) != false))
+                            if ((helper.m_TimerDelegate != null) && (helper.m_TimerDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -1670,14 +1670,14 @@ namespace Access
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                int num2;
+                int cookie;
                 _FormEvents_SinkHelper helper = new _FormEvents_SinkHelper();
                 if (m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
-                m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                m_ConnectionPoint.Advise(helper, out cookie);
+                helper.m_dwCookie = cookie;
                 helper.m_FilterDelegate = value;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -1695,7 +1695,7 @@ namespace Access
                             _FormEvents_SinkHelper helper = (_FormEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Helpers added for ApplyFilter have m_FilterDelegate null and never
                             // match here.
-                            if ((helper.m_FilterDelegate != null) && (helper.m_FilterDelegate.Equals(value) != false))
+                            if ((helper.m_FilterDelegate != null) && (helper.m_FilterDelegate.Equals(value)))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);

@@ -38,7 +38,7 @@ namespace Access
             // The GUID names the source interface whose events reach the sink helpers.
             // FindConnectionPoint fails if the container does not expose it.
             m_ConnectionPointContainer.FindConnectionPoint(ref guid, out tmp);
-            m_ConnectionPoint = (IConnectionPoint)tmp;
+            m_ConnectionPoint = tmp;
 
             // Create the ArrayList for the m_aEventSinkHelpers
             m_aEventSinkHelpers = new ArrayList();
@@ -88,11 +88,11 @@ namespace Access
                     // Read before RemoveAt, so a value of 1 means this removal empties the list.
                     int helperCount = m_aEventSinkHelpers.Count;
                     for (int i = 0; helperCount != 0 &&
-                                                i < helperCount; i = ++i)
+                                                i < helperCount; i++)
                     {
                         _ImageEvents_SinkHelper sinkHelper = (_ImageEvents_SinkHelper)m_aEventSinkHelpers[i];
                         // Check to see if the delegate matches.
-                        if (sinkHelper.m_ClickDelegate != null && sinkHelper.m_ClickDelegate.Equals(handler) == true)
+                        if (sinkHelper.m_ClickDelegate != null && sinkHelper.m_ClickDelegate.Equals(handler))
                         {
                             // Un-advise the event.
                             m_aEventSinkHelpers.RemoveAt(i);
@@ -152,11 +152,11 @@ namespace Access
                 {
                     int helperCount = m_aEventSinkHelpers.Count;
                     for (int i = 0; helperCount != 0 &&
-                                                i < helperCount; i = ++i)
+                                                i < helperCount; i++)
                     {
                         _ImageEvents_SinkHelper sinkHelper = (_ImageEvents_SinkHelper)m_aEventSinkHelpers[i];
                         // Check to see if the delegate matches.
-                        if (sinkHelper.m_DblClickDelegate != null && sinkHelper.m_DblClickDelegate.Equals(handler) == true)
+                        if (sinkHelper.m_DblClickDelegate != null && sinkHelper.m_DblClickDelegate.Equals(handler))
                         {
                             // Un-advise the event.
                             m_aEventSinkHelpers.RemoveAt(i);
@@ -209,11 +209,11 @@ namespace Access
                 {
                     int helperCount = m_aEventSinkHelpers.Count;
                     for (int i = 0; helperCount != 0 &&
-                                                i < helperCount; i = ++i)
+                                                i < helperCount; i++)
                     {
                         _ImageEvents_SinkHelper sinkHelper = (_ImageEvents_SinkHelper)m_aEventSinkHelpers[i];
                         // Check to see if the delegate matches.
-                        if (sinkHelper.m_MouseDownDelegate != null && sinkHelper.m_MouseDownDelegate.Equals(handler) == true)
+                        if (sinkHelper.m_MouseDownDelegate != null && sinkHelper.m_MouseDownDelegate.Equals(handler))
                         {
                             // Un-advise the event.
                             m_aEventSinkHelpers.RemoveAt(i);
@@ -266,11 +266,11 @@ namespace Access
                 {
                     int helperCount = m_aEventSinkHelpers.Count;
                     for (int i = 0; helperCount != 0 &&
-                                                i < helperCount; i = ++i)
+                                                i < helperCount; i++)
                     {
                         _ImageEvents_SinkHelper sinkHelper = (_ImageEvents_SinkHelper)m_aEventSinkHelpers[i];
                         // Check to see if the delegate matches.
-                        if (sinkHelper.m_MouseMoveDelegate != null && sinkHelper.m_MouseMoveDelegate.Equals(handler) == true)
+                        if (sinkHelper.m_MouseMoveDelegate != null && sinkHelper.m_MouseMoveDelegate.Equals(handler))
                         {
                             // Un-advise the event.
                             m_aEventSinkHelpers.RemoveAt(i);
@@ -323,11 +323,11 @@ namespace Access
                 {
                     int helperCount = m_aEventSinkHelpers.Count;
                     for (int i = 0; helperCount != 0 &&
-                                                i < helperCount; i = ++i)
+                                                i < helperCount; i++)
                     {
                         _ImageEvents_SinkHelper sinkHelper = (_ImageEvents_SinkHelper)m_aEventSinkHelpers[i];
                         // Check to see if the delegate matches.
-                        if (sinkHelper.m_MouseUpDelegate != null && sinkHelper.m_MouseUpDelegate.Equals(handler) == true)
+                        if (sinkHelper.m_MouseUpDelegate != null && sinkHelper.m_MouseUpDelegate.Equals(handler))
                         {
                             // Un-advise the event.
                             m_aEventSinkHelpers.RemoveAt(i);

@@ -20,9 +20,9 @@ namespace Access
     {
       IConnectionPoint pCP = null;
       // Interface ID of the outgoing event interface that is requested from the container.
-      Guid riid = new Guid(new byte[] { (byte) 165, (byte) 34, (byte) 179, (byte) 144, (byte) 217, (byte) 241, (byte) 205, (byte) 17, (byte) 135, (byte) 1, (byte) 0, (byte) 170, (byte) 0, (byte) 63, (byte) 15, (byte) 7 });
+      Guid riid = new Guid(new byte[] { 165, 34, 179, 144, 217, 241, 205, 17, 135, 1, 0, 170, 0, 63, 15, 7 });
       this.m_ConnectionPointContainer.FindConnectionPoint(ref riid, out pCP);
-      this.m_ConnectionPoint = (IConnectionPoint) pCP;
+      this.m_ConnectionPoint = pCP;
       this.m_aEventSinkHelpers = new ArrayList();
     }
 
@@ -33,10 +33,7 @@ namespace Access
 
     public void Dispose()
     {
-      // Finalize is invoked through reflection, so it dispatches virtually. The finalizer is then
-      // suppressed so the garbage collector does not run it a second time.
-      typeof(object).GetMethod("Finalize", BindingFlags.Instance | BindingFlags.NonPublic).Invoke((object) this, null);
-      GC.SuppressFinalize((object) this);
+      GC.SuppressFinalize(this);
     }
   }
 }

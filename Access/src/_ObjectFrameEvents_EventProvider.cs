@@ -6,176 +6,6 @@ namespace Access
     using System.Runtime.InteropServices.ComTypes;
 
     /// <summary>
-    /// Sink helper class for members of interface _ObjectFrameEvents
-    /// </summary>
-    [System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.None)]
-    [System.Runtime.InteropServices.TypeLibType(System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
-    public sealed class _ObjectFrameEvents_SinkHelper : _ObjectFrameEvents
-    {
-
-        /// <summary>
-        /// A helper is advised for a single handler, so at most one of these delegate fields is
-        /// non-null; the others stay null from the constructor.
-        /// </summary>
-        public _ObjectFrameEvents_UpdatedEventHandler m_UpdatedDelegate;
-        public _ObjectFrameEvents_EnterEventHandler m_EnterDelegate;
-        public _ObjectFrameEvents_ExitEventHandler m_ExitDelegate;
-        public _ObjectFrameEvents_GotFocusEventHandler m_GotFocusDelegate;
-        public _ObjectFrameEvents_LostFocusEventHandler m_LostFocusDelegate;
-        public _ObjectFrameEvents_ClickEventHandler m_ClickDelegate;
-        public _ObjectFrameEvents_DblClickEventHandler m_DblClickDelegate;
-        public _ObjectFrameEvents_MouseDownEventHandler m_MouseDownDelegate;
-        public _ObjectFrameEvents_MouseMoveEventHandler m_MouseMoveDelegate;
-        public _ObjectFrameEvents_MouseUpEventHandler m_MouseUpDelegate;
-        /// <summary>
-        /// Holds the value Advise returned; stays 0 until the provider's add stores it, and remove
-        /// passes it to Unadvise.
-        /// </summary>
-        public int m_dwCookie;
-
-        /// <summary>
-        /// Wrapper for managed event UpdatedEventHandler
-        /// </summary>
-        public void Updated(ref short code)
-        {
-            // The source may call any method of the interface on every advised sink, so a helper
-            // made for another event finds this delegate null and ignores the call.
-            if (m_UpdatedDelegate != null)
-            {
-                // code is passed by reference, so a value the handler assigns goes back to the
-                // source.
-                m_UpdatedDelegate(ref code);
-            }
-        }
-
-        /// <summary>
-        /// Wrapper for managed event EnterEventHandler
-        /// </summary>
-        public void Enter()
-        {
-            if (m_EnterDelegate != null)
-            {
-                m_EnterDelegate();
-            }
-        }
-
-        /// <summary>
-        /// Wrapper for managed event ExitEventHandler
-        /// </summary>
-        public void Exit(ref short cancel)
-        {
-            if (m_ExitDelegate != null)
-            {
-                // The delegate takes cancel as out, so the handler must assign it and cannot read
-                // the value the source passed in; whatever it assigns is what the source gets
-                // back.
-                m_ExitDelegate(out cancel);
-            }
-        }
-
-        /// <summary>
-        /// Wrapper for managed event GotFocusEventHandler
-        /// </summary>
-        public void GotFocus()
-        {
-            if (m_GotFocusDelegate != null)
-            {
-                m_GotFocusDelegate();
-            }
-        }
-
-        /// <summary>
-        /// Wrapper for managed event LostFocusEventHandler
-        /// </summary>
-        public void LostFocus()
-        {
-            if (m_LostFocusDelegate != null)
-            {
-                m_LostFocusDelegate();
-            }
-        }
-
-        /// <summary>
-        /// Wrapper for managed event ClickEventHandler
-        /// </summary>
-        public void Click()
-        {
-            if (m_ClickDelegate != null)
-            {
-                m_ClickDelegate();
-            }
-        }
-
-        /// <summary>
-        /// Wrapper for managed event DblClickEventHandler
-        /// </summary>
-        public void DblClick(ref short cancel)
-        {
-            if (m_DblClickDelegate != null)
-            {
-                // As with Exit, the handler must assign cancel and never sees the incoming value.
-                m_DblClickDelegate(out cancel);
-            }
-        }
-
-        /// <summary>
-        /// Wrapper for managed event MouseDownEventHandler
-        /// </summary>
-        public void MouseDown(ref short button, ref short shift, ref float x, ref float y)
-        {
-            if (m_MouseDownDelegate != null)
-            {
-                // All four arguments are by reference; changes the handler makes are written back
-                // to the source's arguments.
-                m_MouseDownDelegate(ref button, ref shift, ref x, ref y);
-            }
-        }
-
-        /// <summary>
-        /// Wrapper for managed event MouseMoveEventHandler
-        /// </summary>
-        public void MouseMove(ref short button, ref short shift, ref float x, ref float y)
-        {
-            if (m_MouseMoveDelegate != null)
-            {
-                m_MouseMoveDelegate(ref button, ref shift, ref x, ref y);
-            }
-        }
-
-        /// <summary>
-        /// Wrapper for managed event MouseUpEventHandler
-        /// </summary>
-        public void MouseUp(ref short button, ref short shift, ref float x, ref float y)
-        {
-            if (m_MouseUpDelegate != null)
-            {
-                m_MouseUpDelegate(ref button, ref shift, ref x, ref y);
-            }
-        }
-
-        /// <summary>
-        /// Constructor for _ObjectFrameEvents_SinkHelper
-        /// </summary>
-        internal _ObjectFrameEvents_SinkHelper()
-        {
-            // Every delegate starts null, so the wrappers do nothing until the provider assigns
-            // the one handler this helper serves.
-            m_dwCookie = 0;
-            m_UpdatedDelegate = null;
-            m_EnterDelegate = null;
-            m_ExitDelegate = null;
-            m_GotFocusDelegate = null;
-            m_LostFocusDelegate = null;
-            m_ClickDelegate = null;
-            m_DblClickDelegate = null;
-            m_MouseDownDelegate = null;
-            m_MouseMoveDelegate = null;
-            m_MouseUpDelegate = null;
-        }
-
-    }
-
-    /// <summary>
     /// Implementation of all events in interface _ObjectFrameEvents_Event
     /// </summary>
     internal sealed partial class _ObjectFrameEvents_EventProvider : _ObjectFrameEvents_Event, IDisposable
@@ -206,7 +36,7 @@ namespace Access
             // A failing HRESULT surfaces as an exception, leaving m_ConnectionPoint null so the
             // next add tries the lookup again.
             m_ConnectionPointContainer.FindConnectionPoint(ref eventsGuid, out connectionPoint);
-            m_ConnectionPoint = (IConnectionPoint)connectionPoint;
+            m_ConnectionPoint = connectionPoint;
             // The list is created only after a connection point is found, so it is non-null
             // exactly while m_ConnectionPoint is.
             m_aEventSinkHelpers = new ArrayList();
@@ -269,7 +99,7 @@ namespace Access
                                 // Count was read before RemoveAt and includes helpers for every
                                 // event, so this is true only when the removed helper was the last
                                 // one of any kind.
-                                if ((count > 1) == false)
+                                if (count <= 1)
                                 {
                                     // Once no handlers remain, the connection point is released
                                     // and both fields are nulled, so the next add of any event
@@ -326,7 +156,7 @@ namespace Access
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                                 // True only when this was the last helper of any event; the
                                 // connection point is then released.
-                                if ((count > 1) == false)
+                                if (count <= 1)
                                 {
                                     System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
@@ -377,7 +207,7 @@ namespace Access
                             {
                                 m_aEventSinkHelpers.RemoveAt(i);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
-                                if ((count > 1) == false)
+                                if (count <= 1)
                                 {
                                     System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
@@ -428,7 +258,7 @@ namespace Access
                             {
                                 m_aEventSinkHelpers.RemoveAt(i);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
-                                if ((count > 1) == false)
+                                if (count <= 1)
                                 {
                                     System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
@@ -479,7 +309,7 @@ namespace Access
                             {
                                 m_aEventSinkHelpers.RemoveAt(i);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
-                                if ((count > 1) == false)
+                                if (count <= 1)
                                 {
                                     System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
@@ -530,7 +360,7 @@ namespace Access
                             {
                                 m_aEventSinkHelpers.RemoveAt(i);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
-                                if ((count > 1) == false)
+                                if (count <= 1)
                                 {
                                     System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
@@ -581,7 +411,7 @@ namespace Access
                             {
                                 m_aEventSinkHelpers.RemoveAt(i);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
-                                if ((count > 1) == false)
+                                if (count <= 1)
                                 {
                                     System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
@@ -632,7 +462,7 @@ namespace Access
                             {
                                 m_aEventSinkHelpers.RemoveAt(i);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
-                                if ((count > 1) == false)
+                                if (count <= 1)
                                 {
                                     System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
@@ -683,7 +513,7 @@ namespace Access
                             {
                                 m_aEventSinkHelpers.RemoveAt(i);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
-                                if ((count > 1) == false)
+                                if (count <= 1)
                                 {
                                     System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
@@ -734,7 +564,7 @@ namespace Access
                             {
                                 m_aEventSinkHelpers.RemoveAt(i);
                                 m_ConnectionPoint.Unadvise(helper.m_dwCookie);
-                                if ((count > 1) == false)
+                                if (count <= 1)
                                 {
                                     System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
@@ -780,165 +610,4 @@ namespace Access
         }
 
     }
-
-    /// <summary>
-    /// Sink helper class for members of interface _PageBreakEvents
-    /// </summary>
-    [System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.None)]
-    [System.Runtime.InteropServices.TypeLibType(System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
-    public sealed class _PageBreakEvents_SinkHelper : _PageBreakEvents
-    {
-
-        /// <summary>
-        /// This helper has no delegate fields or event methods; it carries only the connection
-        /// cookie.
-        /// </summary>
-        public int m_dwCookie;
-
-        /// <summary>
-        /// Constructor for _PageBreakEvents_SinkHelper
-        /// </summary>
-        internal _PageBreakEvents_SinkHelper()
-        {
-            m_dwCookie = 0;
-        }
-
-    }
-
-    /// <summary>
-    /// Implementation of all events in interface _PageBreakEvents_Event
-    /// </summary>
-    internal sealed partial class _PageBreakEvents_EventProvider : _PageBreakEvents_Event, IDisposable
-    {
-
-        private IConnectionPointContainer m_ConnectionPointContainer;
-        private ArrayList m_aEventSinkHelpers;
-        private IConnectionPoint m_ConnectionPoint;
-
-        /// <summary>
-        /// Same lookup as the object frame provider, made against this interface's own IID.
-        /// </summary>
-        private void Init()
-        {
-            IConnectionPoint connectionPoint = null;
-            Guid eventsGuid = new Guid(new byte[] { 78, 67, 158, 188, 55, 240, 205, 17, 135, 1, 0, 170, 0, 63, 15, 7 });
-
-            m_ConnectionPointContainer.FindConnectionPoint(ref eventsGuid, out connectionPoint);
-            m_ConnectionPoint = (IConnectionPoint)connectionPoint;
-            // Created last, so the list exists only once the connection point has been found.
-            m_aEventSinkHelpers = new ArrayList();
-        }
-
-        /// <summary>
-        /// Constructor for _PageBreakEvents_EventProvider
-        /// </summary>
-        public _PageBreakEvents_EventProvider(object container)
-        {
-            // The cast throws if the object does not expose IConnectionPointContainer.
-            m_ConnectionPointContainer = (IConnectionPointContainer)container;
-        }
-
-        /// <summary>
-        /// Implementation for IDisposable.Dispose
-        /// </summary>
-        public void Dispose()
-        {
-            System.GC.SuppressFinalize(this);
-        }
-
-    }
-
-    /// <summary>
-    /// Sink helper class for members of interface _SectionEvents
-    /// </summary>
-    [System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.None)]
-    [System.Runtime.InteropServices.TypeLibType(System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
-    public sealed class _SectionEvents_SinkHelper : _SectionEvents
-    {
-
-        /// <summary>
-        /// As in the object frame helper, at most one of these is set per helper.
-        /// </summary>
-        public _SectionEvents_ClickEventHandler m_ClickDelegate;
-        public _SectionEvents_DblClickEventHandler m_DblClickDelegate;
-        public _SectionEvents_MouseDownEventHandler m_MouseDownDelegate;
-        public _SectionEvents_MouseMoveEventHandler m_MouseMoveDelegate;
-        public _SectionEvents_MouseUpEventHandler m_MouseUpDelegate;
-        public int m_dwCookie;
-
-        /// <summary>
-        /// Wrapper for managed event ClickEventHandler
-        /// </summary>
-        public void Click()
-        {
-            // Helpers made for other section events keep this delegate null and ignore the call.
-            if (m_ClickDelegate != null)
-            {
-                m_ClickDelegate();
-            }
-        }
-
-        /// <summary>
-        /// Wrapper for managed event DblClickEventHandler
-        /// </summary>
-        public void DblClick(ref short cancel)
-        {
-            if (m_DblClickDelegate != null)
-            {
-                // The handler must assign cancel; the value the source passed in is not visible to
-                // it.
-                m_DblClickDelegate(out cancel);
-            }
-        }
-
-        /// <summary>
-        /// Wrapper for managed event MouseDownEventHandler
-        /// </summary>
-        public void MouseDown(ref short button, ref short shift, ref float x, ref float y)
-        {
-            if (m_MouseDownDelegate != null)
-            {
-                // Arguments are by reference, so the handler's changes go back to the source.
-                m_MouseDownDelegate(ref button, ref shift, ref x, ref y);
-            }
-        }
-
-        /// <summary>
-        /// Wrapper for managed event MouseMoveEventHandler
-        /// </summary>
-        public void MouseMove(ref short button, ref short shift, ref float x, ref float y)
-        {
-            if (m_MouseMoveDelegate != null)
-            {
-                m_MouseMoveDelegate(ref button, ref shift, ref x, ref y);
-            }
-        }
-
-        /// <summary>
-        /// Wrapper for managed event MouseUpEventHandler
-        /// </summary>
-        public void MouseUp(ref short button, ref short shift, ref float x, ref float y)
-        {
-            if (m_MouseUpDelegate != null)
-            {
-                m_MouseUpDelegate(ref button, ref shift, ref x, ref y);
-            }
-        }
-
-        /// <summary>
-        /// Constructor for _SectionEvents_SinkHelper
-        /// </summary>
-        internal _SectionEvents_SinkHelper()
-        {
-            // All delegates start null, so no wrapper does anything until one handler is assigned.
-            m_dwCookie = 0;
-            m_ClickDelegate = null;
-            m_DblClickDelegate = null;
-            m_MouseDownDelegate = null;
-            m_MouseMoveDelegate = null;
-            m_MouseUpDelegate = null;
-        }
-
-    }
-
 }

@@ -117,7 +117,7 @@ namespace Access {
     /// one.
     /// </summary>
     [System.Runtime.InteropServices.ComImportAttribute()]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((System.Runtime.InteropServices.TypeLibTypeFlags)((System.Runtime.InteropServices.TypeLibTypeFlags.FDispatchable | System.Runtime.InteropServices.TypeLibTypeFlags.FDual))))]
+    [System.Runtime.InteropServices.TypeLibTypeAttribute(System.Runtime.InteropServices.TypeLibTypeFlags.FDispatchable | System.Runtime.InteropServices.TypeLibTypeFlags.FDual)]
     [System.Runtime.InteropServices.GuidAttribute("ddbd4001-44d5-11d1-98c0-006008197d41")]
     public interface AllObjects : System.Collections.IEnumerable {
         
@@ -131,6 +131,19 @@ namespace Access {
         [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.CustomMarshaler, MarshalType = "System.Runtime.InteropServices.CustomMarshalers.EnumeratorToEnumVariantMarshaler, CustomMarshalers, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")]
         new System.Collections.IEnumerator GetEnumerator();
     }
+    
+    // The interface of each collection class in this file (AllFormsClass implements AllForms, and
+    // so on); each is AllObjects and adds no member.
+    public interface AllForms : AllObjects { }
+    public interface AllReports : AllObjects { }
+    public interface AllMacros : AllObjects { }
+    public interface AllModules : AllObjects { }
+    public interface AllQueries : AllObjects { }
+    public interface AllTables : AllObjects { }
+    public interface AllViews : AllObjects { }
+    public interface AllStoredProcedures : AllObjects { }
+    public interface AllDatabaseDiagrams : AllObjects { }
+    public interface AllDataAccessPages : AllObjects { }
     
     /// <summary>
     /// Creatable wrapper for the queries collection. The CLSID must match the registered class.
